@@ -1,0 +1,11 @@
+using System.Collections;
+
+namespace GarroVex
+{
+	public class FleetPathList : ArrayList
+	{
+		public FleetPathList()
+		{
+		}
+	}
+}

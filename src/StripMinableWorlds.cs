@@ -1,0 +1,45 @@
+using System;
+
+namespace GarroVex
+{
+	public class StripMinableWorlds : Filter
+	{
+		private bool starweb = (GameStore.Current.GameType == GameStore.GameTypes.StarWeb);
+
+		public StripMinableWorlds()
+		{
+		}
+
+        public override String ToString()
+        {
+            if (starweb)
+                return "Plunderable Worlds";
+            else
+                return "Stripmineable Worlds";
+        }
+
+		public override bool isOwnerFilter()
+		{
+			return false;
+		}
+
+		public override bool applyFilter(World world)
+		{
+			// A missing "SM" attribute and a SubValue of "0" both return false. Any other SubValue
+			// returns true.
+			Attribute attribute = (Attribute)world.Attributes["SM"];
+			if (attribute != null)
+			{
+				if (attribute.SubValue == "0")
+					return false; //Not stripminable. Hide!
+			}
+			else
+			{
+				//Not stripminable. Hide!
+				return false;
+			}
+
+			return true;
+		}
+	}
+}
