@@ -7,7 +7,7 @@ namespace GarroVex
     /// <summary>
     /// Set ControlledList and PreferencesModel before typing.
     /// </summary>
-    public class ControlledManagedList : GarroVex.ManagedList  
+    public class ControlledManagedList : global::GarroVex.ManagedList  
     {
         public ControlledManagedList()
         {

@@ -525,7 +525,7 @@ namespace GarroVex
 			bool Show = Profile.Current.ShowAllFleets ;
 			
 			// First generate our build orders
-			if(gen == Profile.GenerationOrders.BuildOrder)
+			if(gen == Profile.GenerationOrders.ExecutionOrder)
 			{
 				_editor.AppendText("\n") ;
 				_editor.AppendText("** Build Orders\n") ;
@@ -542,7 +542,7 @@ namespace GarroVex
 			}
 
 			// By-Fleet unloading orders
-			if(gen ==  Profile.GenerationOrders.BuildOrder)
+			if(gen ==  Profile.GenerationOrders.ExecutionOrder)
 			{
 				_editor.AppendText("\n") ;
 				_editor.AppendText(starweb ? "** Unload Orders\n" : "** Drop Orders\n"); 

@@ -229,7 +229,7 @@ namespace GarroVex
 				FileInfo xmlDummyTurnSheetFile = new FileInfo(_turnSheetFileName);
 				if (xmlDummyTurnSheetFile.Exists)
 				{
-					GameType = GarroVex.GameStore.GameTypes.StarCon;
+					GameType = global::GarroVex.GameStore.GameTypes.StarCon;
 					new StarConParser(this, xmlDummyTurnSheetFile.OpenRead(), 0, "DUMMY");
 				}
 
@@ -251,7 +251,7 @@ namespace GarroVex
 						xmlDummyTurnSheetFile = new FileInfo(_turnSheetFileName);
 						if (xmlDummyTurnSheetFile.Exists)
 						{
-							GameType = GarroVex.GameStore.GameTypes.StarCon;
+							GameType = global::GarroVex.GameStore.GameTypes.StarCon;
 							new StarConParser(this, xmlDummyTurnSheetFile.OpenRead(), turn, player.Name);
 						}
 						else
@@ -441,7 +441,7 @@ namespace GarroVex
 			// Header lines begin with "[" in StarWeb and with "<" in StarCon. The first matched
 			// player in the header is taken to be the owner of this sheet.
 			while (_inBuffer != null && _inBuffer != "" &&
-				_inBuffer.StartsWith( (this.GameType == GarroVex.GameStore.GameTypes.StarWeb)?"[":"<"))
+				_inBuffer.StartsWith( (this.GameType == global::GarroVex.GameStore.GameTypes.StarWeb)?"[":"<"))
 			{
 				Match playerInfoMatch = _swap.PlayerInfo.Match(_inBuffer);
 				Player player = null;
@@ -472,7 +472,7 @@ namespace GarroVex
 						_inBuffer = getLine();
 					}
 
-					if (this.GameType == GarroVex.GameStore.GameTypes.StarWeb)
+					if (this.GameType == global::GarroVex.GameStore.GameTypes.StarWeb)
 					{
 						// Attributes are reset and parsed again only when this turn is not older
 						// than the player's last update, so an earlier sheet never overwrites
@@ -546,7 +546,7 @@ namespace GarroVex
 			// Worlds continue until the Players section or an "==========" line.
 			while ((_inBuffer != null) && (!_inBuffer.StartsWith("Players") && (!_inBuffer.StartsWith("=========="))))
 			{
-				if (!_inBuffer.StartsWith( (this.GameType == GarroVex.GameStore.GameTypes.StarWeb)?"W":"World "))
+				if (!_inBuffer.StartsWith( (this.GameType == global::GarroVex.GameStore.GameTypes.StarWeb)?"W":"World "))
 				{
 					_inBuffer = getLine();
 				}
@@ -557,13 +557,13 @@ namespace GarroVex
 
 					// Fleet lines are recognised by their fixed indentation, which differs between
 					// the two game types.
-					if (_inBuffer != null && _inBuffer.StartsWith( (this.GameType == GarroVex.GameStore.GameTypes.StarWeb)?"   F":"        S"))
+					if (_inBuffer != null && _inBuffer.StartsWith( (this.GameType == global::GarroVex.GameStore.GameTypes.StarWeb)?"   F":"        S"))
 					{
 						bool moreFleets;
 						do
 						{
 							Fleet.parse(constructItemBufferFromTurnSheet(false), world, turn, turnPlayer);
-							if (this.GameType == GarroVex.GameStore.GameTypes.StarWeb)
+							if (this.GameType == global::GarroVex.GameStore.GameTypes.StarWeb)
 							{
 								moreFleets = _inBuffer != null && !_inBuffer.StartsWith("   (") &&
 									!_inBuffer.StartsWith("W") && !_inBuffer.StartsWith("==========");
@@ -580,7 +580,7 @@ namespace GarroVex
 					// Get the historical information (i.e. what ships were here in previous turns)
 					// This only needs to be collected for the current turn.
 					if ((turn == CurrentTurn) && _inBuffer != null &&
-						_inBuffer.StartsWith( (this.GameType == GarroVex.GameStore.GameTypes.StarWeb)?"   (":"     S"))
+						_inBuffer.StartsWith( (this.GameType == global::GarroVex.GameStore.GameTypes.StarWeb)?"   (":"     S"))
 					{
 						// Passing true keeps a trailing space after every line and lets "     S"
 						// lines continue the item in StarCon, so that whole movement histories are
@@ -681,7 +681,7 @@ namespace GarroVex
 			// we want. These embedded newlines are used in the parsing.
 
 			string item = "";
-			bool isStarWeb = this._gameType == GarroVex.GameStore.GameTypes.StarWeb;
+			bool isStarWeb = this._gameType == global::GarroVex.GameStore.GameTypes.StarWeb;
 
 			bool continueLoop;
 			do
@@ -860,14 +860,14 @@ namespace GarroVex
 				(buffer.ToUpper().StartsWith("GAME " + _gameName + ", TURN")  || autoDetectQuoteStyle(buffer)))
 			{
 				_phase = Phase.Game;
-				GameType = GarroVex.GameStore.GameTypes.StarWeb;
+				GameType = global::GarroVex.GameStore.GameTypes.StarWeb;
 				return buffer;
 			}
 			else if (((_phase == Phase.Start) || (_phase == Phase.QuoteStyle)) &&
 				(buffer.ToUpper().StartsWith("STARCON " + _gameName + ", TURN") || autoDetectQuoteStyle(buffer)))
 			{
 				_phase = Phase.Game;
-				GameType = GarroVex.GameStore.GameTypes.StarCon;
+				GameType = global::GarroVex.GameStore.GameTypes.StarCon;
 				return buffer;
 			}
 

@@ -277,19 +277,19 @@ namespace GarroVex
         }
         public class WorldTreeNode : GenericTreeNode
         {
-            public WorldTreeNode(World world, GarroVex.GarroVex form) : base(world, form.worldListSortComboBox, form.twoStateButton1) 
+            public WorldTreeNode(World world, global::GarroVex.GarroVex form) : base(world, form.worldListSortComboBox, form.twoStateButton1) 
             {
             }
         }
         public class FleetTreeNode : GenericTreeNode
         { 
-            public FleetTreeNode(Fleet fleet, GarroVex.GarroVex form) : base(fleet, form.fleetListSortComboBox, form.twoStateButton2) 
+            public FleetTreeNode(Fleet fleet, global::GarroVex.GarroVex form) : base(fleet, form.fleetListSortComboBox, form.twoStateButton2) 
             {
             }
         }
         public class ArtifactTreeNode : GenericTreeNode
         {
-            public ArtifactTreeNode(Artifact artifact, GarroVex.GarroVex form) : base(artifact, form.artifactListSortComboBox, form.twoStateButton3) 
+            public ArtifactTreeNode(Artifact artifact, global::GarroVex.GarroVex form) : base(artifact, form.artifactListSortComboBox, form.twoStateButton3) 
             {
             }
             public override string Name { get { return ((Artifact)this.ModelObject).Name; } }
@@ -302,14 +302,14 @@ namespace GarroVex
             /// synchronizes that world. The moving fleet itself is kept in Fleet for the route
             /// display.
             /// </summary>
-            public MovementTreeNode(Fleet fleet, GarroVex.GarroVex form) : base(fleet.World) 
+            public MovementTreeNode(Fleet fleet, global::GarroVex.GarroVex form) : base(fleet.World) 
             {
                 this.Fleet = fleet;
             }
         }
         public class PlayerTreeNode : GenericTreeNode
         { 
-            public PlayerTreeNode(Player player, GarroVex.GarroVex form) : base(player, form.playerListSortComboBox, form.twoStateButton4) 
+            public PlayerTreeNode(Player player, global::GarroVex.GarroVex form) : base(player, form.playerListSortComboBox, form.twoStateButton4) 
             {
             }
         }
@@ -570,7 +570,7 @@ namespace GarroVex
             playersTreeView.Font = _boldFont;
             fleetTreeView.Font = _boldFont;
             //
-            this.mapDrawingPanel = new GarroVex.MapView(this);
+            this.mapDrawingPanel = new global::GarroVex.MapView(this);
             this.mapDrawingPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.mapDrawingPanel.Name = "UserControl1";
             this.mapDrawingPanel.TabIndex = 2;
@@ -639,24 +639,24 @@ namespace GarroVex
             this.panel1 = new System.Windows.Forms.Panel();
             this.listTabControl = new System.Windows.Forms.TabControl();
             this.worldListPage = new System.Windows.Forms.TabPage();
-            this.worldTreeView = new GarroVex.MyTreeView();
+            this.worldTreeView = new global::GarroVex.MyTreeView();
             this.panel5 = new System.Windows.Forms.Panel();
-            this.twoStateButton1 = new GarroVex.TwoStateButton();
+            this.twoStateButton1 = new global::GarroVex.TwoStateButton();
             this.worldListSortComboBox = new System.Windows.Forms.ComboBox();
             this.artListPage = new System.Windows.Forms.TabPage();
-            this.artTreeView = new GarroVex.MyTreeView();
+            this.artTreeView = new global::GarroVex.MyTreeView();
             this.panel7 = new System.Windows.Forms.Panel();
-            this.twoStateButton3 = new GarroVex.TwoStateButton();
+            this.twoStateButton3 = new global::GarroVex.TwoStateButton();
             this.artifactListSortComboBox = new System.Windows.Forms.ComboBox();
             this.fleetListPage = new System.Windows.Forms.TabPage();
-            this.fleetTreeView = new GarroVex.MyTreeView();
+            this.fleetTreeView = new global::GarroVex.MyTreeView();
             this.panel6 = new System.Windows.Forms.Panel();
-            this.twoStateButton2 = new GarroVex.TwoStateButton();
+            this.twoStateButton2 = new global::GarroVex.TwoStateButton();
             this.fleetListSortComboBox = new System.Windows.Forms.ComboBox();
             this.playerListPage = new System.Windows.Forms.TabPage();
-            this.playersTreeView = new GarroVex.MyTreeView();
+            this.playersTreeView = new global::GarroVex.MyTreeView();
             this.panel8 = new System.Windows.Forms.Panel();
-            this.twoStateButton4 = new GarroVex.TwoStateButton();
+            this.twoStateButton4 = new global::GarroVex.TwoStateButton();
             this.playerListSortComboBox = new System.Windows.Forms.ComboBox();
             this.panel3 = new System.Windows.Forms.Panel();
             this.filterEditorTabControl = new System.Windows.Forms.TabControl();
@@ -1031,7 +1031,7 @@ namespace GarroVex
             this.twoStateButton1.State = false;
             this.twoStateButton1.TabIndex = 4;
             this.toolTip.SetToolTip(this.twoStateButton1, "Toggle Ascending/Descending sort");
-            this.twoStateButton1.TwoStateButtonEvent += new GarroVex.TwoStateButton.TwoStateButtonEventHandler(this.twoStateButton1_TwoStateButtonEvent);
+            this.twoStateButton1.TwoStateButtonEvent += new global::GarroVex.TwoStateButton.TwoStateButtonEventHandler(this.twoStateButton1_TwoStateButtonEvent);
             // 
             // worldListSortComboBox
             // 
@@ -1085,7 +1085,7 @@ namespace GarroVex
             this.twoStateButton3.Size = new System.Drawing.Size(20, 20);
             this.twoStateButton3.State = false;
             this.twoStateButton3.TabIndex = 8;
-            this.twoStateButton3.TwoStateButtonEvent += new GarroVex.TwoStateButton.TwoStateButtonEventHandler(this.twoStateButton3_TwoStateButtonEvent);
+            this.twoStateButton3.TwoStateButtonEvent += new global::GarroVex.TwoStateButton.TwoStateButtonEventHandler(this.twoStateButton3_TwoStateButtonEvent);
             // 
             // artifactListSortComboBox
             // 
@@ -1138,7 +1138,7 @@ namespace GarroVex
             this.twoStateButton2.Size = new System.Drawing.Size(20, 20);
             this.twoStateButton2.State = false;
             this.twoStateButton2.TabIndex = 6;
-            this.twoStateButton2.TwoStateButtonEvent += new GarroVex.TwoStateButton.TwoStateButtonEventHandler(this.twoStateButton2_TwoStateButtonEvent);
+            this.twoStateButton2.TwoStateButtonEvent += new global::GarroVex.TwoStateButton.TwoStateButtonEventHandler(this.twoStateButton2_TwoStateButtonEvent);
             // 
             // fleetListSortComboBox
             // 
@@ -1190,7 +1190,7 @@ namespace GarroVex
             this.twoStateButton4.Size = new System.Drawing.Size(20, 20);
             this.twoStateButton4.State = false;
             this.twoStateButton4.TabIndex = 6;
-            this.twoStateButton4.TwoStateButtonEvent += new GarroVex.TwoStateButton.TwoStateButtonEventHandler(this.twoStateButton4_TwoStateButtonEvent);
+            this.twoStateButton4.TwoStateButtonEvent += new global::GarroVex.TwoStateButton.TwoStateButtonEventHandler(this.twoStateButton4_TwoStateButtonEvent);
             // 
             // playerListSortComboBox
             // 
@@ -3446,7 +3446,7 @@ namespace GarroVex
         /// </summary>
         public void setRingZeroWorld(object sender, EventArgs e)
         {
-            this.setRingZeroWorld(GarroVex.MapView.ContextWorldGraphic.World);
+            this.setRingZeroWorld(global::GarroVex.MapView.ContextWorldGraphic.World);
         }
         /// <summary>
         /// Switches ring zero to ringZeroWorld, or clears it when null. For a non-null world it
@@ -3482,8 +3482,8 @@ namespace GarroVex
                 {
                     this.filterListBox_SelectedIndexChanged(this, null);
                 }
-                if (GarroVex.World.SelectedWorld != null)
-                    this.pathsByRing(GarroVex.World.SelectedWorld, true);
+                if (global::GarroVex.World.SelectedWorld != null)
+                    this.pathsByRing(global::GarroVex.World.SelectedWorld, true);
                 // The world list is rebuilt from new nodes because the old ones hold
                 // ring-dependent text and cached sort keys.
                 this.populateWorldTreeNodeList();
