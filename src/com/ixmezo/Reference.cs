@@ -20,7 +20,7 @@ namespace GarroVex.com.ixmezo {
         
         /// <remarks/>
         public starcon() {
-            this.Url = "http://ixmezo.com/ws/starcon.asmx";
+            this.Url = System.Configuration.ConfigurationManager.AppSettings["GarroVex.com.ixmezo.starcon"] ?? "http://ixmezo.com/ws/starcon.asmx";
             if ((this.IsLocalFileSystemWebService(this.Url) == true)) {
                 this.UseDefaultCredentials = true;
                 this.useDefaultCredentialsSetExplicitly = false;
