@@ -632,14 +632,13 @@ namespace GarroVex
 					bool orbiting = false ;
 					if(GameStore.Current.PrimaryPlayers.Contains(fleet.owner().Name) || (Show && world.isCurrent()))
 					{
-						if(GameStore.Current.PrimaryPlayers.Contains(fleet.owner().Name))
+						if(!GameStore.Current.PrimaryPlayers.Contains(fleet.owner().Name))
 						{
-							// Only the last fleet in the list decides orbiting, since each pass
-							// overwrites the value.
+							// A foreign fleet is orbiting when a primary player's fleet shares its world.
 							for(int j = 0 ; j < world.Fleets.Count ; j++)
 							{
 								Fleet other = (Fleet)world.Fleets.GetByIndex(j) ;
-								orbiting = GameStore.Current.PrimaryPlayers.Contains(other.owner().Name) ;
+								orbiting |= GameStore.Current.PrimaryPlayers.Contains(other.owner().Name) ;
 							}
 						}
 
@@ -673,11 +672,11 @@ namespace GarroVex
 								Attribute dura = (Attribute)fleet.Attributes["Dunamium"];
 								Attribute bulk = (Attribute)fleet.Attributes["Bulk"];
 								Attribute tech = (Attribute)world.Attributes["Technology"];
-								if(dura != null && Convert.ToInt32(dura.Value) > 0 && tech != null && Convert.ToInt32(tech.Value) > 0)
+								if(dura != null && Convert.ToInt32(dura.Value) > 0 && tech != null && Convert.ToInt32(tech.Value) >= Profile.Current.UnloadOrderThreshold)
 								{
 									_editor.AppendText("["+fleet.owner().Name+"] "+STRF+fleet.Id.ToString()+"D"+dura.Value+"D\n") ;
 								}
-								if(bulk != null && Convert.ToInt32(bulk.Value) > 0 && tech != null && Convert.ToInt32(tech.Value) > 0)
+								if(bulk != null && Convert.ToInt32(bulk.Value) > 0 && tech != null && Convert.ToInt32(tech.Value) >= Profile.Current.UnloadOrderThreshold)
 								{
 									_editor.AppendText("["+fleet.owner().Name+"] "+STRF+fleet.Id.ToString()+"D"+bulk.Value+"B\n") ;
 								}
@@ -862,9 +861,7 @@ namespace GarroVex
 				int commentPos = line.IndexOf("*") ;
 				if(commentPos > 0)
 				{
-					// Drops the character before '*' as well as the comment, which is the tab or
-					// space of an annotation.
-					line = line.Substring(0,commentPos-1).Trim() ;
+					line = line.Substring(0,commentPos).Trim() ;
 				}
 				int pos = line.LastIndexOf("]") ;
 				if(pos > 0)

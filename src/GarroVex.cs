@@ -4168,8 +4168,6 @@ namespace GarroVex
             if (rtb != null)
             {
                 rtb.Undo();
-                // The undo buffer is emptied after each undo.
-                rtb.ClearUndo();
             }
         }
 
