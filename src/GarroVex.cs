@@ -2417,9 +2417,9 @@ namespace GarroVex
 
             // Almost every control is enabled only while a valid turn is loaded. This runs on
             // every editor focus or selection change, so it must stay cheap.
-            this.filtersPanel.Enabled = this.GameStore.GameStoreValid;
-			this.MapView.Enabled = this.GameStore.GameStoreValid;
-            this.clearFiltersToolBarButton.Enabled = this.GameStore.GameStoreValid &&
+            this.filtersPanel.Enabled = GameStore.GameStoreValid;
+			this.MapView.Enabled = GameStore.GameStoreValid;
+            this.clearFiltersToolBarButton.Enabled = GameStore.GameStoreValid &&
                 (
                     this.filterListBox.SelectedItems.Count > 0 ||
                     this.ownerListBox.SelectedItems.Count > 0 ||
@@ -2429,37 +2429,37 @@ namespace GarroVex
                 );
 
             // File menu
-            this.saveMapAsMenuItem.Enabled = this.GameStore.GameStoreValid;
+            this.saveMapAsMenuItem.Enabled = GameStore.GameStoreValid;
             // Save needs a loaded turn and unsaved map changes. Save As needs only the loaded
             // turn.
-            this.saveMapMenuItem.Enabled = this.GameStore.GameStoreValid && this.MapModel.isMapDirty();
+            this.saveMapMenuItem.Enabled = GameStore.GameStoreValid && this.MapModel.isMapDirty();
             this.saveMapToolBarButton.Enabled = this.saveMapMenuItem.Enabled;
 
             // Views 
-            this.showByTeamMenuItem.Enabled = this.GameStore.GameStoreValid;
+            this.showByTeamMenuItem.Enabled = GameStore.GameStoreValid;
             this.colorByTeamToolBarButton.Enabled = this.showByTeamMenuItem.Enabled;
             this.colorByTeamToolBarButton.Pushed = this.MapView != null && MapView.OptionShowByTeam;
-            this.showCometsMenuItem.Enabled = this.GameStore.GameStoreValid;
-            this.showAnimationsMenuItem.Enabled = this.GameStore.GameStoreValid;
-            this.showStarfieldMenuItem.Enabled = this.GameStore.GameStoreValid;
-            this.showOwnersMenuItem.Enabled = this.GameStore.GameStoreValid;
+            this.showCometsMenuItem.Enabled = GameStore.GameStoreValid;
+            this.showAnimationsMenuItem.Enabled = GameStore.GameStoreValid;
+            this.showStarfieldMenuItem.Enabled = GameStore.GameStoreValid;
+            this.showOwnersMenuItem.Enabled = GameStore.GameStoreValid;
             this.showOwnersToolBarButton.Enabled = this.showOwnersMenuItem.Enabled;
             this.showOwnersToolBarButton.Pushed = this.MapView != null && MapView.OptionShowOwners;
 
             // Map Toolbar
-            this.FindTextBox.Enabled = this.GameStore.GameStoreValid;
-            this.findOnMapMenuItem.Enabled = this.GameStore.GameStoreValid && this.FindTextBox.Text != "";
+            this.FindTextBox.Enabled = GameStore.GameStoreValid;
+            this.findOnMapMenuItem.Enabled = GameStore.GameStoreValid && this.FindTextBox.Text != "";
             this.findOnMapToolBarButton.Enabled = this.findOnMapMenuItem.Enabled;
-            this.resizeMooseWithWindowMenuItem.Enabled = this.GameStore.GameStoreValid;
-            this.openMapMenuItem.Enabled = this.GameStore.GameStoreValid;
+            this.resizeMooseWithWindowMenuItem.Enabled = GameStore.GameStoreValid;
+            this.openMapMenuItem.Enabled = GameStore.GameStoreValid;
             this.openMapToolBarButton.Enabled = this.openMapMenuItem.Enabled;
-            this.exportMapMenuItem.Enabled = this.GameStore.GameStoreValid;
-            this.zoomInToolBarButton.Enabled = this.GameStore.GameStoreValid;
-            this.zoomOutToolBarButton.Enabled = this.GameStore.GameStoreValid;
-            this.menuItem27.Enabled = this.GameStore.GameStoreValid;
-            this.zoom100MenuItem.Enabled = this.GameStore.GameStoreValid;
-            this.mapFontToolBarButton.Enabled = this.GameStore.GameStoreValid;
-            this.canvasSizeToolBarButton.Enabled = this.GameStore.GameStoreValid;
+            this.exportMapMenuItem.Enabled = GameStore.GameStoreValid;
+            this.zoomInToolBarButton.Enabled = GameStore.GameStoreValid;
+            this.zoomOutToolBarButton.Enabled = GameStore.GameStoreValid;
+            this.menuItem27.Enabled = GameStore.GameStoreValid;
+            this.zoom100MenuItem.Enabled = GameStore.GameStoreValid;
+            this.mapFontToolBarButton.Enabled = GameStore.GameStoreValid;
+            this.canvasSizeToolBarButton.Enabled = GameStore.GameStoreValid;
 
             // Order file menu.
             this.openOrderFileMenuItem.Enabled = this._editor.IsOpenValid;
@@ -2470,8 +2470,8 @@ namespace GarroVex
             this.saveOrderFileAsMenuItem.Enabled = this._editor.IsSaveAsValid;
 
             // Editor view menu.
-            this.expandAllMenuItem.Enabled = this.GameStore.GameStoreValid;
-            this.collapseAllMenuItem.Enabled = this.GameStore.GameStoreValid;
+            this.expandAllMenuItem.Enabled = GameStore.GameStoreValid;
+            this.collapseAllMenuItem.Enabled = GameStore.GameStoreValid;
 
             // Submit orders menu
             this.submitOrdersMenuItem.Enabled = filterEditorTabControl.SelectedTab == this.finalTabPage;
@@ -2513,7 +2513,7 @@ namespace GarroVex
 			GC.Collect(1);
 
 
-			if(this.GameStore.GameStoreValid)
+			if(GameStore.GameStoreValid)
 			{
                 // Must exist before the world nodes are built, since createWorldNode adds movement
                 // nodes to it.

@@ -206,7 +206,7 @@ namespace GarroVex
 		public void populateMapConnection(World world, World connectionWorld, 
 			bool forceAllConnections, bool noRefresh)
 		 {
-			int worldId = world.Id;
+			long worldId = world.Id;
 
 			 // Connect this planet to everything that it can reach
 			ArrayList list = new ArrayList(40);

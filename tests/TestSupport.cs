@@ -1,7 +1,10 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
+using GarroVex;
 using MainForm = GarroVex.GarroVex;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -39,6 +42,96 @@ namespace StarConTests
 			string dir = Path.Combine(Path.GetTempPath(), "starcon" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
 			return dir + "\\";
+		}
+
+		/// <summary>
+		/// A new game folder holding the turn sheets of tests/Data: Bob's XML sheet for turn 1 and
+		/// StarCon text sheet for turn 2, Al's text sheet for turn 1 and XML sheet for turn 2.
+		/// </summary>
+		public static string CopyGameData()
+		{
+			string folder = NewFolder();
+			foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data")))
+			{
+				File.Copy(file, folder + Path.GetFileName(file));
+			}
+			return folder;
+		}
+
+		/// <summary>
+		/// Points Profile.Current at account 1234, game G42 as the Setup Wizard stores them: primary
+		/// player Bob, players Al and Bob, the given turn sheet folder and turn.
+		/// </summary>
+		public static void SelectGame(string folder, int turn)
+		{
+			Profile.Current.AccountRegistryKey = Profile.Current.RootRegistryKey.CreateSubKey("1234");
+			Profile.Current.GameRegistryKey = Profile.Current.RootRegistryKey.CreateSubKey("1234G42");
+			Profile.Current.TurnSheetPath = folder;
+			Profile.Current.PlayerNames = "Bob";
+			Profile.Current.PlayerList = "Al Bob";
+			Profile.Current.TeamList = "";
+			Profile.Current.CurrentTurn = turn;
+		}
+
+		/// <summary>
+		/// What runGameTurn does around its modal dialogs: a new store reporting to a progress
+		/// dialog, processTurnSheets as the shown dialog starts it, then the lists and map.
+		/// </summary>
+		public static ProcessTurnSheetProgressDialog ProcessTurn(MainForm form)
+		{
+			form.GameName = "G42";
+			ProcessTurnSheetProgressDialog progress = new ProcessTurnSheetProgressDialog(form);
+			form.GameStore = new GameStore(form, Profile.Current.CurrentTurn, form.GameName, progress);
+			form.GameStore.processTurnSheets();
+			if (GameStore.GameStoreValid)
+			{
+				typeof(MainForm).GetMethod("updateUI", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+			}
+			form.setTitle();
+			return progress;
+		}
+
+		/// <summary>
+		/// A main window with the test game loaded for turn 2.
+		/// </summary>
+		public static MainForm LoadGame()
+		{
+			MainForm form = NewMainForm();
+			SelectGame(CopyGameData(), 2);
+			ProcessTurn(form);
+			return form;
+		}
+
+		/// <summary>
+		/// Runs action and closes every message box it shows; returns their captions.
+		/// </summary>
+		public static ArrayList CloseMessageBoxes(Action action)
+		{
+			ArrayList captions = new ArrayList();
+			Timer timer = new Timer();
+			timer.Interval = 100;
+			timer.Tick += delegate
+			{
+				foreach (Form open in new ArrayList(Application.OpenForms))
+				{
+					if (open.GetType().Name == "MessageBoxForm")
+					{
+						captions.Add(open.Text);
+						open.Close();
+					}
+				}
+			};
+			timer.Start();
+			try
+			{
+				action();
+			}
+			finally
+			{
+				timer.Stop();
+				timer.Dispose();
+			}
+			return captions;
 		}
 	}
 }

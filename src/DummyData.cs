@@ -1,0 +1,10 @@
+// Placeholder so that main builds; the helper's real class replaces this whole file.
+namespace GarroVex
+{
+	public class DummyData
+	{
+		public static void outputDummyData()
+		{
+		}
+	}
+}

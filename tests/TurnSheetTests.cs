@@ -1,0 +1,96 @@
+using System.IO;
+using System.Linq;
+using Xunit;
+using GarroVex;
+using MainForm = GarroVex.GarroVex;
+
+namespace StarConTests
+{
+	public class TurnSheetTests
+	{
+		[Fact]
+		public void XmlSheetBuildsTheStore()
+		{
+			MainForm form = TestSupport.NewMainForm();
+			string folder = TestSupport.CopyGameData();
+			File.Delete(folder + "Al.T1");
+			TestSupport.SelectGame(folder, 1);
+			ProcessTurnSheetProgressDialog progress = TestSupport.ProcessTurn(form);
+			GameStore store = form.GameStore;
+
+			Assert.True(GameStore.GameStoreValid);
+			Assert.Contains("*Warning: Al turnsheet not found for turn 1", progress.detailsListBox.Items.Cast<string>());
+			World world1 = store.Worlds.find(1);
+			Assert.Equal("Bob", world1.owner().Name);
+			Assert.Equal(new object[] { 2L, 3L }, new System.Collections.ArrayList(world1.Connections.Keys).ToArray());
+			Assert.Equal("Resources[4/2]", ((Attribute)world1.Attributes["Resources"]).format());
+			Assert.Equal("6", ((Attribute)store.Worlds.find(3).Attributes["Population"]).Value);
+			Fleet fleet = store.Fleets.find(1);
+			Assert.Same(world1, fleet.World);
+			Assert.Equal(10, fleet.Ships);
+			Assert.Equal("S1<Bob>[2:10]", fleet.format());
+			Artifact orb = store.Artifacts.find(1);
+			Assert.Equal("Orb", orb.Name);
+			Assert.Same(fleet, orb.Fleet);
+			Player bob = store.Players.find("Bob");
+			Assert.Equal("Kwillic", bob.Type);
+			Assert.Equal(1500, bob.Rating);
+			Assert.True(bob.Allies.ContainsKey("Al"));
+			Assert.True(world1.isCurrent());
+			Assert.Equal(2099, store.DueDate.Year);
+		}
+
+		[Fact]
+		public void TextAndXmlSheetsOfTwoTurnsJoin()
+		{
+			MainForm form = TestSupport.LoadGame();
+			GameStore store = form.GameStore;
+
+			Assert.True(GameStore.GameStoreValid);
+			Assert.Equal(new object[] { 1L, 2L, 3L, 4L }, new System.Collections.ArrayList(store.Worlds.Keys).ToArray());
+			World world1 = store.Worlds.find("1");
+			Assert.Equal("Resources[5/3]", ((Attribute)world1.Attributes["Resources"]).format());
+			Assert.Equal("10", ((Attribute)world1.Attributes["Population"]).Value);
+			Assert.Equal("Al", store.Worlds.find(2).owner().Name);
+			Assert.Equal("Bob", store.Worlds.find(4).owner().Name);
+			Fleet fleet1 = store.Fleets.find(1);
+			Assert.Equal(12, fleet1.Ships);
+			Assert.Equal("3", ((Attribute)fleet1.Attributes["Dunamium"]).Value);
+			Assert.Same(fleet1, store.Artifacts.find(1).Fleet);
+			Assert.Equal(5, store.Fleets.find(2).Ships);
+
+			// Al's XML sheet gives fleet 3's hop W2-->W4 before Bob's text sheet gives W1-->W2;
+			// once all sheets are read the route runs in order.
+			Fleet fleet3 = store.Fleets.find(3);
+			Assert.Same(store.Worlds.find(4), fleet3.World);
+			Assert.Equal("S3<Bob>-->W2-->W4", fleet3.HistoricalFleetPath.format());
+			Assert.True(FleetPath.isToWorld(fleet3.HistoricalFleetPath, store.Worlds.find(1), store.Worlds.find(2)));
+			Assert.False(FleetPath.isToWorld(fleet3.HistoricalFleetPath, store.Worlds.find(2), store.Worlds.find(1)));
+			Assert.Equal("S3<Bob>-->W2", ((FleetPath)world1.FleetPaths[0]).format());
+
+			Player bob = store.Players.find("Bob");
+			Assert.Equal("Bob Smith", bob.RealName);
+			Assert.NotNull(bob.Attributes["Minister"]);
+			Assert.Equal("Bob", store.PrimaryPlayer.Name);
+			Player al = store.Players.find("Al");
+			Assert.Equal("Trader", al.Notes);
+			Assert.Equal(2, al.ScoringDetails.Count);
+			Assert.Equal("Hello Al", ((Communication)al.Communications[0]).Content);
+		}
+
+		[Fact]
+		public void SheetOfAnotherGameEndsInItsError()
+		{
+			MainForm form = TestSupport.NewMainForm();
+			string folder = TestSupport.CopyGameData();
+			File.WriteAllText(folder + "Bob_T1.xml", File.ReadAllText(folder + "Bob_T1.xml").Replace("G42", "G43"));
+			TestSupport.SelectGame(folder, 1);
+			ProcessTurnSheetProgressDialog progress = null;
+			System.Collections.ArrayList captions = TestSupport.CloseMessageBoxes(delegate { progress = TestSupport.ProcessTurn(form); });
+
+			Assert.Equal(new object[] { "Processing Error" }, captions.ToArray());
+			Assert.Contains("Turnsheet is not for Game: G43", (string)progress.detailsListBox.Items[progress.detailsListBox.Items.Count - 1]);
+			Assert.False(GameStore.GameStoreValid);
+		}
+	}
+}
