@@ -72,10 +72,11 @@ namespace GarroVex
 			set
 			{
 				_loaded = value ;
-				// Marking the draft as not loaded also wipes its text.
+				// Marking the draft as not loaded also wipes its text, so nothing is left unsaved.
 				if(!_loaded)
 				{
 					_editor.Clear() ;
+					_dirty = false ;
 				}
 			}
 		}

@@ -2520,6 +2520,7 @@ namespace GarroVex
                 this.MovementListNodes = new ArrayList();
 				this.filterEditorTabControl.SelectedTab = this.filtersTabPage;
                 _editor.Loaded = false;
+                _editor.PreviousLoaded = false;
 
 				Filter.populateFilters(this.filterListBox, this.byOwnerFiltersListBox);
 				// Setting SelectedIndex inside populateSortControl raises SelectedIndexChanged,

@@ -1,0 +1,118 @@
+using System;
+using System.Configuration;
+using System.Diagnostics;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using GarroVex;
+using MainForm = GarroVex.GarroVex;
+
+namespace StarConTests
+{
+	/// <summary>
+	/// The orders jobs on the loaded test game (primary player Bob): template, final orders,
+	/// intellisense and submitting to the order server stand-in.
+	/// </summary>
+	public class OrderTests
+	{
+		MainForm _form = TestSupport.LoadGame();
+
+		object field(string name)
+		{
+			return TestSupport.Field(_form, name);
+		}
+
+		/// <summary>
+		/// Selects an editor tab; the tab control reports the change only once its window exists.
+		/// </summary>
+		void showTab(string page)
+		{
+			TabControl tabs = (TabControl)field("filterEditorTabControl");
+			GC.KeepAlive(tabs.Handle);
+			tabs.SelectedTab = (TabPage)field(page);
+		}
+
+		/// <summary>
+		/// Raises a key event of the draft box as typing does.
+		/// </summary>
+		static void type(Control box, string handler, EventArgs key)
+		{
+			typeof(Control).GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(box, new object[] { key });
+		}
+
+		[Fact]
+		public void TemplateFollowsTheGenerationOrderAndSurvivesSaveAndOpen()
+		{
+			RichTextBox draft = (RichTextBox)field("draftRichTextBox");
+			MenuItem generate = (MenuItem)field("generateOrderTemplateMenuItem");
+			Profile.Current.GenerationOrder = Profile.GenerationOrders.ExecutionOrder;
+			generate.PerformClick();
+			Assert.StartsWith("\n** Build Orders\n[Bob] W1T5\n\n** Drop Orders\n\n** World 1 <Bob> [2,3],Population[10],Resources[5/3] \n[Bob] S1\t*S1<Bob>[2:12],Dunamium[3] \n", draft.Text);
+			draft.Clear();
+			Profile.Current.GenerationOrder = Profile.GenerationOrders.WorldOrder;
+			generate.PerformClick();
+			Assert.StartsWith("\n** World 1 <Bob> [2,3],Population[10],Resources[5/3] \n[Bob] W1T5\n[Bob] S1\t*S1<Bob>[2:12],Dunamium[3] \n[Bob] A1\t*Orb \n", draft.Text);
+			Assert.EndsWith("\n** World 4 <Bob> [2] \n[Bob] S3\t*S3<Bob>[1:7],Bulk[2] \n", draft.Text);
+
+			string template = draft.Text;
+			((MenuItem)field("saveOrderFileMenuItem")).PerformClick();
+			((Editor)field("_editor")).Loaded = false;
+			showTab("draftTabPage");
+			// Mono's LoadFile drops the last line break.
+			Assert.Equal(template.TrimEnd(), draft.Text.TrimEnd());
+		}
+
+		[Fact]
+		public void FinalOrdersDropCommentsAndOtherPlayersLines()
+		{
+			((RichTextBox)field("draftRichTextBox")).Text = "** World 1\n[Bob] S1W2\t*S1<Bob>[2:12]\n[Al] S2W1\nS3W2*home\n* note\n";
+			((Editor)field("_editor")).Loaded = true;
+			showTab("finalTabPage");
+			Assert.Equal("S1W2\nS3W2\n", ((RichTextBox)field("finalRichTextBox")).Text);
+		}
+
+		[Fact]
+		public void IntellisenseOffersTheFleetsOrdersAndInsertsTheChoice()
+		{
+			RichTextBox draft = (RichTextBox)field("draftRichTextBox");
+			draft.Text = "[Bob] S1";
+			draft.SelectionStart = draft.TextLength;
+			type(draft, "OnKeyPress", new KeyPressEventArgs('?'));
+			ListBox offers = (ListBox)TestSupport.Field(field("_intellisense"), "listBox1");
+			Assert.Contains("W\tMove to World", offers.Items.Cast<object>().Select(o => o.ToString()));
+			type(draft, "OnKeyDown", new KeyEventArgs(Keys.Down));
+			type(draft, "OnKeyDown", new KeyEventArgs(Keys.Return));
+			Assert.Equal("[Bob] S1A", draft.Text);
+		}
+
+		[Theory]
+		[InlineData("7", "Orders submitted, no errors detected")]
+		[InlineData("", "ERROR: User id and security code are required")]
+		public void SubmitPostsTheFinalOrdersToTheOrderServer(string securityCode, string reply)
+		{
+			Profile.Current.UserId = "1234";
+			Profile.Current.SecurityCode = securityCode;
+			((RichTextBox)field("draftRichTextBox")).Text = "[Bob] S1W2\n";
+			((Editor)field("_editor")).Loaded = true;
+			showTab("finalTabPage");
+			// The stand-in listens where the program's setting (tests/App.config) points.
+			Uri server = new Uri(ConfigurationManager.AppSettings["GarroVex.com.ixmezo.starcon"]);
+			ProcessStartInfo start = new ProcessStartInfo("mono", "OrderServer.exe " + server.Port);
+			start.WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory;
+			start.UseShellExecute = false;
+			start.RedirectStandardOutput = true;
+			Process standIn = Process.Start(start);
+			try
+			{
+				standIn.StandardOutput.ReadLine();
+				Assert.Empty(TestSupport.CloseMessageBoxes(((MenuItem)field("submitOrdersMenuItem")).PerformClick));
+			}
+			finally
+			{
+				standIn.Kill();
+			}
+			ListView errors = (ListView)field("errorListView");
+			Assert.Equal(new[] { reply }, errors.Items.Cast<ListViewItem>().Select(i => i.Text));
+		}
+	}
+}
