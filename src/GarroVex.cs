@@ -3860,7 +3860,7 @@ namespace GarroVex
             String trimmedS = s.Trim().ToUpper();
             if (trimmedS.StartsWith("W") || trimmedS.StartsWith("S") || trimmedS.StartsWith("F") || trimmedS.StartsWith("V") || trimmedS.StartsWith("A"))
             {
-                String numStr = s.Remove(0, 1);
+                String numStr = trimmedS.Remove(0, 1);
                 int id = -1;
                 Match match = threeDigitNumber.Match(numStr);
                 // Groups[0] is the whole match, which here is just the digits.

@@ -188,6 +188,9 @@ namespace GarroVex
                 BoundingRectangle = new Rectangle(
                     (int)Math.Ceiling((double)r.X), (int)Math.Ceiling((double)r.Y),
                     (int)Math.Ceiling((double)r.Width), (int)Math.Ceiling((double)r.Height));
+                // libgdiplus does not widen paths, so a level or upright line has bounds with no
+                // area and draw would skip it; the margin covers the widest pen.
+                BoundingRectangle.Inflate(7, 7);
                 // The hit region uses a path at least 12 pixels wide, so a thin line can still be
                 // hovered, while BoundingRectangle above is built with no minimum width.
                 _hitRegion = new Region(this.boundingPath(12));
@@ -1760,9 +1763,10 @@ namespace GarroVex
             {
                 this.setScaleFactor(scale, MapView.MapGridSize.Width * this.MaxWorldsOnMap.X, MapView.MapGridSize.Height * this.MaxWorldsOnMap.Y);
                 // The zoom is stored as a rounded-up percentage, so a scale of 1.234 is saved as
-                // 124.
+                // 124. The product is rounded first, so 1.1 * 100 (110.00000000000001) and inputMap's
+                // float 1.1f * 100 give 110.
                 scale = scale * 100;
-                scale =  (double)Math.Ceiling((double)scale);
+                scale =  (double)Math.Ceiling(Math.Round(scale, 4));
                 Profile.Current.MapZoomFactor = (int)scale;
                 this.Invalidate();
             }
@@ -1945,10 +1949,10 @@ namespace GarroVex
                 {
                     _drawingCanvas.Dispose();
                 }
-                Rectangle r = this.DisplayRectangle;
-                // Here the canvas is sized from DisplayRectangle, not from grid size times
-                // MaxWorldsOnMap as in initializeMap.
-                _drawingCanvas = new Bitmap(r.Width, this.DisplayRectangle.Height, drawingCanvasGraphics);
+                // The cell height changed, so the canvas and the scroll area are sized again from
+                // grid size times MaxWorldsOnMap, as in initializeMap.
+                this.setScaleFactor(this.ScaleFactor, MapGridSize.Width * this.MaxWorldsOnMap.X, MapGridSize.Height * this.MaxWorldsOnMap.Y);
+                _drawingCanvas = new Bitmap(MapGridSize.Width * this.MaxWorldsOnMap.X, MapGridSize.Height * this.MaxWorldsOnMap.Y, drawingCanvasGraphics);
                 drawingCanvasGraphics.Dispose();
                 this.update();
                 this.refresh(true);

@@ -128,7 +128,7 @@ namespace GarroVex {
         }
 
         public void setScaleFactor(double x, int width, int height) {
-            int percent = (int)(x * 100);
+            int percent = (int)Math.Round(x * 100);
             GarroVex.Form.zoomPanel.Text = percent.ToString() + "%";
             this.ScaleFactor = x;
             // The scrollable area is the map size at the current zoom. Map width 1000 at scale 1.5

@@ -1,0 +1,168 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+using GarroVex;
+using MainForm = GarroVex.GarroVex;
+
+namespace StarConTests
+{
+	public class MapTests
+	{
+		/// <summary>
+		/// Runs action, which shows a dialog of type T; fills the shown dialog and presses its OK.
+		/// </summary>
+		static void PressOk<T>(Action<T> fill, Action action) where T : Form
+		{
+			Timer timer = new Timer();
+			timer.Interval = 100;
+			timer.Tick += delegate
+			{
+				foreach (Form open in new ArrayList(Application.OpenForms))
+				{
+					if (open is T && open.Visible)
+					{
+						timer.Stop();
+						fill((T)open);
+						((Button)TestSupport.Field(open, "OKbutton")).PerformClick();
+					}
+				}
+			};
+			timer.Start();
+			try
+			{
+				action();
+			}
+			finally
+			{
+				timer.Stop();
+				timer.Dispose();
+			}
+		}
+
+		static void Invoke(MainForm form, string method, params object[] args)
+		{
+			typeof(MainForm).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
+		}
+
+		[Fact]
+		public void HandMadeWorldIsSavedWithTheMapAndComesBack()
+		{
+			MainForm form = TestSupport.LoadGame();
+			string folder = Profile.Current.TurnSheetPath;
+			// The context menu's point is on screen, so it follows the zoom the game keeps.
+			MapView.ContextMousePoint = form.MapView.mapOriginToScreenPoint(15 * MapView.MapGridSize.Width / 2, 13 * MapView.MapGridSize.Height / 2);
+			PressOk<NewWorldDialog>(delegate(NewWorldDialog dialog)
+			{
+				((TextBox)TestSupport.Field(dialog, "worldNumEdit")).Text = "7";
+				((ComboBox)TestSupport.Field(dialog, "ownerComboBox")).Text = "Al";
+				dialog.connectionListBox.Items.Add("3");
+			}, delegate { World.NewWorldInfo(null, EventArgs.Empty); });
+			Assert.True(form.GameStore.Worlds.find(7).IsDummyData);
+			Assert.True(form.MapModel.isMapDirty());
+
+			form.MapModel.outputMap();
+			Assert.Contains("W7(7,6)", File.ReadAllText(folder + "G42.map"));
+			Assert.False(form.MapModel.isMapDirty());
+
+			TestSupport.ProcessTurn(form);
+			World world7 = form.GameStore.Worlds.find(7);
+			Assert.True(world7.IsDummyData);
+			Assert.Equal("Al", world7.owner().Name);
+			Assert.True(world7.Connections.Contains(3L));
+			MapView.WorldGraphic graphic = (MapView.WorldGraphic)world7.WorldGraphics[0];
+			Assert.Equal(new Point(7, 6), new Point(graphic.X, graphic.Y));
+
+			// Information marked deleted is left out of the next DUMMYDATA.xml.
+			world7.DummyInfoDeleted = true;
+			form.MapModel.outputMap();
+			TestSupport.ProcessTurn(form);
+			Assert.False(form.GameStore.Worlds.find(7).IsDummyData);
+			Assert.Null(form.GameStore.Worlds.find(7).owner());
+		}
+
+		[Fact]
+		public void ExportedImagesHoldTheDrawnMap()
+		{
+			MainForm form = TestSupport.LoadGame();
+			string folder = TestSupport.NewFolder();
+			foreach (ImageFormat format in new ImageFormat[] { ImageFormat.Jpeg, ImageFormat.Bmp, ImageFormat.Gif, ImageFormat.Png })
+			{
+				// What Export Map saves for the extension of the chosen file.
+				MapView._drawingCanvas.Save(folder + "map." + format, format);
+				using (Bitmap image = new Bitmap(folder + "map." + format))
+				{
+					Assert.Equal(format.Guid, image.RawFormat.Guid);
+					Assert.Equal(new Size(MapView.MapGridSize.Width * 10, MapView.MapGridSize.Height * 10), image.Size);
+				}
+			}
+			// World 1 and the connection down to world 3 are drawn on the black map.
+			Point world1 = ((MapView.WorldGraphic)form.GameStore.Worlds.find(1).WorldGraphics[0]).WorldGraphicImageRectangle.centerXCenterY();
+			Point world3 = ((MapView.WorldGraphic)form.GameStore.Worlds.find(3).WorldGraphics[0]).WorldGraphicImageRectangle.centerXCenterY();
+			using (Bitmap png = new Bitmap(folder + "map.Png"))
+			{
+				Assert.NotEqual(Color.Black.ToArgb(), png.GetPixel(world1.X, world1.Y).ToArgb());
+				Assert.NotEqual(Color.Black.ToArgb(), png.GetPixel(world1.X, (world1.Y + world3.Y) / 2).ToArgb());
+			}
+		}
+
+		[Fact]
+		public void ZoomStepsAndZoomDialogSetTheMapScale()
+		{
+			MainForm form = TestSupport.LoadGame();
+			Invoke(form, "zoom100MenuItem_Click", null, EventArgs.Empty);
+			Invoke(form, "toolBar2_ButtonClick", null, new ToolBarButtonClickEventArgs((ToolBarButton)TestSupport.Field(form, "zoomInToolBarButton")));
+			Assert.Equal(110, Profile.Current.MapZoomFactor);
+			Assert.Equal(1.1, form.MapView.ScaleFactor);
+			Assert.Equal("110%", form.zoomPanel.Text);
+
+			PressOk<ZoomDialog>(delegate(ZoomDialog dialog)
+			{
+				((NumericUpDown)TestSupport.Field(dialog, "zoomNumericUpDown")).Value = 20;
+			}, delegate { Invoke(form, "menuItem27_Click", null, EventArgs.Empty); });
+			Assert.Equal(20, Profile.Current.MapZoomFactor);
+			Assert.Equal(new Size(MapView.MapGridSize.Width * 2, MapView.MapGridSize.Height * 2), form.MapView.AutoScrollMinSize);
+			// Opening the map again keeps the stored zoom.
+			TestSupport.ProcessTurn(form);
+			Assert.Equal(20, Profile.Current.MapZoomFactor);
+
+			// Zooming out stops at 20 %.
+			Invoke(form, "toolBar2_ButtonClick", null, new ToolBarButtonClickEventArgs((ToolBarButton)TestSupport.Field(form, "zoomOutToolBarButton")));
+			Assert.Equal(20, Profile.Current.MapZoomFactor);
+		}
+
+		[Fact]
+		public void CanvasDialogMovesTheWorldsAndKeepsThemOnTheCanvas()
+		{
+			MainForm form = TestSupport.LoadGame();
+			// World 4 is the rightmost, in column 5; moved 5 across it needs a width of 11.
+			PressOk<MapCanvasDialog>(delegate(MapCanvasDialog dialog)
+			{
+				((NumericUpDown)TestSupport.Field(dialog, "xOffsetNumericUpDown")).Value = 5;
+				((NumericUpDown)TestSupport.Field(dialog, "heightNumericUpDown")).Value = 12;
+			}, delegate { form.MapView.resizeMapCanvas(null, EventArgs.Empty); });
+			MapView.WorldGraphic world4 = (MapView.WorldGraphic)form.GameStore.Worlds.find(4).WorldGraphics[0];
+			Assert.Equal(new Point(10, 1), new Point(world4.X, world4.Y));
+			Assert.Equal(new Point(11, 12), form.MapView.MaxWorldsOnMap);
+			Assert.True(form.MapModel.isMapDirty());
+		}
+
+		[Fact]
+		public void FindOnMapSelectsTheWorld()
+		{
+			MainForm form = TestSupport.LoadGame();
+			form.findOnMap("W2");
+			Assert.Same(form.GameStore.Worlds.find(2), World.SelectedWorld);
+			// A fleet is found on its world, here fleet 3 on world 4.
+			form.findOnMap(" s3");
+			Assert.Same(form.GameStore.Worlds.find(4), World.SelectedWorld);
+			form.findOnMap("W9");
+			form.findOnMap("X1");
+			Assert.Same(form.GameStore.Worlds.find(4), World.SelectedWorld);
+		}
+	}
+}
