@@ -21,9 +21,8 @@ namespace GarroVex
 		}
 
 		/// <summary>
-		/// Only the first artifact in the world's list is looked at. The world returns false when
-		/// that artifact's owner is none of the selected players. With nothing selected that is
-		/// always the case.
+		/// The world returns false when any artifact there is owned by none of the selected
+		/// players. With nothing selected that is the case for every artifact.
 		/// </summary>
 		public override bool applyFilter(World world)
 		{
@@ -37,25 +36,24 @@ namespace GarroVex
 					Player player = (Player) GarroVex.Form.ownerListBox.SelectedItems[j];
 					result &= (artifact.owner() != player);
 				}
-				return !result;	//Return as soon as there is a mismatch
+				if (result) return false;	//Return as soon as there is a mismatch
 			}
 
-			return true;	//No artifacts found
+			return true;	//No artifacts not owned by the selected players
 		}
 
 		/// <summary>
-		/// Returns false as soon as one selected player differs from the owner. So with two players
-		/// selected the answer is always false, and with none selected it is true.
+		/// Returns true when a selected player owns the artifact, so with none selected it is false.
 		/// </summary>
 		public override bool applyFilter(Artifact artifact)
 		{
             for(int i = 0; i < GarroVex.Form.ownerListBox.SelectedItems.Count; i++)
 			{
 				Player player = (Player) GarroVex.Form.ownerListBox.SelectedItems[i];
-				if (artifact.owner() != player)
-					return false;
+				if (artifact.owner() == player)
+					return true;
 			}
-			return true;
+			return false;
 		}
 	}
 }

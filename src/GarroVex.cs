@@ -2533,10 +2533,10 @@ namespace GarroVex
 				this.populateWorldTreeNodeList();
 				this.populateFleetTreeNodeList();
 				this.populateArtifactTreeNodeList();
-				this.updateTreeView(this.worldTreeView, this.WorldListNodes);
-				this.updateTreeView(this.fleetTreeView, this.FleetListNodes);
-				this.updateTreeView(this.artTreeView, this.ArtifactListNodes);
-				this.updateTreeView(this.playersTreeView, this.PlayerListNodes);
+				this.sortTreeView(this.worldTreeView, this.WorldListNodes);
+				this.sortTreeView(this.fleetTreeView, this.FleetListNodes);
+				this.sortTreeView(this.artTreeView, this.ArtifactListNodes);
+				this.sortTreeView(this.playersTreeView, this.PlayerListNodes);
 				// Make sure the control values are updated.
 				for (int i = 0 ; i < this.GameStore.Worlds.Count ; i++)
 				{
@@ -3487,7 +3487,7 @@ namespace GarroVex
                 // The world list is rebuilt from new nodes because the old ones hold
                 // ring-dependent text and cached sort keys.
                 this.populateWorldTreeNodeList();
-                this.updateTreeView(this.worldTreeView, this.WorldListNodes);
+                this.sortTreeView(this.worldTreeView, this.WorldListNodes);
             }
         }
         /// <summary>

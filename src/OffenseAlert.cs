@@ -35,7 +35,7 @@ namespace GarroVex
 
 			// Our own or allied worlds can only trigger on having been captured. Every other check
 			// applies to foreign worlds.
-			if ((byTeam && world.owner().TeamName == primaryPlayer.TeamName) ||
+			if ((byTeam && world.owner() != null && world.owner().TeamName == primaryPlayer.TeamName) ||
 				(byAllies && primaryPlayer.isAlliedWith(world.owner())))
 			{
 				//World is ours or friendly to ours

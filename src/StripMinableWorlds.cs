@@ -25,21 +25,21 @@ namespace GarroVex
 
 		public override bool applyFilter(World world)
 		{
-			// A missing "SM" attribute and a SubValue of "0" both return false. Any other SubValue
-			// returns true.
+			// A missing "SM" attribute and a SubValue of "0" both return true (hidden). Any other
+			// SubValue returns false.
 			Attribute attribute = (Attribute)world.Attributes["SM"];
 			if (attribute != null)
 			{
 				if (attribute.SubValue == "0")
-					return false; //Not stripminable. Hide!
+					return true; //Not stripminable. Hide!
 			}
 			else
 			{
 				//Not stripminable. Hide!
-				return false;
+				return true;
 			}
 
-			return true;
+			return false;
 		}
 	}
 }

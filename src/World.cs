@@ -23,7 +23,7 @@ namespace GarroVex
         public static World RingZeroWorld = null;
         public static FleetPath SelectedFleetPath = null;
         
-        public int Ring;
+        public int Ring = -1;
 
         private FleetPath _historicalFleetRoute = null;  // used to highlight fleet paths on mouseover
 

@@ -24,11 +24,11 @@ namespace GarroVex
 		}
 
 		/// <summary>
-		/// Returns false for a world with a convert owner, and true when ConvertOwner is null.
+		/// Returns false for a world without a convert owner, and true when it has one.
 		/// </summary>
 		public override bool applyFilter(World world)
 		{
-			if (world.ConvertOwner != null) 
+			if (world.ConvertOwner == null) 
 				return false;
 			return true;
 		}
