@@ -3316,7 +3316,9 @@ namespace GarroVex
             if (Profile.Current.IsExpired)
             {
                 MessageBox.Show("This copy of the StarCon Analyzer has expired.  If the StarCon Analyzer is still under playtest, please get the latest copy from the website.\nThe program will now exit.", "Program Expired", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                this.Close();
+                // Load runs inside Show; closing there leaves Show working on a destroyed window
+                // under Mono, so the close is posted to run once Show has returned.
+                this.BeginInvoke(new MethodInvoker(this.Close));
             }
             this.PlayerPanel = new PlayerInfoPanel();
             this.panel2.Controls.Add(PlayerPanel);

@@ -84,9 +84,21 @@ namespace GarroVex
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "SplashScreen";
+			this.Shown += new System.EventHandler(this.SplashScreen_Shown);
 			this.ResumeLayout(false);
 
 		}
 		#endregion
+
+		/// <summary>
+		/// AppLoader's first idle tick holds the thread while the main window is prepared, so the
+		/// splash and its labels paint themselves as soon as they are shown.
+		/// </summary>
+		private void SplashScreen_Shown(object sender, System.EventArgs e)
+		{
+			this.Refresh();
+			titleLabel.Update();
+			versionLabel.Update();
+		}
 	}
 }
