@@ -1,0 +1,71 @@
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+using GarroVex;
+using MainForm = GarroVex.GarroVex;
+
+namespace StarConTests
+{
+	public class OpenGameTests
+	{
+		[Fact]
+		public void OkOpensTheStoredGameAndItsTurnLoads()
+		{
+			MainForm form = TestSupport.NewMainForm();
+			string folder = TestSupport.CopyGameData();
+			File.Delete(folder + "Al.T1");
+			// As the Setup Wizard stores them; LastGame 1 counts from the end of "G41 G42".
+			TestSupport.SelectGame(folder, 1);
+			Profile.Current.UseridList = "1234";
+			Profile.Current.LastUserid = 0;
+			Profile.Current.GameNames = "G41 G42";
+			Profile.Current.LastGame = 1;
+			Profile.Current.AccountRegistryKey = null;
+			Profile.Current.GameRegistryKey = null;
+
+			OpenGameDialog dialog = new OpenGameDialog(form);
+			call(dialog, "OpenGameDialog_Load");
+			ComboBox games = (ComboBox)TestSupport.Field(dialog, "gameComboBox");
+			Assert.Equal("G41", games.Text);
+			games.SelectedIndex = 1;
+			Assert.Equal(1m, ((NumericUpDown)TestSupport.Field(dialog, "turnNumericUpDown")).Value);
+			((NumericUpDown)TestSupport.Field(dialog, "turnNumericUpDown")).Value = 2;
+			call(dialog, "okButton_Click");
+
+			Assert.Equal("G42", form.GameName);
+			Assert.Equal(folder, Profile.Current.TurnSheetPath);
+			Assert.Equal(2, Profile.Current.CurrentTurn);
+			Assert.Equal(0, Profile.Current.LastGame);
+
+			ProcessTurnSheetProgressDialog progress = TestSupport.ProcessTurn(form);
+			Assert.True(GameStore.GameStoreValid);
+			Assert.Contains("*Warning: Al turnsheet not found for turn 1", progress.detailsListBox.Items.Cast<string>());
+			foreach (string list in new string[] { "worldTreeView", "artTreeView", "fleetTreeView", "playersTreeView" })
+			{
+				Assert.NotEmpty(((TreeView)TestSupport.Field(form, list)).Nodes);
+			}
+			Assert.StartsWith("StarCon Analyzer - G42 - ", form.Text);
+		}
+
+		[Fact]
+		public void StarWebSheetIsNotSupported()
+		{
+			MainForm form = TestSupport.NewMainForm();
+			string folder = TestSupport.CopyGameData();
+			File.WriteAllText(folder + "Al.T1", "GAME G42, TURN 1\r\n");
+			TestSupport.SelectGame(folder, 1);
+
+			System.Collections.ArrayList captions = TestSupport.CloseMessageBoxes(delegate { TestSupport.ProcessTurn(form); });
+
+			Assert.Equal(new object[] { "StarWeb not Supported" }, captions.ToArray());
+			Assert.False(GameStore.GameStoreValid);
+		}
+
+		private static void call(object target, string method)
+		{
+			target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { null, System.EventArgs.Empty });
+		}
+	}
+}
