@@ -67,9 +67,8 @@ namespace GarroVex
 
 			for(int i=0; i<ListBox.Items.Count; i++)
 			{
-				// The duplicate check compares raw text case-sensitively, while Add sends the text
-				// upper-cased and trimmed.
-				addButton.Enabled = (TextBox.Text.Trim().ToUpper() != "" && (ListBox.Items[i] as string) != TextBox.Text);
+				// The duplicate check compares the text as Add sends it, upper-cased and trimmed.
+				addButton.Enabled = (TextBox.Text.Trim().ToUpper() != "" && ListBox.Items[i].ToString() != TextBox.Text.Trim().ToUpper());
 
 				if (!addButton.Enabled)
 					break;

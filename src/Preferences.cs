@@ -1685,8 +1685,9 @@ namespace GarroVex
 						#region New Game
 						PreferencesModel.Game g = new PreferencesModel.Game(_preferencesModel, _preferencesModel.CurrentAccount, gameName);
 						// The game is keyed by GameId but its node shows gameName. The selection
-						// handler looks games up by node text, so the two must match.
-						_preferencesModel.CurrentAccount.Games.Add (g.GameId, g);
+						// handler looks games up by node text, so the two must match. A new account
+						// has already read this game from the registry, so the entry is replaced.
+						_preferencesModel.CurrentAccount.Games[g.GameId] = g;
 						gameNode = new GameNode (gameName, this.gamePanel, "Game", "Change Game Settings");
 						gameNode.Game = g;
 						accountNode.Nodes.Add(gameNode);

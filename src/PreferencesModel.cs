@@ -60,7 +60,6 @@ namespace GarroVex
         ModelProfile.RealName = account.RealName;
         ModelProfile.UserId = account.UserId;
         ModelProfile.SecurityCode = account.SecurityCode;
-        ModelProfile.ClassicStarConView = Classic;
                 
         StringBuilder gameList = new StringBuilder();
         for(int ctG=0; ctG<account.Games.Count; ctG++)
@@ -72,7 +71,7 @@ namespace GarroVex
           // not be found on the next load.
           ModelProfile.GameRegistryKey = Profile.Current.RootRegistryKey.CreateSubKey(account.AccountNumber + game.GameId.ToUpper().Replace("/", "//"));
           ModelProfile.PlayerNames = game.PlayerName;
-          ModelProfile.TurnSheetPath = game.GamePath;
+          ModelProfile.TurnSheetPath = game.GamePath + (game.GamePath.EndsWith(@"\") ? "" : @"\");
           ModelProfile.GenerateArtOrders = game.IncludeArtOrders;
           ModelProfile.GeneratePlunderOrders = game.IncludePlunderOrders;
           ModelProfile.UnloadOrderThreshold = game.UnloadOrderThreshold;
@@ -128,6 +127,7 @@ namespace GarroVex
       // Uses the same reversed index as LastGame. loadAccountData compares it the same way when
       // reading it back.
       Profile.Current.LastUserid = Accounts.Count - 1 - Accounts.IndexOfValue(CurrentAccount);
+      ModelProfile.ClassicStarConView = Classic;
       ModelProfile.AutoGenerateOrderTemplate = AutoGenerateOrderTemplate;
       ModelProfile.GenerationOrder = GenerationOrder;
       ModelProfile.AnnotateOrders = AnnotateOrders;
@@ -171,9 +171,8 @@ namespace GarroVex
 
     private void deleteGame(Game game)
     {
-      // This key name is not upper-cased and has no "/" doubling, unlike the name used in
-      // loadGameData and persistModelData.
-      Profile.Current.RootRegistryKey.DeleteSubKeyTree(game.Account.AccountNumber + game.GameId);
+      // The key name is built as in loadGameData and persistModelData.
+      Profile.Current.RootRegistryKey.DeleteSubKeyTree(game.Account.AccountNumber + game.GameId.ToUpper().Replace("/", "//"));
     }
 
     public Account CurrentAccount

@@ -1039,18 +1039,14 @@ namespace GarroVex
 				gameNamesList.Add(s, s);
 				_profile.GameNamesList = gameNamesList;
 				_profile.LastGame = gameNamesList.Count - 1 - gameNamesList.IndexOfKey(s);
-				// Game key example: account "123" with game "sw/x1" gives "123SW//X1". Unlike the
-				// name list entry, this name is not trimmed.
-				_profile.GameRegistryKey = Profile.Current.RootRegistryKey.CreateSubKey(summaryAccountNumberComboBox.Text + summayrGameNameTextBox.Text.ToUpper().Replace(@"/", @"//"));
-				// Commas become blanks, so "RED, BLUE" is stored as "RED  BLUE". PlayerList takes
-				// group 1 of the first match only.
+				// Game key example: account "123" with game "sw/x1" gives "123SW//X1", the name
+				// Settings and Open Game build from the name list entry.
+				_profile.GameRegistryKey = Profile.Current.RootRegistryKey.CreateSubKey(summaryAccountNumberComboBox.Text + s.Replace(@"/", @"//"));
+				// Commas become blanks, so "RED, BLUE" is stored as "RED  BLUE". Every name goes
+				// to PlayerList too, so the turnsheets of each player are processed.
 				string playerNames = summaryPlayerNameTextBox.Text.ToUpper().Trim().Replace(",", " ");
 				_profile.PlayerNames = playerNames;
-				Match playerMatch = GarroVex.Form.BlankDelimtedWordRegex.Match(playerNames);
-				if (playerMatch.Success)
-				{
-					_profile.PlayerList = playerMatch.Groups[1].Value;
-				}
+				_profile.PlayerList = playerNames;
 				string s2 = summaryGamePathTextBox.Text;
 				// This guarantees one trailing backslash, so "C:\games" becomes "C:\games\" and
 				// "C:\games\" stays unchanged.

@@ -112,11 +112,8 @@ namespace GarroVex
 									}
 									break;
 								case "NUMBER":
-									if ( gameNode.InnerText != GarroVex.Form.GameName )
-									{
-										Exception e = new Exception("Turnsheet is not for Game: " + gameNode.InnerText);
-										throw e;
-									}
+									// The setup wizard reads the game name of the sheet from here.
+									GarroVex.Form.GameName = gameNode.InnerText;
 									break;
 							}
 						}

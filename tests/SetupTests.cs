@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using GarroVex;
+using Xunit;
+
+namespace StarConTests
+{
+	/// <summary>
+	/// Answers the modal windows a job opens while it runs: a message box by its default button
+	/// (Yes or OK; its text is kept in Shown), any other window through the given action.
+	/// </summary>
+	public class ModalAnswer : IDisposable
+	{
+		public List<string> Shown = new List<string>();
+		private Timer _timer = new Timer();
+
+		public ModalAnswer(Action<Form> answer)
+		{
+			_timer.Interval = 50;
+			_timer.Tick += delegate
+			{
+				foreach (Form f in Application.OpenForms)
+				{
+					if (!f.Modal) continue;
+					if (f.GetType().Name != "MessageBoxForm") answer(f);
+					else
+					{
+						Shown.Add((string)TestSupport.Field(f, "msgbox_text"));
+						((Button)f.AcceptButton).PerformClick();
+					}
+					return;
+				}
+			};
+			_timer.Start();
+		}
+
+		public void Dispose()
+		{
+			_timer.Dispose();
+		}
+
+		/// <summary>
+		/// Calls a control's private event handler, as a click on it would.
+		/// </summary>
+		public static void Click(object target, Type type, string handler)
+		{
+			type.GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(target, new object[] { null, EventArgs.Empty });
+		}
+	}
+
+	public class SetupTests
+	{
+		private static Control control(object form, string name)
+		{
+			return (Control)TestSupport.Field(form, name);
+		}
+
+		/// <summary>
+		/// Fills the wizard's pages and presses Done; a new account is confirmed in AccountDialog.
+		/// </summary>
+		private static ModalAnswer done(string account, string game, string folder)
+		{
+			TestSupport.NewMainForm();
+			SetupWizard wizard = new SetupWizard(false);
+			control(wizard, "accountComboBox").Text = account;
+			control(wizard, "gameNameTextBox").Text = game;
+			control(wizard, "playerNameTextBox").Text = "red, blue";
+			control(wizard, "gamePathTextBox").Text = folder;
+			ModalAnswer answer = new ModalAnswer(delegate(Form f)
+			{
+				control(f, "realNameTextBox").Text = "Ann Smith";
+				control(f, "userIdTextBox").Text = "ann";
+				control(f, "securityCodeTextBox").Text = "s3";
+				((Button)f.AcceptButton).PerformClick();
+			});
+			using (answer) ModalAnswer.Click(wizard, typeof(SetupWizard), "doneButton_Click");
+			return answer;
+		}
+
+		private static Profile account(string number)
+		{
+			Profile p = new Profile();
+			p.AccountRegistryKey = p.RootRegistryKey.CreateSubKey(number);
+			return p;
+		}
+
+		[Fact]
+		public void DoneStoresNewAccountGamePlayersAndFolder()
+		{
+			string folder = TestSupport.NewFolder();
+			ModalAnswer answer = done("4711", "sw-x1 ", folder.TrimEnd('\\'));
+			Assert.StartsWith("The game \"sw-x1 \" has been created successfully.", answer.Shown[answer.Shown.Count - 1]);
+			Profile p = account("4711");
+			Assert.True(p.AccountList.ContainsKey("4711"));
+			Assert.Equal("Ann Smith|ann|s3", p.RealName + "|" + p.UserId + "|" + p.SecurityCode);
+			Assert.Equal("SW-X1", p.GameNames);
+			p.GameRegistryKey = p.RootRegistryKey.CreateSubKey("4711SW-X1");
+			Assert.Equal(new string[] { "RED", "BLUE" }, p.PlayerNamesList.ToArray());
+			Assert.Equal("RED  BLUE", p.PlayerList);
+			Assert.Equal(folder, p.TurnSheetPath);
+		}
+
+		[Fact]
+		public void DoneWithoutGameNameShowsTheWizardMessageAndStoresNoGame()
+		{
+			ModalAnswer answer = done("4712", "", TestSupport.NewFolder());
+			Assert.Equal("You must specify a game name.", answer.Shown[answer.Shown.Count - 1]);
+			Assert.Equal("", account("4712").GameNames);
+		}
+
+		[Fact]
+		public void XmlTurnsheetFillsGameAndPlayerFromTheSheet()
+		{
+			TestSupport.NewMainForm();
+			SetupWizard wizard = new SetupWizard(false);
+			string sheet = TestSupport.NewFolder() + "RED_T1.xml";
+			System.IO.File.WriteAllText(sheet, "<?xml version=\"1.0\"?>\n<TURNSHEET><GAME><TYPE>STARCON</TYPE><NUMBER>X1234</NUMBER></GAME><PLAYER><NAME>RED</NAME></PLAYER></TURNSHEET>\n");
+			control(wizard, "turnSheetTextBox").Text = sheet;
+			Assert.True((bool)typeof(SetupWizard).GetMethod("validateGettingStartedPage", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(wizard, null));
+			Assert.Equal("X1234 RED", control(wizard, "gameNameTextBox").Text + " " + control(wizard, "playerNameTextBox").Text);
+		}
+
+		[Fact]
+		public void SettingsKeepTeamGenerationOrderAndPathAfterOk()
+		{
+			TestSupport.NewMainForm();
+			Profile p = account("777");
+			p.AccountList = new System.Collections.SortedList { { "777", "777" } };
+			p.LastUserid = 0;
+			p.GameNames = "G7";
+			string folder = TestSupport.NewFolder();
+
+			Preferences settings = new Preferences();
+			settings.selectPage("777");
+			((TreeView)control(settings, "treeView1")).SelectedNode = ((TreeView)control(settings, "treeView1")).SelectedNode.Nodes[0];
+			((RadioButton)control(settings, "worldOrderRadioButton")).Checked = true;
+			control(settings, "gamePathTextBox").Text = folder.TrimEnd('\\');
+			ManagedList teams = (ManagedList)control(settings, "teamNameList");
+			ManagedList members = (ManagedList)control(settings, "teamMembersList");
+			teams.TextBox.Text = "alpha";
+			ModalAnswer.Click(teams, typeof(ManagedList), "addButton_Click");
+			teams.ListBox.SelectedIndex = 0;
+			foreach (string name in new string[] { "red", "blue" })
+			{
+				members.TextBox.Text = name;
+				ModalAnswer.Click(members, typeof(ManagedList), "addButton_Click");
+			}
+			ModalAnswer.Click(settings, typeof(Preferences), "button1_Click");
+
+			Assert.Equal(Profile.GenerationOrders.WorldOrder, Profile.Current.GenerationOrder);
+			PreferencesModel.Game game = new PreferencesModel().CurrentGame;
+			Assert.Equal(folder, game.GamePath);
+			Assert.Equal(new object[] { "BLUE", "RED" }, new System.Collections.ArrayList(((PreferencesModel.Team)game.TeamList["ALPHA"]).TeamMembers.Keys).ToArray());
+		}
+	}
+}
