@@ -4,33 +4,31 @@ namespace GarroVex
 {
   #region OpenFolderDialog
   /// <summary>
-  /// Wraps the designer folder browser to offer a folder picker with a typed-path box.
+  /// Wraps the folder browser dialog to offer a folder picker.
   /// </summary>
-  public class OpenFolderDialog : System.Windows.Forms.Design.FolderNameEditor
+  public class OpenFolderDialog
   {
     #region Fields
-    private System.Windows.Forms.Design.FolderNameEditor.FolderBrowser theFolderBrowser;
+    private System.Windows.Forms.FolderBrowserDialog theFolderBrowser;
     #endregion
 
     #region Constructor
     public OpenFolderDialog()
     {
-      theFolderBrowser = new System.Windows.Forms.Design.FolderNameEditor.FolderBrowser();
+      theFolderBrowser = new System.Windows.Forms.FolderBrowserDialog();
     }
     #endregion
 
     #region Methods
     /// <summary>
-    /// Returns the browser's DirectoryPath whatever the dialog result, so a caller cannot tell a
-    /// cancel from a choice by the return value alone.
+    /// Returns the browser's SelectedPath whatever the dialog result; it stays "" when the user
+    /// cancels without choosing.
     /// </summary>
     public string GetFolder()
     {
-			theFolderBrowser.Style=System.Windows.Forms.Design.FolderNameEditor.FolderBrowserStyles.RestrictToFilesystem
-				|System.Windows.Forms.Design.FolderNameEditor.FolderBrowserStyles.ShowTextBox;
 			theFolderBrowser.ShowDialog(); 
 
-			return theFolderBrowser.DirectoryPath;
+			return theFolderBrowser.SelectedPath;
     }
     #endregion
   }

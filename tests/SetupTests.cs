@@ -57,7 +57,8 @@ namespace StarConTests
 		}
 
 		/// <summary>
-		/// Fills the wizard's pages and presses Done; a new account is confirmed in AccountDialog.
+		/// Fills the wizard's pages, picks the folder with Browse... and presses Done; a new
+		/// account is confirmed in AccountDialog.
 		/// </summary>
 		private static ModalAnswer done(string account, string game, string folder)
 		{
@@ -66,15 +67,22 @@ namespace StarConTests
 			control(wizard, "accountComboBox").Text = account;
 			control(wizard, "gameNameTextBox").Text = game;
 			control(wizard, "playerNameTextBox").Text = "red, blue";
-			control(wizard, "gamePathTextBox").Text = folder;
 			ModalAnswer answer = new ModalAnswer(delegate(Form f)
 			{
-				control(f, "realNameTextBox").Text = "Ann Smith";
-				control(f, "userIdTextBox").Text = "ann";
-				control(f, "securityCodeTextBox").Text = "s3";
+				if (f is AccountDialog)
+				{
+					control(f, "realNameTextBox").Text = "Ann Smith";
+					control(f, "userIdTextBox").Text = "ann";
+					control(f, "securityCodeTextBox").Text = "s3";
+				}
+				else ((FolderBrowserDialog)TestSupport.Field(f, "owner")).SelectedPath = folder;
 				((Button)f.AcceptButton).PerformClick();
 			});
-			using (answer) ModalAnswer.Click(wizard, typeof(SetupWizard), "doneButton_Click");
+			using (answer)
+			{
+				ModalAnswer.Click(wizard, typeof(SetupWizard), "browseGamePathButton_Click");
+				ModalAnswer.Click(wizard, typeof(SetupWizard), "doneButton_Click");
+			}
 			return answer;
 		}
 
@@ -133,9 +141,11 @@ namespace StarConTests
 
 			Preferences settings = new Preferences();
 			settings.selectPage("777");
-			((TreeView)control(settings, "treeView1")).SelectedNode = ((TreeView)control(settings, "treeView1")).SelectedNode.Nodes[0];
+			TreeView tree = (TreeView)control(settings, "treeView1");
+			tree.SelectedNode = tree.SelectedNode.Nodes[0];
 			((RadioButton)control(settings, "worldOrderRadioButton")).Checked = true;
-			control(settings, "gamePathTextBox").Text = folder.TrimEnd('\\');
+			using (new ModalAnswer(delegate(Form f) { ((FolderBrowserDialog)TestSupport.Field(f, "owner")).SelectedPath = folder.TrimEnd('\\'); ((Button)f.AcceptButton).PerformClick(); }))
+				ModalAnswer.Click(settings, typeof(Preferences), "browseGamePathButton_Click");
 			ManagedList teams = (ManagedList)control(settings, "teamNameList");
 			ManagedList members = (ManagedList)control(settings, "teamMembersList");
 			teams.TextBox.Text = "alpha";
