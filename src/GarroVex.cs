@@ -2533,10 +2533,10 @@ namespace GarroVex
 				this.populateWorldTreeNodeList();
 				this.populateFleetTreeNodeList();
 				this.populateArtifactTreeNodeList();
-				this.updateTreeView(this.worldTreeView, this.WorldListNodes);
-				this.updateTreeView(this.fleetTreeView, this.FleetListNodes);
-				this.updateTreeView(this.artTreeView, this.ArtifactListNodes);
-				this.updateTreeView(this.playersTreeView, this.PlayerListNodes);
+				this.sortTreeView(this.worldTreeView, this.WorldListNodes);
+				this.sortTreeView(this.fleetTreeView, this.FleetListNodes);
+				this.sortTreeView(this.artTreeView, this.ArtifactListNodes);
+				this.sortTreeView(this.playersTreeView, this.PlayerListNodes);
 				// Make sure the control values are updated.
 				for (int i = 0 ; i < this.GameStore.Worlds.Count ; i++)
 				{
@@ -3316,7 +3316,9 @@ namespace GarroVex
             if (Profile.Current.IsExpired)
             {
                 MessageBox.Show("This copy of the StarCon Analyzer has expired.  If the StarCon Analyzer is still under playtest, please get the latest copy from the website.\nThe program will now exit.", "Program Expired", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                this.Close();
+                // Load runs inside Show; closing there leaves Show working on a destroyed window
+                // under Mono, so the close is posted to run once Show has returned.
+                this.BeginInvoke(new MethodInvoker(this.Close));
             }
             this.PlayerPanel = new PlayerInfoPanel();
             this.panel2.Controls.Add(PlayerPanel);
@@ -3487,7 +3489,7 @@ namespace GarroVex
                 // The world list is rebuilt from new nodes because the old ones hold
                 // ring-dependent text and cached sort keys.
                 this.populateWorldTreeNodeList();
-                this.updateTreeView(this.worldTreeView, this.WorldListNodes);
+                this.sortTreeView(this.worldTreeView, this.WorldListNodes);
             }
         }
         /// <summary>
