@@ -2534,10 +2534,10 @@ namespace GarroVex
 				this.populateWorldTreeNodeList();
 				this.populateFleetTreeNodeList();
 				this.populateArtifactTreeNodeList();
-				this.updateTreeView(this.worldTreeView, this.WorldListNodes);
-				this.updateTreeView(this.fleetTreeView, this.FleetListNodes);
-				this.updateTreeView(this.artTreeView, this.ArtifactListNodes);
-				this.updateTreeView(this.playersTreeView, this.PlayerListNodes);
+				this.sortTreeView(this.worldTreeView, this.WorldListNodes);
+				this.sortTreeView(this.fleetTreeView, this.FleetListNodes);
+				this.sortTreeView(this.artTreeView, this.ArtifactListNodes);
+				this.sortTreeView(this.playersTreeView, this.PlayerListNodes);
 				// Make sure the control values are updated.
 				for (int i = 0 ; i < this.GameStore.Worlds.Count ; i++)
 				{
@@ -3317,7 +3317,9 @@ namespace GarroVex
             if (Profile.Current.IsExpired)
             {
                 MessageBox.Show("This copy of the StarCon Analyzer has expired.  If the StarCon Analyzer is still under playtest, please get the latest copy from the website.\nThe program will now exit.", "Program Expired", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                this.Close();
+                // Load runs inside Show; closing there leaves Show working on a destroyed window
+                // under Mono, so the close is posted to run once Show has returned.
+                this.BeginInvoke(new MethodInvoker(this.Close));
             }
             this.PlayerPanel = new PlayerInfoPanel();
             this.panel2.Controls.Add(PlayerPanel);
@@ -3488,7 +3490,7 @@ namespace GarroVex
                 // The world list is rebuilt from new nodes because the old ones hold
                 // ring-dependent text and cached sort keys.
                 this.populateWorldTreeNodeList();
-                this.updateTreeView(this.worldTreeView, this.WorldListNodes);
+                this.sortTreeView(this.worldTreeView, this.WorldListNodes);
             }
         }
         /// <summary>
@@ -3861,7 +3863,7 @@ namespace GarroVex
             String trimmedS = s.Trim().ToUpper();
             if (trimmedS.StartsWith("W") || trimmedS.StartsWith("S") || trimmedS.StartsWith("F") || trimmedS.StartsWith("V") || trimmedS.StartsWith("A"))
             {
-                String numStr = s.Remove(0, 1);
+                String numStr = trimmedS.Remove(0, 1);
                 int id = -1;
                 Match match = threeDigitNumber.Match(numStr);
                 // Groups[0] is the whole match, which here is just the digits.
