@@ -18,29 +18,13 @@ namespace StarConTests
 		/// </summary>
 		static void PressOk<T>(Action<T> fill, Action action) where T : Form
 		{
-			Timer timer = new Timer();
-			timer.Interval = 100;
-			timer.Tick += delegate
+			using (new ModalAnswer(delegate(Form open)
 			{
-				foreach (Form open in new ArrayList(Application.OpenForms))
-				{
-					if (open is T && open.Visible)
-					{
-						timer.Stop();
-						fill((T)open);
-						((Button)TestSupport.Field(open, "OKbutton")).PerformClick();
-					}
-				}
-			};
-			timer.Start();
-			try
+				fill((T)open);
+				((Button)TestSupport.Field(open, "OKbutton")).PerformClick();
+			}))
 			{
 				action();
-			}
-			finally
-			{
-				timer.Stop();
-				timer.Dispose();
 			}
 		}
 

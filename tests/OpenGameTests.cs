@@ -26,13 +26,13 @@ namespace StarConTests
 			Profile.Current.GameRegistryKey = null;
 
 			OpenGameDialog dialog = new OpenGameDialog(form);
-			call(dialog, "OpenGameDialog_Load");
+			ModalAnswer.Click(dialog, typeof(OpenGameDialog), "OpenGameDialog_Load");
 			ComboBox games = (ComboBox)TestSupport.Field(dialog, "gameComboBox");
 			Assert.Equal("G41", games.Text);
 			games.SelectedIndex = 1;
 			Assert.Equal(1m, ((NumericUpDown)TestSupport.Field(dialog, "turnNumericUpDown")).Value);
 			((NumericUpDown)TestSupport.Field(dialog, "turnNumericUpDown")).Value = 2;
-			call(dialog, "okButton_Click");
+			ModalAnswer.Click(dialog, typeof(OpenGameDialog), "okButton_Click");
 
 			Assert.Equal("G42", form.GameName);
 			Assert.Equal(folder, Profile.Current.TurnSheetPath);
@@ -57,15 +57,12 @@ namespace StarConTests
 			File.WriteAllText(folder + "Al.T1", "GAME G42, TURN 1\r\n");
 			TestSupport.SelectGame(folder, 1);
 
-			System.Collections.ArrayList captions = TestSupport.CloseMessageBoxes(delegate { TestSupport.ProcessTurn(form); });
-
-			Assert.Equal(new object[] { "StarWeb not Supported" }, captions.ToArray());
+			using (ModalAnswer answer = new ModalAnswer(null))
+			{
+				TestSupport.ProcessTurn(form);
+				Assert.Equal(new string[] { "Sorry, the StarCon Analyzer does not support StarWeb games." }, answer.Shown);
+			}
 			Assert.False(GameStore.GameStoreValid);
-		}
-
-		private static void call(object target, string method)
-		{
-			target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { null, System.EventArgs.Empty });
 		}
 	}
 }

@@ -6,49 +6,6 @@ using Xunit;
 
 namespace StarConTests
 {
-	/// <summary>
-	/// Answers the modal windows a job opens while it runs: a message box by its default button
-	/// (Yes or OK; its text is kept in Shown), any other window through the given action.
-	/// </summary>
-	public class ModalAnswer : IDisposable
-	{
-		public List<string> Shown = new List<string>();
-		private Timer _timer = new Timer();
-
-		public ModalAnswer(Action<Form> answer)
-		{
-			_timer.Interval = 50;
-			_timer.Tick += delegate
-			{
-				foreach (Form f in Application.OpenForms)
-				{
-					if (!f.Modal) continue;
-					if (f.GetType().Name != "MessageBoxForm") answer(f);
-					else
-					{
-						Shown.Add((string)TestSupport.Field(f, "msgbox_text"));
-						((Button)f.AcceptButton).PerformClick();
-					}
-					return;
-				}
-			};
-			_timer.Start();
-		}
-
-		public void Dispose()
-		{
-			_timer.Dispose();
-		}
-
-		/// <summary>
-		/// Calls a control's private event handler, as a click on it would.
-		/// </summary>
-		public static void Click(object target, Type type, string handler)
-		{
-			type.GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(target, new object[] { null, EventArgs.Empty });
-		}
-	}
-
 	public class SetupTests
 	{
 		private static Control control(object form, string name)

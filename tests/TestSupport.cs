@@ -1,5 +1,5 @@
 using System;
-using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -101,37 +101,48 @@ namespace StarConTests
 			ProcessTurn(form);
 			return form;
 		}
+	}
 
-		/// <summary>
-		/// Runs action and closes every message box it shows; returns their captions.
-		/// </summary>
-		public static ArrayList CloseMessageBoxes(Action action)
+	/// <summary>
+	/// Answers the modal windows a job opens while it runs: a message box by its default button
+	/// (Yes or OK; its text is kept in Shown), any other window through the given action.
+	/// </summary>
+	public class ModalAnswer : IDisposable
+	{
+		public List<string> Shown = new List<string>();
+		private Timer _timer = new Timer();
+
+		public ModalAnswer(Action<Form> answer)
 		{
-			ArrayList captions = new ArrayList();
-			Timer timer = new Timer();
-			timer.Interval = 100;
-			timer.Tick += delegate
+			_timer.Interval = 50;
+			_timer.Tick += delegate
 			{
-				foreach (Form open in new ArrayList(Application.OpenForms))
+				foreach (Form f in Application.OpenForms)
 				{
-					if (open.GetType().Name == "MessageBoxForm")
+					if (!f.Modal) continue;
+					if (f.GetType().Name != "MessageBoxForm") answer(f);
+					else
 					{
-						captions.Add(open.Text);
-						open.Close();
+						Shown.Add((string)TestSupport.Field(f, "msgbox_text"));
+						((Button)f.AcceptButton).PerformClick();
 					}
+					return;
 				}
 			};
-			timer.Start();
-			try
-			{
-				action();
-			}
-			finally
-			{
-				timer.Stop();
-				timer.Dispose();
-			}
-			return captions;
+			_timer.Start();
+		}
+
+		public void Dispose()
+		{
+			_timer.Dispose();
+		}
+
+		/// <summary>
+		/// Calls a control's private event handler, as a click on it would.
+		/// </summary>
+		public static void Click(object target, Type type, string handler)
+		{
+			type.GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(target, new object[] { null, EventArgs.Empty });
 		}
 	}
 }

@@ -85,10 +85,12 @@ namespace StarConTests
 			string folder = TestSupport.CopyGameData();
 			File.WriteAllText(folder + "Bob_T1.xml", File.ReadAllText(folder + "Bob_T1.xml").Replace("G42", "G43"));
 			TestSupport.SelectGame(folder, 1);
-			ProcessTurnSheetProgressDialog progress = null;
-			System.Collections.ArrayList captions = TestSupport.CloseMessageBoxes(delegate { progress = TestSupport.ProcessTurn(form); });
-
-			Assert.Equal(new object[] { "Processing Error" }, captions.ToArray());
+			ProcessTurnSheetProgressDialog progress;
+			using (ModalAnswer answer = new ModalAnswer(null))
+			{
+				progress = TestSupport.ProcessTurn(form);
+				Assert.StartsWith("Error while processing file: ", answer.Shown.Single());
+			}
 			Assert.Contains("Turnsheet is not for Game: G43", (string)progress.detailsListBox.Items[progress.detailsListBox.Items.Count - 1]);
 			Assert.False(GameStore.GameStoreValid);
 		}
