@@ -105,7 +105,11 @@ namespace StarConTests
 			try
 			{
 				standIn.StandardOutput.ReadLine();
-				Assert.Empty(TestSupport.CloseMessageBoxes(((MenuItem)field("submitOrdersMenuItem")).PerformClick));
+				using (ModalAnswer modal = new ModalAnswer(f => f.Close()))
+				{
+					((MenuItem)field("submitOrdersMenuItem")).PerformClick();
+					Assert.Empty(modal.Shown);
+				}
 			}
 			finally
 			{
