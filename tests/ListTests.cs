@@ -54,6 +54,23 @@ namespace StarConTests
 		}
 
 		[Fact]
+		public void SelectingAFleetSelectsItsWorldRouteAndOtherLists()
+		{
+			MainForm form = TestSupport.LoadGame();
+			TreeView fleets = (TreeView)TestSupport.Field(form, "fleetTreeView");
+			TreeView worlds = (TreeView)TestSupport.Field(form, "worldTreeView");
+			GC.KeepAlive(fleets.Handle);
+			GC.KeepAlive(worlds.Handle);
+			Fleet fleet3 = form.GameStore.Fleets.find(3);
+			foreach (MainForm.GenericTreeNode node in fleets.Nodes)
+				if (node.ModelObject == fleet3) fleets.SelectedNode = node;
+
+			Assert.Same(form.GameStore.Worlds.find(4), World.SelectedWorld);
+			Assert.Same(fleet3.HistoricalFleetPath, World.SelectedFleetPath);
+			Assert.Same(fleet3, ((MainForm.GenericTreeNode)worlds.SelectedNode).ModelObject);
+		}
+
+		[Fact]
 		public void SelectingAPlayerShowsItInThePanel()
 		{
 			MainForm form = TestSupport.LoadGame();
