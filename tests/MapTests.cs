@@ -136,6 +136,20 @@ namespace StarConTests
 		}
 
 		[Fact]
+		public void ViewsTogglesFlipTheirSetting()
+		{
+			MainForm form = TestSupport.LoadGame();
+			string[] handlers = { "showOwnersMenuItem_Click", "showByTeamMenuItem_Click", "showCometsMenuItem_Click", "showAnimationsMenuItem_Click", "showStarfieldMenuItem_Click", "resizeMooseWithWindowMenuItem_Click" };
+			Func<bool>[] settings = { () => Profile.Current.ShowOwnersOnMap, () => Profile.Current.ShowMapByTeam, () => Profile.Current.ShowComets, () => Profile.Current.ShowAnimations, () => Profile.Current.ShowStarfield, () => Profile.Current.ShowGhostMoose };
+			for (int i = 0; i < handlers.Length; i++)
+			{
+				bool before = settings[i]();
+				Invoke(form, handlers[i], null, EventArgs.Empty);
+				Assert.NotEqual(before, settings[i]());
+			}
+		}
+
+		[Fact]
 		public void FindOnMapSelectsTheWorld()
 		{
 			MainForm form = TestSupport.LoadGame();

@@ -74,12 +74,18 @@ namespace StarConTests
 		}
 
 		/// <summary>
-		/// What runGameTurn does around its modal dialogs: a new store reporting to a progress
+		/// What runGameTurn does around its modal dialogs: the map options from the profile, a new store reporting to a progress
 		/// dialog, processTurnSheets as the shown dialog starts it, then the lists and map.
 		/// </summary>
 		public static ProcessTurnSheetProgressDialog ProcessTurn(MainForm form)
 		{
 			form.GameName = "G42";
+			MapView.OptionShowOwners = Profile.Current.ShowOwnersOnMap;
+			MapView.OptionShowByTeam = Profile.Current.ShowMapByTeam;
+			MapView.OptionShowComets = Profile.Current.ShowComets;
+			MapView.OptionShowAnimations = Profile.Current.ShowAnimations;
+			MapView.OptionShowStarfield = Profile.Current.ShowStarfield;
+			MapView.OptionResizeMooseWithWindow = Profile.Current.ShowGhostMoose;
 			ProcessTurnSheetProgressDialog progress = new ProcessTurnSheetProgressDialog(form);
 			form.GameStore = new GameStore(form, Profile.Current.CurrentTurn, form.GameName, progress);
 			form.GameStore.processTurnSheets();
