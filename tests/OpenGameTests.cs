@@ -39,7 +39,18 @@ namespace StarConTests
 			Assert.Equal(2, Profile.Current.CurrentTurn);
 			Assert.Equal(0, Profile.Current.LastGame);
 
-			ProcessTurnSheetProgressDialog progress = TestSupport.ProcessTurn(form);
+			// runGameTurn shows the progress dialog, which reads the sheets; OK closes it once done.
+			ProcessTurnSheetProgressDialog progress = null;
+			using (ModalAnswer answer = new ModalAnswer(delegate(Form f)
+			{
+				progress = (ProcessTurnSheetProgressDialog)f;
+				Button ok = (Button)TestSupport.Field(f, "okButton");
+				if (ok.Enabled) ok.PerformClick();
+			}))
+			{
+				form.runGameTurn();
+				Assert.StartsWith("Turn due on: ", answer.Shown.Single());
+			}
 			Assert.True(GameStore.GameStoreValid);
 			Assert.Contains("*Warning: Al turnsheet not found for turn 1", progress.detailsListBox.Items.Cast<string>());
 			foreach (string list in new string[] { "worldTreeView", "artTreeView", "fleetTreeView", "playersTreeView" })
