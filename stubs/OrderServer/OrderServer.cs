@@ -1,5 +1,5 @@
-// Stand-in for the game's order server, the web service at http://ixmezo.com/ws/starcon.asmx that
-// the program's proxy (src/com/ixmezo/Reference.cs) calls: it answers the SOAP 1.1 call
+// Stand-in for the game's order server, the web service that the program's proxy
+// (src/com/ixmezo/Reference.cs) calls: it answers the SOAP 1.1 call
 // PostOrders(userID, password, game, orders) on 127.0.0.1 and checks nothing of the game itself.
 // Usage: mono OrderServer.exe [port]   (port 8731 by default)
 namespace OrderServer
