@@ -221,6 +221,7 @@ namespace GarroVex
 		{
 			// Clearing the list for another account also raises this, with nothing selected.
 			if (gameComboBox.SelectedIndex == -1) return;
+			okButton.Enabled = true;
 			_profile.GameRegistryKey = Profile.Current.RootRegistryKey.CreateSubKey(accountComboBox.Text + gameComboBox.Text.ToUpper().Replace(@"/", @"//"));
 			turnNumericUpDown.Value = _profile.CurrentTurn;
 		}

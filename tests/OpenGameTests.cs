@@ -61,6 +61,26 @@ namespace StarConTests
 		}
 
 		[Fact]
+		public void ChoosingAGameByHandEnablesOk()
+		{
+			MainForm form = TestSupport.NewMainForm();
+			TestSupport.SelectGame(TestSupport.NewFolder(), 1);
+			Profile.Current.UseridList = "1234";
+			Profile.Current.LastUserid = 0;
+			Profile.Current.GameNames = "G41 G42";
+			Profile.Current.LastGame = 5;
+
+			OpenGameDialog dialog = new OpenGameDialog(form);
+			ModalAnswer.Click(dialog, typeof(OpenGameDialog), "OpenGameDialog_Load");
+			Button ok = (Button)TestSupport.Field(dialog, "okButton");
+			Assert.False(ok.Enabled);
+			((ComboBox)TestSupport.Field(dialog, "gameComboBox")).SelectedIndex = 1;
+			Assert.True(ok.Enabled);
+			ModalAnswer.Click(dialog, typeof(OpenGameDialog), "okButton_Click");
+			Assert.Equal("G42", form.GameName);
+		}
+
+		[Fact]
 		public void StarWebSheetIsNotSupported()
 		{
 			MainForm form = TestSupport.NewMainForm();
