@@ -2242,10 +2242,9 @@ namespace GarroVex
                             if (ShiftKeyPressed)
                             {
                                 //insert new world
-                                MapView.WorldGraphic newWorldGraphic = new WorldGraphic(_draggedWorldGraphic.World, dropLocation.X, dropLocation.Y);
-                                // The constructor already placed the new graphic at the drop
-                                // point's raw values as a cell. setPosition then moves it to the
-                                // cell under the drop point.
+                                MapView.WorldGraphic newWorldGraphic = new WorldGraphic(_draggedWorldGraphic.World, dropLocation.X / MapGridSize.Width, dropLocation.Y / MapGridSize.Height);
+                                // The constructor lays the new graphic out at the cell under the
+                                // drop point. setPosition then enters it in the cell map.
                                 newWorldGraphic.setPosition( dropLocation );
                                                                 
                                 _draggedWorldGraphic.World.WorldGraphics.Add(newWorldGraphic);

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -67,6 +68,27 @@ namespace StarConTests
 			TestSupport.ProcessTurn(form);
 			Assert.False(form.GameStore.Worlds.find(7).IsDummyData);
 			Assert.Null(form.GameStore.Worlds.find(7).owner());
+		}
+
+		[Fact]
+		public void ShiftDragCopiesTheWorldToTheCellUnderTheDrop()
+		{
+			MainForm form = TestSupport.LoadGame();
+			Action<string, EventArgs> send = (handler, args) => typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form.MapView, new object[] { args });
+			Point from = form.MapView.mapOriginToScreenPoint(3 * MapView.MapGridSize.Width / 2, 3 * MapView.MapGridSize.Height / 2);
+			Point to = form.MapView.mapOriginToScreenPoint(7 * MapView.MapGridSize.Width / 2, 5 * MapView.MapGridSize.Height / 2);
+			send("OnKeyDown", new KeyEventArgs(Keys.ShiftKey | Keys.Shift));
+			send("OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, from.X, from.Y, 0));
+			send("OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, to.X, to.Y, 0));
+			send("OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, to.X, to.Y, 0));
+
+			World world1 = form.GameStore.Worlds.find(1);
+			MapView.WorldGraphic copy = (MapView.WorldGraphic)world1.WorldGraphics[1];
+			Assert.Equal(new Point(3, 2), new Point(copy.X, copy.Y));
+			// Each link goes to the nearer graphic of world 1: world 2's to the copy beside it, world 3's to the original.
+			Assert.Same(form.GameStore.Worlds.find(2), copy.WorldConnections.Cast<MapView.WorldConnection>().Single().WorldGraphic2.World);
+			Assert.Same(form.GameStore.Worlds.find(3), ((MapView.WorldGraphic)world1.WorldGraphics[0]).WorldConnections.Cast<MapView.WorldConnection>().Single().WorldGraphic2.World);
+			Assert.True(form.MapModel.isMapDirty());
 		}
 
 		[Fact]
