@@ -195,7 +195,6 @@ namespace GarroVex
                 {
                     nWorld.TurnCompleted = nwDialog.Turn;
                 }
-                GarroVex.Form.addWorldToWorldList(nWorld);
                 nWorld.addWorldGraphic(sender, e);
 
                 // the connections...
@@ -211,6 +210,7 @@ namespace GarroVex
                     new Connection(GameStore.Current.Worlds.findOrCreate(worldNumber, 0));
                     nWorld.addConnection(worldNumber, 0);
                 }
+                GarroVex.Form.addWorldToWorldList(nWorld);
 
                 GameStore.Current._swap.MapModel.populateMapConnections(nWorld, true, false);
                 GameStore.Current._swap.MapModel.setMapDirty(true);
@@ -237,7 +237,6 @@ namespace GarroVex
                 }
                 MapView.ContextWorldGraphic.update();
                 nWorld.refresh();   // update connections
-                GarroVex.Form.updateWorldInWorldList(nWorld);
 
                 // the connections...
                 nWorld.deleteWorldConnectionGraphics();
@@ -250,6 +249,7 @@ namespace GarroVex
                     new Connection(GameStore.Current.Worlds.findOrCreate(worldNumber, 0));
                     nWorld.addConnection(worldNumber, 0);
                 }
+                GarroVex.Form.updateWorldInWorldList(nWorld);
 
                 GameStore.Current._swap.MapModel.populateMapConnections(nWorld, true, false);
                 GameStore.Current._swap.MapModel.setMapDirty(true);

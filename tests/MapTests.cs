@@ -71,6 +71,30 @@ namespace StarConTests
 		}
 
 		[Fact]
+		public void WorldListShowsTheLinksEnteredForAHandMadeWorld()
+		{
+			MainForm form = TestSupport.LoadGame();
+			MapView.ContextMousePoint = form.MapView.mapOriginToScreenPoint(15 * MapView.MapGridSize.Width / 2, 13 * MapView.MapGridSize.Height / 2);
+			PressOk<NewWorldDialog>(delegate(NewWorldDialog dialog)
+			{
+				((TextBox)TestSupport.Field(dialog, "worldNumEdit")).Text = "7";
+				dialog.connectionListBox.Items.Add("3");
+				dialog.connectionListBox.Items.Add("4");
+			}, delegate { World.NewWorldInfo(null, EventArgs.Empty); });
+			World world7 = form.GameStore.Worlds.find(7);
+			Func<string> listed = () => ((ArrayList)TestSupport.Field(form, "WorldListNodes")).Cast<MainForm.GenericTreeNode>().Single(n => n.ModelObject == world7).Text;
+			Assert.Contains("[3,4,...]", listed());
+
+			MapView.ContextWorldGraphic = (MapView.WorldGraphic)world7.WorldGraphics[0];
+			PressOk<NewWorldDialog>(delegate(NewWorldDialog dialog)
+			{
+				dialog.connectionListBox.Items.Clear();
+				dialog.connectionListBox.Items.Add("1");
+			}, delegate { World.EditWorldInfo(null, EventArgs.Empty); });
+			Assert.Contains("[1,...]", listed());
+		}
+
+		[Fact]
 		public void ShiftDragCopiesTheWorldToTheCellUnderTheDrop()
 		{
 			MainForm form = TestSupport.LoadGame();
