@@ -512,7 +512,7 @@ namespace GarroVex
                         // Text not starting with these headers is treated as copied from a turn
                         // sheet, so the rest of the sheet's item buffer is parsed as attributes as
                         // well.
-                        if (!GameStore.Current.InBuffer.StartsWith("World ") && !GameStore.Current.InBuffer.StartsWith("     S") && !GameStore.Current.InBuffer.StartsWith("        S"))
+                        if (!GameStore.Current.InBuffer.StartsWith("World ") && !GameStore.Current.InBuffer.StartsWith("     S") && !GameStore.Current.InBuffer.StartsWith("        S") && !GameStore.Current.InBuffer.StartsWith("======="))
                         {
                             // if this is copied from a turn sheet, we should also grab the rest of the
                             // fields, in case the world has cloaked info.

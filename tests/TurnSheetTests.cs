@@ -79,6 +79,16 @@ namespace StarConTests
 		}
 
 		[Fact]
+		public void SeparatorAfterALastWorldWithoutShipsEndsTheWorld()
+		{
+			// Al's turn 1 text sheet ends with "World 4 <> [2]" and then the separator.
+			MainForm form = TestSupport.NewMainForm();
+			TestSupport.SelectGame(TestSupport.CopyGameData(), 1);
+			TestSupport.ProcessTurn(form);
+			Assert.Equal(0, form.GameStore.Worlds.find(4).Attributes.Count);
+		}
+
+		[Fact]
 		public void SheetOfAnotherGameEndsInItsError()
 		{
 			MainForm form = TestSupport.NewMainForm();
