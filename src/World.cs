@@ -195,7 +195,6 @@ namespace GarroVex
                 {
                     nWorld.TurnCompleted = nwDialog.Turn;
                 }
-                GarroVex.Form.addWorldToWorldList(nWorld);
                 nWorld.addWorldGraphic(sender, e);
 
                 // the connections...
@@ -211,6 +210,7 @@ namespace GarroVex
                     new Connection(GameStore.Current.Worlds.findOrCreate(worldNumber, 0));
                     nWorld.addConnection(worldNumber, 0);
                 }
+                GarroVex.Form.addWorldToWorldList(nWorld);
 
                 GameStore.Current._swap.MapModel.populateMapConnections(nWorld, true, false);
                 GameStore.Current._swap.MapModel.setMapDirty(true);
@@ -237,7 +237,6 @@ namespace GarroVex
                 }
                 MapView.ContextWorldGraphic.update();
                 nWorld.refresh();   // update connections
-                GarroVex.Form.updateWorldInWorldList(nWorld);
 
                 // the connections...
                 nWorld.deleteWorldConnectionGraphics();
@@ -250,6 +249,7 @@ namespace GarroVex
                     new Connection(GameStore.Current.Worlds.findOrCreate(worldNumber, 0));
                     nWorld.addConnection(worldNumber, 0);
                 }
+                GarroVex.Form.updateWorldInWorldList(nWorld);
 
                 GameStore.Current._swap.MapModel.populateMapConnections(nWorld, true, false);
                 GameStore.Current._swap.MapModel.setMapDirty(true);
@@ -512,7 +512,7 @@ namespace GarroVex
                         // Text not starting with these headers is treated as copied from a turn
                         // sheet, so the rest of the sheet's item buffer is parsed as attributes as
                         // well.
-                        if (!GameStore.Current.InBuffer.StartsWith("World ") && !GameStore.Current.InBuffer.StartsWith("     S") && !GameStore.Current.InBuffer.StartsWith("        S"))
+                        if (!GameStore.Current.InBuffer.StartsWith("World ") && !GameStore.Current.InBuffer.StartsWith("     S") && !GameStore.Current.InBuffer.StartsWith("        S") && !GameStore.Current.InBuffer.StartsWith("======="))
                         {
                             // if this is copied from a turn sheet, we should also grab the rest of the
                             // fields, in case the world has cloaked info.
