@@ -70,10 +70,6 @@ namespace GarroVex
 		private System.Windows.Forms.TextBox summaryGamePathTextBox;
 		private System.Windows.Forms.TextBox summaryPlayerNameTextBox;
 		private System.Windows.Forms.TextBox summayrGameNameTextBox;
-		/// <summary>
-		/// Set only when the user declines to cancel. It is consumed by the next Closing event.
-		/// </summary>
-		private bool _cancelClose = false;
 
 		public SetupWizard (bool welcome)
 		{
@@ -81,6 +77,9 @@ namespace GarroVex
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
+			// Form.CancelButton gives cancelButton DialogResult.Cancel, which under Mono closes the
+			// form before cancelButton_Click asks; the handler alone decides whether Cancel closes.
+			cancelButton.DialogResult = DialogResult.None;
 			tabControl1.SelectionChangingEvent += new MyTabControl.SelectionChangingEventHandler(tabControl1_SelectionChanging);
 			// Tab indices follow the AddRange order: 0 Welcome, 1 Getting Started, 2 Account, 3
 			// Game Name, 4 Player Name, 5 Game Path, 6 Summary.
@@ -672,7 +671,6 @@ namespace GarroVex
 			this.Name = "SetupWizard";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "Setup Wizard";
-			this.Closing += new System.ComponentModel.CancelEventHandler(this.SetupWizard_Closing);
 			this.tabControl1.ResumeLayout(false);
 			this.welcomeTabPage.ResumeLayout(false);
 			this.gettingStartedTabPage.ResumeLayout(false);
@@ -1071,24 +1069,6 @@ namespace GarroVex
 			{
 				DialogResult = DialogResult.Cancel;
 				Close();
-			}
-			else
-			{
-				_cancelClose = true;
-			}
-		}
-
-		/// <summary>
-		/// Clicking Cancel also closes the form, because cancelButton carries DialogResult.Cancel.
-		/// When the user answers No, _cancelClose vetoes that one close here and is reset, so later
-		/// closes go through.
-		/// </summary>
-		private void SetupWizard_Closing(object sender, System.ComponentModel.CancelEventArgs e)
-		{
-			if (_cancelClose)
-			{
-				e.Cancel = true;
-				_cancelClose = false;
 			}
 		}
 

@@ -50,6 +50,31 @@ namespace StarConTests
 			return p;
 		}
 
+		/// <summary>
+		/// Runs File > Setup Wizard... with the first message box answered No. Each time the wizard is
+		/// on top, the next of the given buttons is clicked after the timer's tick, so the message
+		/// boxes it opens are answered too.
+		/// </summary>
+		private static ModalAnswer wizardFromMenu(Action<Form> answer, params string[] buttons)
+		{
+			Queue<string> clicks = new Queue<string>(buttons);
+			bool busy = false;
+			ModalAnswer modal = new ModalAnswer(delegate(Form f)
+			{
+				if (!(f is SetupWizard)) answer(f);
+				else if (!busy && clicks.Count > 0)
+				{
+					busy = true;
+					answer(f);
+					f.BeginInvoke((MethodInvoker)delegate { ((Button)control(f, clicks.Dequeue())).PerformClick(); busy = false; });
+				}
+			});
+			modal.Declines = 1;
+			using (modal)
+				ModalAnswer.Click(TestSupport.NewMainForm(), typeof(GarroVex.GarroVex), "setupWizardMenuItem_Click");
+			return modal;
+		}
+
 		[Fact]
 		public void DoneStoresNewAccountGamePlayersAndFolder()
 		{
@@ -72,6 +97,21 @@ namespace StarConTests
 			ModalAnswer answer = done("4712", "", TestSupport.NewFolder());
 			Assert.Equal("You must specify a game name.", answer.Shown[answer.Shown.Count - 1]);
 			Assert.Equal("", account("4712").GameNames);
+		}
+
+		[Fact]
+		public void CancelAnsweredNoKeepsTheWizardOnItsPageAndYesClosesIt()
+		{
+			Form wizard = null;
+			List<int> pages = new List<int>();
+			ModalAnswer answer = wizardFromMenu(delegate(Form f)
+			{
+				wizard = f;
+				pages.Add(((TabControl)control(f, "tabControl1")).SelectedIndex);
+			}, "cancelButton", "cancelButton");
+			Assert.Equal(2, answer.Shown.Count);
+			Assert.Equal(pages[0], pages[1]);
+			Assert.Equal(DialogResult.Cancel, wizard.DialogResult);
 		}
 
 		[Fact]
@@ -120,5 +160,6 @@ namespace StarConTests
 			Assert.Equal(folder, game.GamePath);
 			Assert.Equal(new object[] { "BLUE", "RED" }, new System.Collections.ArrayList(((PreferencesModel.Team)game.TeamList["ALPHA"]).TeamMembers.Keys).ToArray());
 		}
+
 	}
 }

@@ -110,12 +110,14 @@ namespace StarConTests
 	}
 
 	/// <summary>
-	/// Answers the modal windows a job opens while it runs: a message box by its default button
-	/// (Yes or OK; its text is kept in Shown), any other window through the given action.
+	/// Answers the topmost modal window a job opens while it runs: a message box by its default
+	/// button (Yes or OK; its text is kept in Shown), or by No while Declines lasts, any other window
+	/// through the given action.
 	/// </summary>
 	public class ModalAnswer : IDisposable
 	{
 		public List<string> Shown = new List<string>();
+		public int Declines;
 		private Timer _timer = new Timer();
 
 		public ModalAnswer(Action<Form> answer)
@@ -123,14 +125,15 @@ namespace StarConTests
 			_timer.Interval = 50;
 			_timer.Tick += delegate
 			{
-				foreach (Form f in Application.OpenForms)
+				for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
 				{
+					Form f = Application.OpenForms[i];
 					if (!f.Modal) continue;
 					if (f.GetType().Name != "MessageBoxForm") answer(f);
 					else
 					{
 						Shown.Add((string)TestSupport.Field(f, "msgbox_text"));
-						((Button)f.AcceptButton).PerformClick();
+						((Button)(Declines-- > 0 ? f.CancelButton : f.AcceptButton)).PerformClick();
 					}
 					return;
 				}
