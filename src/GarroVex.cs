@@ -3761,7 +3761,10 @@ namespace GarroVex
             if (result == DialogResult.OK && Profile.Current.ShowEditGameProfile)
             {
                 Preferences preferences = new Preferences();
-                preferences.selectPage("Game");
+                SortedList accounts = Profile.Current.AccountList;
+                SortedList games = Profile.Current.GameNamesList;
+                preferences.selectPage((string)accounts.GetByIndex(accounts.Count - 1 - Profile.Current.LastUserid));
+                preferences.selectPage((string)games.GetByIndex(games.Count - 1 - Profile.Current.LastGame));
                 preferences.ShowDialog(this);
                 preferences.Dispose();
             }

@@ -1524,14 +1524,19 @@ namespace GarroVex
 		}
 
 		/// <summary>
-		/// Searches only root nodes and their direct children, matching by text, so game nodes one
-		/// level deeper are never found. Does nothing if the page is already selected or no node
-		/// has that name. SelectedNode must be non-null.
+		/// Searches the selected node's children, then root nodes and their direct children,
+		/// matching by text, so a game node is found by selecting its account first. Does nothing
+		/// if the page is already selected or no node has that name. SelectedNode must be non-null.
 		/// </summary>
 		public void selectPage (string pageName)
 		{
 			if (pageName != treeView1.SelectedNode.Text)
 			{
+				if (findNode(treeView1.SelectedNode, pageName) != null)
+				{
+					treeView1.SelectedNode = findNode(treeView1.SelectedNode, pageName);
+					return;
+				}
 				for (TreeNode node = treeView1.Nodes[0]; node != null; node = node.NextNode)
 				{
 					if (node.Text == pageName)

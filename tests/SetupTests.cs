@@ -115,6 +115,35 @@ namespace StarConTests
 		}
 
 		[Fact]
+		public void DoneAfterCancelAnsweredNoOpensSettingsOnTheNewGame()
+		{
+			string folder = TestSupport.NewFolder();
+			TreeNode page = null;
+			wizardFromMenu(delegate(Form f)
+			{
+				if (f is SetupWizard)
+				{
+					control(f, "accountComboBox").Text = "4721";
+					control(f, "gameNameTextBox").Text = "sw-x2";
+					control(f, "playerNameTextBox").Text = "red";
+					control(f, "gamePathTextBox").Text = folder;
+					((CheckBox)control(f, "showEditGameCheckBox")).Checked = true;
+				}
+				else if (f is AccountDialog)
+				{
+					control(f, "userIdTextBox").Text = "ann";
+					((Button)f.AcceptButton).PerformClick();
+				}
+				else
+				{
+					page = ((TreeView)control(f, "treeView1")).SelectedNode;
+					f.Close();
+				}
+			}, "cancelButton", "doneButton");
+			Assert.Equal(@"Accounts and Games\4721\SW-X2", page.FullPath);
+		}
+
+		[Fact]
 		public void XmlTurnsheetFillsGameAndPlayerFromTheSheet()
 		{
 			TestSupport.NewMainForm();
