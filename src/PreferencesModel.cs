@@ -121,7 +121,7 @@ namespace GarroVex
         // Saved as a distance from the end of the list. With 3 games and the current one at index
         // 0, 2 is stored. With no current game IndexOfValue gives -1, so 3 is stored, which
         // matches no game when loading.
-        ModelProfile.LastGame = account.Games.Count - 1 - account.Games.IndexOfValue(CurrentGame);
+        ModelProfile.LastGame = account.Games.Count - 1 - account.Games.IndexOfValue(account.CurrentGame);
       }
       Profile.Current.UseridList = accountList.ToString().Trim();
       // Uses the same reversed index as LastGame. loadAccountData compares it the same way when

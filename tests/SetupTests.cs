@@ -190,5 +190,19 @@ namespace StarConTests
 			Assert.Equal(new object[] { "BLUE", "RED" }, new System.Collections.ArrayList(((PreferencesModel.Team)game.TeamList["ALPHA"]).TeamMembers.Keys).ToArray());
 		}
 
+		[Fact]
+		public void SettingsOkKeepsTheLastGameOfEveryAccount()
+		{
+			TestSupport.NewMainForm();
+			account("6021").GameNames = "H1";
+			Profile p = account("6022");
+			p.GameNames = "J1 J2 J3";
+			p.LastGame = 1;
+			p.UseridList = "6021 6022";
+			p.LastUserid = 0;
+			ModalAnswer.Click(new Preferences(), typeof(Preferences), "button1_Click");
+			Assert.Equal("0 1", account("6021").LastGame + " " + account("6022").LastGame);
+		}
+
 	}
 }
