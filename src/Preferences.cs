@@ -1465,9 +1465,11 @@ namespace GarroVex
 					playerNameTextBox.Text = _preferencesModel.CurrentGame.PlayerName;
 					gamePathTextBox.Text =  _preferencesModel.CurrentGame.GamePath;
 
-					// Checking byTeam runs radioButton1_CheckedChanged, which sets ByAllies to the
-					// opposite of ByTeam.
+					// Checking byTeam runs radioButton1_CheckedChanged only when the button changes,
+					// so ByAllies is set to the opposite of ByTeam here too, whatever game was shown
+					// before.
 					byTeamRadioButton.Checked = _preferencesModel.CurrentGame.ByTeam;
+					_preferencesModel.CurrentGame.ByAllies = !_preferencesModel.CurrentGame.ByTeam;
 					byAlliesRadioButton.Checked = _preferencesModel.CurrentGame.ByAllies;
 
 					pfShowAmbushesCheckBox.Checked = _preferencesModel.CurrentGame.PFShowAmbushes;

@@ -204,5 +204,38 @@ namespace StarConTests
 			Assert.Equal("0 1", account("6021").LastGame + " " + account("6022").LastGame);
 		}
 
+		[Fact]
+		public void ScopeShowsTheStoredChoiceWhateverGameCameBeforeAndOkStoresIt()
+		{
+			TestSupport.NewMainForm();
+			// B11 and E11 keep both flags on, as Profile's defaults; T10 is By Team, A01 By Allies.
+			Profile p = account("6031");
+			p.GameNames = "B11 E11 T10 A01";
+			p.UseridList = "6031";
+			p.LastUserid = 0;
+			foreach (string g in new string[] { "T10", "A01" })
+			{
+				p.GameRegistryKey = p.RootRegistryKey.CreateSubKey("6031" + g);
+				p.ByTeam = g[1] == '1';
+				p.ByAllies = g[2] == '1';
+			}
+			Preferences settings = new Preferences();
+			settings.selectPage("6031");
+			TreeNode games = ((TreeView)control(settings, "treeView1")).SelectedNode;
+			string shown = "";
+			foreach (string g in new string[] { "T10", "B11", "A01", "E11" })
+			{
+				foreach (TreeNode n in games.Nodes) if (n.Text == g) n.TreeView.SelectedNode = n;
+				shown += ((RadioButton)control(settings, "byTeamRadioButton")).Checked ? "T" : ((RadioButton)control(settings, "byAlliesRadioButton")).Checked ? "A" : "-";
+			}
+			ModalAnswer.Click(settings, typeof(Preferences), "button1_Click");
+			string stored = "";
+			foreach (string g in new string[] { "T10", "B11", "A01", "E11" })
+			{
+				p.GameRegistryKey = p.RootRegistryKey.CreateSubKey("6031" + g);
+				stored += p.ByTeam == p.ByAllies ? "-" : p.ByTeam ? "T" : "A";
+			}
+			Assert.Equal("TTAT TTAT", shown + " " + stored);
+		}
 	}
 }
