@@ -50,6 +50,31 @@ namespace StarConTests
 			return p;
 		}
 
+		/// <summary>
+		/// Runs File > Setup Wizard... with the first message box answered No. Each time the wizard is
+		/// on top, the next of the given buttons is clicked after the timer's tick, so the message
+		/// boxes it opens are answered too.
+		/// </summary>
+		private static ModalAnswer wizardFromMenu(Action<Form> answer, params string[] buttons)
+		{
+			Queue<string> clicks = new Queue<string>(buttons);
+			bool busy = false;
+			ModalAnswer modal = new ModalAnswer(delegate(Form f)
+			{
+				if (!(f is SetupWizard)) answer(f);
+				else if (!busy && clicks.Count > 0)
+				{
+					busy = true;
+					answer(f);
+					f.BeginInvoke((MethodInvoker)delegate { ((Button)control(f, clicks.Dequeue())).PerformClick(); busy = false; });
+				}
+			});
+			modal.Declines = 1;
+			using (modal)
+				ModalAnswer.Click(TestSupport.NewMainForm(), typeof(GarroVex.GarroVex), "setupWizardMenuItem_Click");
+			return modal;
+		}
+
 		[Fact]
 		public void DoneStoresNewAccountGamePlayersAndFolder()
 		{
@@ -72,6 +97,50 @@ namespace StarConTests
 			ModalAnswer answer = done("4712", "", TestSupport.NewFolder());
 			Assert.Equal("You must specify a game name.", answer.Shown[answer.Shown.Count - 1]);
 			Assert.Equal("", account("4712").GameNames);
+		}
+
+		[Fact]
+		public void CancelAnsweredNoKeepsTheWizardOnItsPageAndYesClosesIt()
+		{
+			Form wizard = null;
+			List<int> pages = new List<int>();
+			ModalAnswer answer = wizardFromMenu(delegate(Form f)
+			{
+				wizard = f;
+				pages.Add(((TabControl)control(f, "tabControl1")).SelectedIndex);
+			}, "cancelButton", "cancelButton");
+			Assert.Equal(2, answer.Shown.Count);
+			Assert.Equal(pages[0], pages[1]);
+			Assert.Equal(DialogResult.Cancel, wizard.DialogResult);
+		}
+
+		[Fact]
+		public void DoneAfterCancelAnsweredNoOpensSettingsOnTheNewGame()
+		{
+			string folder = TestSupport.NewFolder();
+			TreeNode page = null;
+			wizardFromMenu(delegate(Form f)
+			{
+				if (f is SetupWizard)
+				{
+					control(f, "accountComboBox").Text = "4721";
+					control(f, "gameNameTextBox").Text = "sw-x2";
+					control(f, "playerNameTextBox").Text = "red";
+					control(f, "gamePathTextBox").Text = folder;
+					((CheckBox)control(f, "showEditGameCheckBox")).Checked = true;
+				}
+				else if (f is AccountDialog)
+				{
+					control(f, "userIdTextBox").Text = "ann";
+					((Button)f.AcceptButton).PerformClick();
+				}
+				else
+				{
+					page = ((TreeView)control(f, "treeView1")).SelectedNode;
+					f.Close();
+				}
+			}, "cancelButton", "doneButton");
+			Assert.Equal(@"Accounts and Games\4721\SW-X2", page.FullPath);
 		}
 
 		[Fact]
@@ -119,6 +188,54 @@ namespace StarConTests
 			PreferencesModel.Game game = new PreferencesModel().CurrentGame;
 			Assert.Equal(folder, game.GamePath);
 			Assert.Equal(new object[] { "BLUE", "RED" }, new System.Collections.ArrayList(((PreferencesModel.Team)game.TeamList["ALPHA"]).TeamMembers.Keys).ToArray());
+		}
+
+		[Fact]
+		public void SettingsOkKeepsTheLastGameOfEveryAccount()
+		{
+			TestSupport.NewMainForm();
+			account("6021").GameNames = "H1";
+			Profile p = account("6022");
+			p.GameNames = "J1 J2 J3";
+			p.LastGame = 1;
+			p.UseridList = "6021 6022";
+			p.LastUserid = 0;
+			ModalAnswer.Click(new Preferences(), typeof(Preferences), "button1_Click");
+			Assert.Equal("0 1", account("6021").LastGame + " " + account("6022").LastGame);
+		}
+
+		[Fact]
+		public void ScopeShowsTheStoredChoiceWhateverGameCameBeforeAndOkStoresIt()
+		{
+			TestSupport.NewMainForm();
+			// B11 and E11 keep both flags on, as Profile's defaults; T10 is By Team, A01 By Allies.
+			Profile p = account("6031");
+			p.GameNames = "B11 E11 T10 A01";
+			p.UseridList = "6031";
+			p.LastUserid = 0;
+			foreach (string g in new string[] { "T10", "A01" })
+			{
+				p.GameRegistryKey = p.RootRegistryKey.CreateSubKey("6031" + g);
+				p.ByTeam = g[1] == '1';
+				p.ByAllies = g[2] == '1';
+			}
+			Preferences settings = new Preferences();
+			settings.selectPage("6031");
+			TreeNode games = ((TreeView)control(settings, "treeView1")).SelectedNode;
+			string shown = "";
+			foreach (string g in new string[] { "T10", "B11", "A01", "E11" })
+			{
+				foreach (TreeNode n in games.Nodes) if (n.Text == g) n.TreeView.SelectedNode = n;
+				shown += ((RadioButton)control(settings, "byTeamRadioButton")).Checked ? "T" : ((RadioButton)control(settings, "byAlliesRadioButton")).Checked ? "A" : "-";
+			}
+			ModalAnswer.Click(settings, typeof(Preferences), "button1_Click");
+			string stored = "";
+			foreach (string g in new string[] { "T10", "B11", "A01", "E11" })
+			{
+				p.GameRegistryKey = p.RootRegistryKey.CreateSubKey("6031" + g);
+				stored += p.ByTeam == p.ByAllies ? "-" : p.ByTeam ? "T" : "A";
+			}
+			Assert.Equal("TTAT TTAT", shown + " " + stored);
 		}
 	}
 }
