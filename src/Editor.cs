@@ -760,9 +760,8 @@ namespace GarroVex
 			pos2 = editor.Text.IndexOf("\n",pos2);
 			if(pos2 == -1)
 			{
-				// On the last line with no trailing newline the end is the final character; with
-				// empty text this gives -1, which the check below skips.
-				pos2 = editor.Text.Length -1 ;
+				// On the last line with no trailing newline the line ends with the text.
+				pos2 = editor.Text.Length ;
 			}
 			if(pos2 != -1)
 			{
@@ -794,7 +793,7 @@ namespace GarroVex
 			pos2 = editor.Text.IndexOf("\n",pos2);
 			if(pos2 == -1)
 			{
-				pos2 = editor.Text.Length -1 ;
+				pos2 = editor.Text.Length ;
 			}
 			if(pos2 != -1)
 			{
@@ -819,9 +818,9 @@ namespace GarroVex
 			_commentStart = index ;
 			if(index != -1)
 			{
-				// Colours from the '*' to pos2 inclusive: "***" red, "**" purple, a single '*'
-				// green.
-				editor.Select(index+pos,(pos2-(pos+index))+1) ;
+				// Colours from the '*' up to pos2, the line's end: "***" red, "**" purple, a single
+				// '*' green.
+				editor.Select(index+pos,pos2-(pos+index)) ;
 				if(editor.SelectedText.StartsWith("***"))
 				{
 					editor.SelectionColor = Color.Red ;
@@ -841,7 +840,7 @@ namespace GarroVex
 				// reset to black.
 				if(editor.SelectionColor != Color.Black)
 				{
-					editor.Select(pos,pos2-pos+1) ;
+					editor.Select(pos,pos2-pos) ;
 					editor.SelectionColor = Color.Black ;
 				}
 			}

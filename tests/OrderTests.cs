@@ -40,6 +40,48 @@ namespace StarConTests
 			typeof(Control).GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(box, new object[] { key });
 		}
 
+		/// <summary>
+		/// Sends a key through the box's window procedure as Mono's X11 driver does: the key down,
+		/// then its character.
+		/// </summary>
+		static void press(Control box, Keys key, char c)
+		{
+			System.Reflection.MethodInfo wndProc = typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+			wndProc.Invoke(box, new object[] { Message.Create(box.Handle, 0x100, (IntPtr)key, IntPtr.Zero) });
+			wndProc.Invoke(box, new object[] { Message.Create(box.Handle, 0x102, (IntPtr)c, IntPtr.Zero) });
+		}
+
+		[Fact]
+		public void AnOrderFileWithCommentLinesOpensAndLoadsIntoPrevious()
+		{
+			string orders = "** World 1\n[Bob] S1W2\t* move\n[Al] S2W1\n* note\nS3W2";
+			System.IO.File.WriteAllText(Profile.Current.OrderFilePath + "Bob_TURNOUT_2.txt", orders);
+			System.IO.File.WriteAllText(Profile.Current.OrderFilePath + "Bob_TURNOUT_1.txt", orders);
+			RichTextBox draft = (RichTextBox)field("draftRichTextBox");
+			RichTextBox previous = (RichTextBox)field("previousRichTextBox");
+			GC.KeepAlive(draft.Handle);
+			GC.KeepAlive(previous.Handle);
+			showTab("draftTabPage");
+			showTab("previousTabPage");
+			Assert.Equal(orders, draft.Text);
+			Assert.Equal(orders, previous.Text);
+		}
+
+		[Fact]
+		public void TypingACommentColoursOnlyItsOwnLine()
+		{
+			RichTextBox draft = (RichTextBox)field("draftRichTextBox");
+			draft.Text = "go\nxy";
+			draft.Select(0, 0);
+			press(draft, Keys.Multiply, '*');
+			draft.Select(4, 1);
+			Assert.NotEqual(System.Drawing.Color.Green, draft.SelectionColor);
+			draft.Select(4, 0);
+			press(draft, Keys.Multiply, '*');
+			// Mono's RTF numbers the comment green \cf1; a colour change inside "*xy" would split it.
+			Assert.Contains("\\cf1 *xy\\par", draft.Rtf);
+		}
+
 		[Fact]
 		public void TemplateFollowsTheGenerationOrderAndSurvivesSaveAndOpen()
 		{
