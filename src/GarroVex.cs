@@ -4150,7 +4150,7 @@ namespace GarroVex
             {
                 rtb = this.previousRichTextBox;
             }
-            if (rtb != null) rtb.SelectAll();
+            if (rtb != null) rtb.Select(0, rtb.TextLength);
         }
 
         private void editUndoMenuItem_Click(object sender, EventArgs e)

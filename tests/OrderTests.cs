@@ -127,6 +127,16 @@ namespace StarConTests
 			Assert.Equal("[Bob] S1A", draft.Text);
 		}
 
+		[Fact]
+		public void SelectAllOnTheFinalTabSelectsTheWholeText()
+		{
+			((RichTextBox)field("draftRichTextBox")).Text = "[Bob] S1W2\n[Bob] S3W4\n";
+			((Editor)field("_editor")).Loaded = true;
+			showTab("finalTabPage");
+			((MenuItem)field("editSelectAllMenuItem")).PerformClick();
+			Assert.Equal("S1W2\nS3W4\n", ((RichTextBox)field("finalRichTextBox")).SelectedText);
+		}
+
 		[Theory]
 		[InlineData("7", "Orders submitted, no errors detected")]
 		[InlineData("", "ERROR: User id and security code are required")]
