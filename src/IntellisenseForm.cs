@@ -300,7 +300,7 @@ namespace GarroVex {
 		// grab all the context we need to slot selected items into the right place
 		private Order parseOrder() {
 			int start = _editor.SelectionStart;
-			bool playerTag = false;
+			bool playerTag = start == 0;
 			int bol = start;
 			int eol = start;
 			string command = "";
@@ -1086,7 +1086,7 @@ namespace GarroVex {
 					{
 						// Tab, Return and Right commit the current selection. With nothing
 						// selected, the list simply closes.
-						e.Handled = true;
+						e.SuppressKeyPress = true;
 						listItemSelected();
 						break;
 					}

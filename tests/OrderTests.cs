@@ -137,6 +137,18 @@ namespace StarConTests
 			Assert.Equal("S1W2\nS3W4\n", ((RichTextBox)field("finalRichTextBox")).SelectedText);
 		}
 
+		[Fact]
+		public void IntellisenseOffersTagsForABracketOnTheFirstLineAndReturnInsertsOnlyTheChoice()
+		{
+			RichTextBox draft = (RichTextBox)field("draftRichTextBox");
+			press(draft, Keys.OemOpenBrackets, '[');
+			ListBox offers = (ListBox)TestSupport.Field(field("_intellisense"), "listBox1");
+			Assert.Equal(new[] { "[Al] \t", "[Bob] \t", "[Cy] \t" }, offers.Items.Cast<object>().Select(o => o.ToString()));
+			type(draft, "OnKeyDown", new KeyEventArgs(Keys.Down));
+			press(draft, Keys.Return, '\r');
+			Assert.Equal("[Al] ", draft.Text);
+		}
+
 		[Theory]
 		[InlineData("7", "Orders submitted, no errors detected")]
 		[InlineData("", "ERROR: User id and security code are required")]
