@@ -182,9 +182,10 @@ namespace GarroVex
 
     private void ListBox_SelectedIndexChanged(object sender, System.EventArgs e)
     {
-      // Selecting an item copies it into TextBox, which through TextChanged re-runs
-      // updateControls.
+      // Selecting an item copies it into TextBox. TextChanged does not fire when the text is
+      // already there, so updateControls is run here as well.
       TextBox.Text = (ListBox.SelectedItem != null ? ListBox.SelectedItem.ToString() : "");
+      updateControls();
     }
 
     private void addButton_Click(object sender, System.EventArgs e)

@@ -105,7 +105,7 @@ namespace GarroVex
             teamList.Append(" ");
             // Creates the team's subkey so that Team.loadTeamData can open it when the game is
             // loaded again.
-            ModelProfile.GameRegistryKey.CreateSubKey(team.TeamId);
+            ModelProfile.GameRegistryKey.CreateSubKey(team.TeamId).Close();
 
             StringBuilder teamMembers = new StringBuilder();
             for(int ctTM=0; ctTM<team.TeamMembers.Count; ctTM++)
@@ -345,7 +345,9 @@ namespace GarroVex
       private void loadTeamData()
       {
         // A missing value gives an empty string, which means no members.
-        string teamText = (string) _model.ModelProfile.GameRegistryKey.CreateSubKey(TeamId).GetValue("Data", "");
+        Microsoft.Win32.RegistryKey teamKey = _model.ModelProfile.GameRegistryKey.CreateSubKey(TeamId);
+        string teamText = (string) teamKey.GetValue("Data", "");
+        teamKey.Close();
         TeamMembers.Clear();
         for(Match match=GarroVex.Form.BlankDelimtedWordRegex.Match(teamText); match.Success; match=match.NextMatch())
         {

@@ -540,6 +540,7 @@ namespace GarroVex
 				if (rk!=null)
 				{
 					name = (string)rk.GetValue("Data","");
+					rk.Close();
 				}
 				else
 				{
@@ -576,6 +577,7 @@ namespace GarroVex
 				if (rk!=null)
 				{
 					name = (string)rk.GetValue("Data","");
+					rk.Close();
 				}
 				else
 				{

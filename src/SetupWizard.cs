@@ -851,6 +851,9 @@ namespace GarroVex
 						_message = "You must specify a valid turnsheet file";
 						return false;
 					}
+					// A sheet already read fills nothing again, so the user's edits on the later
+					// pages stay; another sheet is read afresh.
+					if (turnSheetTextBox.Text == _readTurnSheet) return true;
 					gamePathTextBox.Text = fileInfo.DirectoryName;
 					// Upper-casing lets ".xml", ".XML" and ".Xml" all pass.
 					if (fileInfo.Extension.ToUpper() == ".XML")
@@ -869,6 +872,7 @@ namespace GarroVex
 							playerNameTextBox.Text += ((Player) GameStore.Current.TurnSheetPrimaryPlayers[i]).Name + " ";
 						}
 						playerNameTextBox.Text = playerNameTextBox.Text.Trim();
+						_readTurnSheet = turnSheetTextBox.Text;
 						return true;
 					}
 					else
@@ -1052,7 +1056,7 @@ namespace GarroVex
 				_profile.TurnSheetPath = s2;
 				MessageBox.Show("The game \"" + summayrGameNameTextBox.Text + "\" has been created successfully. You may change the settings for the game at any time by using \"Edit Game\" button on the Processing Window.", "Setup Wizard", MessageBoxButtons.OK, MessageBoxIcon.Information);
 				_profile.ShowEditGameProfile = showEditGameCheckBox.Checked;
-				_profile.LastUserid = accountComboBox.Items.Count - 1 - accountComboBox.SelectedIndex;
+				_profile.LastUserid = summaryAccountNumberComboBox.Items.Count - 1 - summaryAccountNumberComboBox.Items.IndexOf(summaryAccountNumberComboBox.Text);
 				// The new keys are copied into Profile.Current so the rest of the program works on
 				// the game just created.
 				Profile.Current.AccountRegistryKey = _profile.AccountRegistryKey;
@@ -1102,8 +1106,8 @@ namespace GarroVex
 			{
 				this.AcceptButton = nextButton;
 				// This is the lowest page index before the current one that fails, or -1.
-				// Validating the Getting Started page re-reads the turnsheet and overwrites the
-				// account, game, player and path fields on every tab change past page 1.
+				// Validating the Getting Started page reads the turnsheet and fills the account,
+				// game, player and path fields when the sheet has not been read before.
 				int errorIndex = validate();
 				if (errorIndex != -1 && errorIndex < tabControl1.SelectedIndex)
 					tabControl1.SelectedIndex = errorIndex;
@@ -1318,6 +1322,10 @@ namespace GarroVex
 		/// </summary>
 		private string _message = "";
 		private string _realName = "";
+		/// <summary>
+		/// The turnsheet whose game, player and folder last filled the pages; "" before any.
+		/// </summary>
+		private string _readTurnSheet = "";
 		private GameStore.GameTypes _gameType = GameStore.GameTypes.Unknown;
 		private System.Windows.Forms.CheckBox showEditGameCheckBox;
 

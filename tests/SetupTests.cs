@@ -156,6 +156,31 @@ namespace StarConTests
 		}
 
 		[Fact]
+		public void TurnsheetFillsTheFieldsOnceAndNextKeepsTheUsersEdits()
+		{
+			TestSupport.NewMainForm();
+			Profile.Current.UseridList = "6041";
+			Profile.Current.LastUserid = 0;
+			string sheet = TestSupport.NewFolder() + "RED_T1.xml", folder = TestSupport.NewFolder(), seen = "";
+			System.IO.File.WriteAllText(sheet, "<?xml version=\"1.0\"?>\n<TURNSHEET><GAME><TYPE>STARCON</TYPE><NUMBER>X1234</NUMBER></GAME><PLAYER><NAME>RED</NAME></PLAYER></TURNSHEET>\n");
+			int step = 0;
+			// Next from Getting Started fills the fields; the user edits them on the Account page
+			// and goes on to the Game Path page.
+			wizardFromMenu(delegate(Form f)
+			{
+				if (step == 0) control(f, "turnSheetTextBox").Text = sheet;
+				if (step == 1 || step == 4) seen += ((TabControl)control(f, "tabControl1")).SelectedIndex + " " + control(f, "gameNameTextBox").Text + " " + control(f, "playerNameTextBox").Text + " " + control(f, "gamePathTextBox").Text + "|";
+				if (step++ == 1)
+				{
+					control(f, "gameNameTextBox").Text = "G7";
+					control(f, "playerNameTextBox").Text = "BLUE";
+					control(f, "gamePathTextBox").Text = folder;
+				}
+			}, "nextButton", "nextButton", "nextButton", "nextButton", "cancelButton", "cancelButton");
+			Assert.Equal("2 X1234 RED " + System.IO.Path.GetDirectoryName(sheet) + "|5 G7 BLUE " + folder + "|", seen);
+		}
+
+		[Fact]
 		public void SettingsKeepTeamGenerationOrderAndPathAfterOk()
 		{
 			TestSupport.NewMainForm();
