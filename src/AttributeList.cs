@@ -90,7 +90,7 @@ namespace GarroVex
 						XmlNode childNode = node.ChildNodes.Item(count);
 						if (childNode.NodeType == XmlNodeType.Text)
 						{
-							attribute.Value = node.InnerText;
+							attribute.Value = childNode.Value;
 						}
 						else
 						{

@@ -270,6 +270,8 @@ namespace GarroVex
 							_phase = Phase.Start;
 							player.setLastUpdateTurn(turn);
 							player.LastTurnsheetTurn = turn;
+							// Until a header line names the sheet's owner, processOtherInfo writes to this player.
+							_turnsheetPrimaryPlayer = player;
 							while (_phase == Phase.Start)
 							{
 								// Skip down to the first QuoteStyle or Game line
@@ -291,6 +293,7 @@ namespace GarroVex
 							if (_phase != Phase.Game)
 							{
 								_progressDialog.detailsListBox.Items.Add("*Warning: No Game data recognized in turnsheet");
+								_inStream.Close();
 								continue;
 							}
 							else
@@ -305,6 +308,7 @@ namespace GarroVex
 										GameStoreValid = false;
 										ProcessGameTurnsDone = true;
 										_progressDialog.setDone();
+										_inStream.Close();
 										return;
 									}
 								}
@@ -531,8 +535,8 @@ namespace GarroVex
 				// Skip to the next player line or the start of the body
 				while (_inBuffer != null)
 				{
-					// Stops at the next "[" header line, or once getLine has reached Body.
-					if (_inBuffer.Length != 0 && (_inBuffer.StartsWith("[") && _inBuffer.IndexOf("]:") != 0 || _phase == Phase.Body))
+					// Stops at the next header line ("[" in StarWeb, "<" in StarCon), or once getLine has reached Body.
+					if (_inBuffer.Length != 0 && (_inBuffer.StartsWith((this.GameType == global::GarroVex.GameStore.GameTypes.StarWeb)?"[":"<") && _inBuffer.IndexOf("]:") != 0 || _phase == Phase.Body))
 					{
 						break;
 					}
@@ -566,7 +570,7 @@ namespace GarroVex
 							if (this.GameType == global::GarroVex.GameStore.GameTypes.StarWeb)
 							{
 								moreFleets = _inBuffer != null && !_inBuffer.StartsWith("   (") &&
-									!_inBuffer.StartsWith("W") && !_inBuffer.StartsWith("==========");
+									!_inBuffer.StartsWith("W") && !_inBuffer.StartsWith("==========") && !_inBuffer.StartsWith("Players");
 							}
 							else
 							{
@@ -620,21 +624,25 @@ namespace GarroVex
 						string playerName = playerNameMatches.Groups[1].Value;
 						playerName = playerName.Replace("[", "");
 						playerName = playerName.Replace("]", "");
-						// Encountered is written through _turnsheetPrimaryPlayer, which stays null
-						// if no header line matched. Square brackets are stripped so that names
-						// match the player list.
-						_turnsheetPrimaryPlayer.Encountered.Add(playerName, Players.findOrCreate(playerName));
+						// Encountered is written through _turnsheetPrimaryPlayer, the sheet's own player
+						// unless a header section is present and no header line matched, when it is null.
+						// Square brackets are stripped so that names match the player list. A name seen
+						// on an earlier turn is kept once.
+						if (!_turnsheetPrimaryPlayer.Encountered.ContainsKey(playerName))
+						{
+							_turnsheetPrimaryPlayer.Encountered.Add(playerName, Players.findOrCreate(playerName));
+						}
 						playerNameMatches = playerNameMatches.NextMatch();
 					}
 					_inBuffer = getLine();
 				}
 
-				if (!_inBuffer.StartsWith("Their scores (not necessarily in order):"))
+				if (_inBuffer != null && !_inBuffer.StartsWith("Their scores (not necessarily in order):"))
 				{
 					_inBuffer = getLine();
 				}
 
-				if (_inBuffer.StartsWith("Their scores (not necessarily in order):"))
+				if (_inBuffer != null && _inBuffer.StartsWith("Their scores (not necessarily in order):"))
 				{
 					// Table Row
 					while (_inBuffer != null && _inBuffer.Trim() != "")

@@ -2363,8 +2363,9 @@ namespace GarroVex
 		private static bool _regExInit = false;
         /// <summary>
         /// Builds the line parsers for the report format of the given game type. The StarWeb set is
-        /// built only on the first StarWeb call, guarded by the static flag. The StarCon set is
-        /// rebuilt on every call. Fields one format doesn't use keep whatever they held before.
+        /// built on a StarWeb call unless it is still in place, guarded by the static flag, which
+        /// the StarCon set clears. The StarCon set is rebuilt on every call. Fields one format
+        /// doesn't use keep whatever they held before.
         /// </summary>
         public void initRegularExpressionParsers(GameStore.GameTypes gameType)
         {
@@ -2408,6 +2409,7 @@ namespace GarroVex
                 this.ArtifactParser = new Regex(@"^A(?<id>\d{1,3})\:(?<name>.*)", RegexOptions.Compiled);
                 this.FleetPathParser = new Regex(@"(\s?S(?<fleetnum>[0-9]{1,3})\<(?<owner>[^\>]*)\>+(?<worldlist>[^\)S]*))+", RegexOptions.Compiled);
                 this.WorldPathParser = new Regex(@"(-->W(?<worldnum>[0-9]{1,3}))+", RegexOptions.Compiled);
+                _regExInit = false;
             }
         }
 		/* Enable or disable the controls according to the current state

@@ -373,9 +373,9 @@ namespace GarroVex
 											XmlNode commNode3 = commNode2.ChildNodes.Item(k);
 											if ( commNode3.NodeType == XmlNodeType.Text )
 											{
-												// Each text node replaces the one before, so only
-												// the last text piece of the content is kept.
-												communication.Content = commNode3.Value;
+												// Each text node is appended, so the text on both
+												// sides of an embedded element is kept.
+												communication.Content += commNode3.Value;
 											}
 											else
 											{

@@ -89,6 +89,41 @@ namespace StarConTests
 		}
 
 		[Fact]
+		public void TextSheetsKeepEveryHeaderPlayerAndTheSheetOwnersEncounters()
+		{
+			// Al's header lists Cy too; Bob's sheets have no header and end in the players list,
+			// on turn 2 after a blank line.
+			MainForm form = TestSupport.NewMainForm();
+			string folder = TestSupport.CopyGameData();
+			File.WriteAllText(folder + "Al.T1", File.ReadAllText(folder + "Al.T1").Replace("Private\r\n===", "Private\r\n<Cy> Zorg, Private\r\nPrivate\r\n==="));
+			File.Delete(folder + "Bob_T1.xml");
+			string bob = "STARCON G42, TURN {0}\r\n======================================\r\nWorld 1 <Bob> [2,3]\r\n     S3<Bob>-->W2\r\nPlayers you can see this turn: Al\r\n";
+			File.WriteAllText(folder + "Bob_T1.TXT", string.Format(bob, 1));
+			File.WriteAllText(folder + "Bob_T2.TXT", string.Format(bob, 2) + "\r\n");
+			TestSupport.SelectGame(folder, 2);
+			using (ModalAnswer answer = new ModalAnswer(null))
+			{
+				TestSupport.ProcessTurn(form);
+				Assert.Empty(answer.Shown);
+			}
+			PlayerList players = form.GameStore.Players;
+			Assert.Equal("Zorg", players.find("Cy").Type);
+			Assert.Equal(new object[] { "Al" }, new System.Collections.ArrayList(players.find("Bob").Encountered.Keys).ToArray());
+			Assert.Empty(players.find("Al").Encountered);
+		}
+
+		[Fact]
+		public void MessageKeepsItsTextAroundAnEmbeddedPlayer()
+		{
+			MainForm form = TestSupport.NewMainForm();
+			string folder = TestSupport.CopyGameData();
+			File.WriteAllText(folder + "Al_T2.xml", File.ReadAllText(folder + "Al_T2.xml").Replace("Hello Al", "Hello <PLAYER><NAME>Cy</NAME></PLAYER>and bye"));
+			TestSupport.SelectGame(folder, 2);
+			TestSupport.ProcessTurn(form);
+			Assert.Equal("Hello and bye", ((Communication)form.GameStore.Players.find("Al").Communications[0]).Content);
+		}
+
+		[Fact]
 		public void SheetOfAnotherGameEndsInItsError()
 		{
 			MainForm form = TestSupport.NewMainForm();
