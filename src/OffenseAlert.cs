@@ -43,9 +43,9 @@ namespace GarroVex
 				{
 					Attribute attribute = (Attribute)world.Attributes["Captured from"];
 					Player previousOwner = GameStore.Current.Players.find(attribute.Value);
-					if (previousOwner != null && byTeam &&
-						(previousOwner.owner().TeamName != primaryPlayer.TeamName) ||
-						(byAllies && !primaryPlayer.isAlliedWith(previousOwner)))
+					if (previousOwner != null &&
+						!((byTeam && previousOwner.owner().TeamName == primaryPlayer.TeamName) ||
+						(byAllies && primaryPlayer.isAlliedWith(previousOwner))))
 						return false;
 				}
 			}
@@ -66,7 +66,7 @@ namespace GarroVex
 							// Fleets with an unknown owner, named "?", are skipped on both sides.
 							if (fleet.owner().Name != "?")
 							{
-								hasEnemyFleet = hasEnemyFleet || ((fleet.owner() != primaryPlayer) && ((byTeam && fleet.owner().TeamName != primaryPlayer.owner().TeamName) || (byAllies && !primaryPlayer.isAlliedWith(fleet.owner()))));
+								hasEnemyFleet = hasEnemyFleet || ((fleet.owner() != primaryPlayer) && !((byTeam && fleet.owner().TeamName == primaryPlayer.owner().TeamName) || (byAllies && primaryPlayer.isAlliedWith(fleet.owner()))));
 								hasOurFleet = hasOurFleet || ((byTeam && fleet.owner().TeamName == primaryPlayer.TeamName) || (byAllies && ((fleet.owner() == primaryPlayer) || primaryPlayer.isAlliedWith(fleet.owner()))));
 								if (hasEnemyFleet && hasOurFleet)
 									return false;

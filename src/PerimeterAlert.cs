@@ -53,9 +53,9 @@ namespace GarroVex
 						// Fleets with no owner are skipped, so they count as neither side.
 						if (fleet.owner() != null)
 						{
-							// If ByTeam and ByAllies are both off, neither flag can ever be set,
+							// If ByTeam and ByAllies are both off, hasOurFleet can never be set,
 							// so a neutral world never returns false.
-							hasEnemyFleet = hasEnemyFleet || ((fleet.owner() != primaryPlayer) && ((byTeam && fleet.owner().TeamName != primaryPlayer.TeamName) || (byAllies && !primaryPlayer.isAlliedWith(fleet.owner()))));
+							hasEnemyFleet = hasEnemyFleet || ((fleet.owner() != primaryPlayer) && !((byTeam && fleet.owner().TeamName == primaryPlayer.TeamName) || (byAllies && primaryPlayer.isAlliedWith(fleet.owner()))));
 							hasOurFleet = hasOurFleet || ((byTeam && fleet.owner().TeamName == primaryPlayer.TeamName) || (byAllies && ((fleet.owner() == primaryPlayer) || primaryPlayer.isAlliedWith(fleet.owner()))));
 							if (hasEnemyFleet && hasOurFleet)
 								return false;
@@ -67,8 +67,8 @@ namespace GarroVex
 			{
 
 				//Not neutral world
-				if ((byTeam && world.owner().TeamName != primaryPlayer.TeamName) ||
-					(byAllies && !primaryPlayer.isAlliedWith(world.owner())))
+				if (!((byTeam && world.owner().TeamName == primaryPlayer.TeamName) ||
+					(byAllies && primaryPlayer.isAlliedWith(world.owner()))))
 				{
 					//Not allied world
 					if (Profile.Current.PFShowCapturedWorlds &&
@@ -96,16 +96,16 @@ namespace GarroVex
 						if (Profile.Current.PFShowInvadingFleets &&
 							fleet.owner().Name != "?")
 						{
-							if ((byTeam && fleet.owner().TeamName != primaryPlayer.TeamName) ||
-								(byAllies && !primaryPlayer.isAlliedWith(fleet.owner())))
+							if (!((byTeam && fleet.owner().TeamName == primaryPlayer.TeamName) ||
+								(byAllies && primaryPlayer.isAlliedWith(fleet.owner()))))
 								//Foreign fleet at our world
 								return false;
 						}
 						if (Profile.Current.PFShowCapturedFleets && fleet.Attributes.ContainsKey("Captured from"))
 						{
 							//Captured fleet currenty belonging to us
-							if ((byTeam && fleet.owner().TeamName != primaryPlayer.TeamName) ||
-								(byAllies && !primaryPlayer.isAlliedWith(fleet.owner())))
+							if (!((byTeam && fleet.owner().TeamName == primaryPlayer.TeamName) ||
+								(byAllies && primaryPlayer.isAlliedWith(fleet.owner()))))
 							{
 								Attribute attribute = (Attribute)fleet.Attributes["Captured from"];
 								Player previousOwner = GameStore.Current.Players.find(attribute.Value);

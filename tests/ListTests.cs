@@ -171,5 +171,37 @@ namespace StarConTests
 			form.ownerListBox.SetSelected(form.ownerListBox.FindStringExact("Bob"), true);
 			Assert.Equal("|", Ids(form, "worldTreeView") + "|" + Ids(form, "artTreeView"));
 		}
+
+		[Fact]
+		public void AlertsTakeATeammateWhoIsNoAllyAsFriendAndArtFilterChecksEveryArtifact()
+		{
+			// Bob and Al are team Red, both modes are on (the default) and Bob lists no allies. Al's
+			// fleet 6, captured from Bob, carries artifact 2 at Bob's world 1, Cy's fleet 5 is at
+			// Al's world 2, and fleets of Al and Bob are at neutral world 3.
+			MainForm form = TestSupport.NewMainForm();
+			string folder = TestSupport.CopyGameData();
+			File.WriteAllText(folder + "Bob_T1.xml", File.ReadAllText(folder + "Bob_T1.xml").Replace("<ALLIES><PLAYERNAME>Al</PLAYERNAME></ALLIES>", ""));
+			File.WriteAllText(folder + "Bob_T2.TXT", File.ReadAllText(folder + "Bob_T2.TXT").Replace("A1:Orb\r\n", "A1:Orb\r\n        S6<Al>[1:2],Captured from <Bob>,A2:Gem\r\n")
+				.Replace("[1:5]\r\n", "[1:5]\r\n        S5<Cy>[1:3]\r\n").Replace("World 3 <> [1]\r\n", "World 3 <?> [1]\r\n        S7<Al>[1:1]\r\n        S8<Bob>[1:1]\r\n"));
+			TestSupport.SelectGame(folder, 2);
+			Profile.Current.TeamList = "Red";
+			Profile.Current.setValue(Profile.Current.GameRegistryKey, "Red", "Al Bob");
+			Profile.Current.ByTeam = Profile.Current.ByAllies = true;
+			TestSupport.ProcessTurn(form);
+			ListBox filters = (ListBox)TestSupport.Field(form, "filterListBox");
+			ListBox byOwner = (ListBox)TestSupport.Field(form, "byOwnerFiltersListBox");
+
+			string[] expected = { "Perimeter Alert", "2", "Offense Alert", "" };
+			for (int i = 0; i < expected.Length; i += 2)
+			{
+				filters.SelectedItem = filters.Items[filters.FindStringExact(expected[i])];
+				Assert.Equal(expected[i + 1], Ids(form, "worldTreeView"));
+				filters.ClearSelected();
+			}
+
+			byOwner.SetSelected(byOwner.FindStringExact("Art not owned by"), true);
+			form.ownerListBox.SetSelected(form.ownerListBox.FindStringExact("Bob"), true);
+			Assert.Equal("1|2", Ids(form, "worldTreeView") + "|" + Ids(form, "artTreeView"));
+		}
 	}
 }
