@@ -3790,7 +3790,7 @@ namespace GarroVex
 			saveFileDialog1.InitialDirectory = Profile.Current.MapFilePath;
 			FileInfo fileInfo1 = new FileInfo(Profile.Current.MapFileName);
 			int toks = fileInfo1.Name.LastIndexOf(".");
-			saveFileDialog1.FileName = fileInfo1.Name.Substring(0,toks);
+			saveFileDialog1.FileName = (toks == -1) ? fileInfo1.Name : fileInfo1.Name.Substring(0,toks);
 			saveFileDialog1.Filter = "JPEG Compliant(*.jpg)|*.jpg|Windows or OS/2 Bitmap(*.bmp)|*.bmp|Compuserve Graphics Interchange(*.gif)|*.gif|Portable Network Graphics(*.png)|*.png";
 			saveFileDialog1.FilterIndex = 0;
 			saveFileDialog1.DefaultExt = "jpg";

@@ -285,9 +285,17 @@ namespace GarroVex
 
 		private void OKbutton_Click(object sender, System.EventArgs e)
 		{
+			if(this.worldNumEdit.Text == "")
+			{
+				MessageBox.Show("You must specify a world number",
+					"New World Error",
+					MessageBoxButtons.OK,
+					MessageBoxIcon.Error);
+				return;
+			}
 			World world = GameStore.Current.Worlds.find(this.worldNumEdit.Text);
 
-			if(world != null && world.TurnCompleted != 0&& !world.IsDummyData)
+			if(world != null && world != _world && world.TurnCompleted != 0&& !world.IsDummyData)
 			{
 				MessageBox.Show("You must specify a world that does not already exist in your turn data",
 					"New World Error", 
@@ -338,6 +346,9 @@ namespace GarroVex
 					connectionListBox.Items.Add(connection.World.Id.ToString());
 				}
 
+				// Raised before the value, so a turn above the default maximum of 100 fits; the
+				// game's maximum is set at the end.
+				turnNumericUpDown.Maximum = Math.Max(GameStore.Current.CurrentTurn, _world.lastUpdateTurn());
 				turnNumericUpDown.Value = _world.lastUpdateTurn();
 			    
                 this.isCompleteCheckbox.Checked = (_world.TurnCompleted != 0);

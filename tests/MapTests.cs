@@ -208,5 +208,51 @@ namespace StarConTests
 			form.findOnMap("X1");
 			Assert.Same(form.GameStore.Worlds.find(4), World.SelectedWorld);
 		}
+
+		[Fact]
+		public void WorldDialogOkWantsANumberAndTakesTheEditedWorld()
+		{
+			MainForm form = TestSupport.LoadGame();
+			using (ModalAnswer answer = new ModalAnswer(null))
+			{
+				// OK with the number left empty shows the error and keeps the dialog open.
+				NewWorldDialog dialog = new NewWorldDialog();
+				ModalAnswer.Click(dialog, typeof(NewWorldDialog), "NewWorldDialog_Load");
+				ModalAnswer.Click(dialog, typeof(NewWorldDialog), "OKbutton_Click");
+				Assert.NotEqual(DialogResult.OK, dialog.DialogResult);
+				Assert.Single(answer.Shown);
+
+				// World 1 of the turn sheets, last seen on turn 120, loads and its edit is taken.
+				World world1 = form.GameStore.Worlds.find(1);
+				world1.setLastUpdateTurn(120);
+				form.GameStore.CurrentTurn = 120;
+				dialog = new NewWorldDialog(world1);
+				ModalAnswer.Click(dialog, typeof(NewWorldDialog), "NewWorldDialog_Load");
+				Assert.Equal(120, dialog.Turn);
+				ModalAnswer.Click(dialog, typeof(NewWorldDialog), "OKbutton_Click");
+				Assert.Equal(DialogResult.OK, dialog.DialogResult);
+				Assert.Single(answer.Shown);
+			}
+		}
+
+		[Fact]
+		public void ExportMapOffersAMapNameWithoutExtension()
+		{
+			MainForm form = TestSupport.LoadGame();
+			string offered = null;
+			Profile.Current.MapFileName = "G42";
+			try
+			{
+				using (new ModalAnswer(delegate(Form f) { offered = ((SaveFileDialog)TestSupport.Field(f, "owner")).FileName; f.Close(); }))
+				{
+					Invoke(form, "exportMapMenuItem_Click", null, EventArgs.Empty);
+				}
+			}
+			finally
+			{
+				Profile.Current.GameRegistryKey.DeleteSubKeyTree("MAPFILENAME");
+			}
+			Assert.Equal("G42", offered);
+		}
 	}
 }
