@@ -358,6 +358,7 @@ namespace GarroVex
                             }
                             else if (WorldGraphic1.World.IsRingZeroPath(WorldGraphic2.World))
                             {
+                                MapView._pen.EndCap = (IsOneWay ? Drawing2D.LineCap.ArrowAnchor : Drawing2D.LineCap.Flat);
                                 MapView._pen.Color = Color.DarkRed;
                                 MapView._pen.Width = 5;
                                 g.DrawLine(MapView._pen, StartingPoint, EndingPoint);
@@ -1897,6 +1898,7 @@ namespace GarroVex
 
                 _rubberBand.Draw(canvas);
                 DirtyRegion.MakeEmpty();
+                canvas.Dispose();
 				
             }
 
@@ -2077,10 +2079,13 @@ namespace GarroVex
                         _dragOffset.Y = _draggedWorldGraphic.BoundingRectangle.Rectangle.Y - _dragOrigin.Y;
                         // The drag image is one pixel larger than the cell and drawn faded, so
                         // drawing with the origin shifted to the cell puts it at (0,0).
+                        if (_draggedWorldGraphic.DraggedWorldBitmap != null)
+                            _draggedWorldGraphic.DraggedWorldBitmap.Dispose();
                         _draggedWorldGraphic.DraggedWorldBitmap = new Bitmap(_draggedWorldGraphic.BoundingRectangle.Rectangle.Size.Width+1, _draggedWorldGraphic.BoundingRectangle.Rectangle.Size.Height+1);
                         Graphics g = Graphics.FromImage(_draggedWorldGraphic.DraggedWorldBitmap);
                         g.TranslateTransform(-_draggedWorldGraphic.BoundingRectangle.Rectangle.X, -_draggedWorldGraphic.BoundingRectangle.Rectangle.Y);
                         _draggedWorldGraphic.draw( g, true );
+                        g.Dispose();
                         _draggedWorldGraphic.DraggedWorldRectangle = _draggedWorldGraphic.BoundingRectangle.Rectangle;
                         _draggedWorldGraphic.DraggedWorldRectangle.Inflate(1,1);
                         DragStarted = true;
@@ -2571,7 +2576,10 @@ namespace GarroVex
             Graphics mapDrawingPanelGraphics = prepareGraphicsForPainting( e.Graphics );
             // A nonempty dirty region is redrawn into the canvas before the canvas is copied to
             // the screen, and the screen clip is widened to cover it.
-            if (!DirtyRegion.IsEmpty(Graphics.FromImage(_drawingCanvas)))
+            Graphics canvas = Graphics.FromImage(_drawingCanvas);
+            bool dirty = !DirtyRegion.IsEmpty(canvas);
+            canvas.Dispose();
+            if (dirty)
             {               
                 mapDrawingPanelGraphics.SetClip(mapOriginToScreenRectF(DirtyRegion), Drawing2D.CombineMode.Union);
 

@@ -197,14 +197,18 @@ namespace GarroVex {
 
         public Rectangle mapOriginToScreenRect(Region region) {
             // The bounds are taken in origin units and then mapped like a rectangle.
-            RectangleF p = region.GetBounds(this.CreateGraphics());
+            Graphics g = this.CreateGraphics();
+            RectangleF p = region.GetBounds(g);
+            g.Dispose();
             Point tt = this.mapOriginToScreenPoint((int)p.Location.X, (int)p.Location.Y);
             return new Rectangle(tt.X, tt.Y,
                 (int)(this.ScaleFactor * (p.Size.Width)),
                 (int)(this.ScaleFactor * (p.Size.Height)));
         }
         public RectangleF mapOriginToScreenRectF(Region region) {
-            RectangleF p = region.GetBounds(this.CreateGraphics());
+            Graphics g = this.CreateGraphics();
+            RectangleF p = region.GetBounds(g);
+            g.Dispose();
             Point tt = this.mapOriginToScreenPoint((int)p.Location.X, (int)p.Location.Y);
             return new RectangleF(tt.X, tt.Y,
                 (float)this.ScaleFactor * (p.Size.Width),
