@@ -117,7 +117,7 @@ namespace GarroVex
 				Profile.Current.OrderFileName = fi.Name ;
 			}
 			// Plain concatenation, so OrderFilePath must end in a separator for this to form a
-			// full path; the setter stores a directory name without one.
+			// full path; Profile's OrderFilePath setter adds the one the directory name lacks.
 			get{return Profile.Current.OrderFilePath + Profile.Current.OrderFileName ;}
 		}
 
@@ -631,7 +631,7 @@ namespace GarroVex
 				{
 					Fleet fleet = (Fleet)world.Fleets.GetByIndex(n) ;
 					bool orbiting = false ;
-					if(GameStore.Current.PrimaryPlayers.Contains(fleet.owner().Name) || (Show && world.isCurrent()))
+					if(fleet.owner() != null && (GameStore.Current.PrimaryPlayers.Contains(fleet.owner().Name) || (Show && world.isCurrent())))
 					{
 						if(!GameStore.Current.PrimaryPlayers.Contains(fleet.owner().Name))
 						{
@@ -639,11 +639,11 @@ namespace GarroVex
 							for(int j = 0 ; j < world.Fleets.Count ; j++)
 							{
 								Fleet other = (Fleet)world.Fleets.GetByIndex(j) ;
-								orbiting |= GameStore.Current.PrimaryPlayers.Contains(other.owner().Name) ;
+								orbiting |= other.owner() != null && GameStore.Current.PrimaryPlayers.Contains(other.owner().Name) ;
 							}
 						}
 
-						if(GameStore.Current.PrimaryPlayers.Contains(fleet.owner().Name) || orbiting || GameStore.Current.PrimaryPlayers.Contains(world.owner().Name))
+						if(GameStore.Current.PrimaryPlayers.Contains(fleet.owner().Name) || orbiting || (world.owner() != null && GameStore.Current.PrimaryPlayers.Contains(world.owner().Name)))
 						{
 							first = generateWorldHeader(world,first) ;
 						}

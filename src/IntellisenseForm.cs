@@ -366,17 +366,17 @@ namespace GarroVex {
 			for(int i=start; i<_editor.Text.Length; i++) {
 				char c = _editor.Text[i];
 				if(c == '\n') {
-					eol = i > start ? i - 1 : i;
+					eol = i;
 					break;
 				}
 				// found some whitespace
 				else if(c == ' ' || c == '[' || c == '\t') {
-					eol = i > start ? i - 1: i;
+					eol = i;
 					break;
 				}
 				// wouldn't be in a player list because we check backwards above first
 				else if(i == _editor.Text.Length-1) {
-					eol = i;
+					eol = i+1;
 					break;
 				}
 			}
@@ -745,21 +745,20 @@ namespace GarroVex {
 				World aaa = GameStore.Current.Worlds.find(match.Groups["aaa"].Value);
 				if(aaa != null && aaa.isCurrent()) {
 					listBox1.Items.Add(new IntellisenseItem("1","Build a Class 1 (Standard) ship"));
-					// command.Owner is dereferenced here, so these branches need a resolved owner.
 					// Classes 2 and 3 appear only for "Fleer Kavor" owners.
-					if(command.Owner.Type == "Fleer Kavor") {
+					if(command.Owner != null && command.Owner.Type == "Fleer Kavor") {
 						listBox1.Items.Add(new IntellisenseItem("2","Build a Class 2 (Explorer)"));
 						listBox1.Items.Add(new IntellisenseItem("3","Build a Class 3 (Battlecruiser)"));
 					}
 				}
 			} else if((match = WaaaBnnn.Match(command.Command)).Success) {
 				World aaa = GameStore.Current.Worlds.find(match.Groups["aaa"].Value);
-				if(aaa != null && aaa.isCurrent() && command.Owner.Type == "Fleer Kavor") {
+				if(aaa != null && aaa.isCurrent() && command.Owner != null && command.Owner.Type == "Fleer Kavor") {
 					listBox1.Items.Add(new IntellisenseItem("=","Build ship for player"));
 				}
 			} else if((match = WaaaBnnnEquals.Match(command.Command)).Success) {
 				World aaa = GameStore.Current.Worlds.find(match.Groups["aaa"].Value);
-				if(aaa != null && aaa.isCurrent() && command.Owner.Type == "Fleer Kavor") {
+				if(aaa != null && aaa.isCurrent() && command.Owner != null && command.Owner.Type == "Fleer Kavor") {
 					for(int i = 0; i < GameStore.Current.Players.Count; i++) {
 						Player player = (Player)GameStore.Current.Players.GetByIndex(i);
 						string tag = player.ToString();
@@ -780,7 +779,7 @@ namespace GarroVex {
 				populateConnections(aaa);
 			} else if((match = WaaaGEquals.Match(command.Command)).Success) {
 				World aaa = GameStore.Current.Worlds.find(match.Groups["aaa"].Value);
-				if(aaa != null && aaa.isCurrent()) {
+				if(aaa != null && aaa.isCurrent() && command.Owner != null) {
 					// no brackets, list the names of the players encountered
 					foreach(Player player in command.Owner.Encountered.Values) {
 						listBox1.Items.Add(new IntellisenseItem(player.Name));
@@ -926,7 +925,7 @@ namespace GarroVex {
 					string tag = player.ToString();
 					// A null lookup means the player is not listed. So A= offers non-allies and X=
 					// offers current allies.
-					if(tag != "[]" && tag != "?" && player != command.Owner && command.Owner.Allies[tag] == null) {
+					if(tag != "[]" && tag != "?" && player != command.Owner && command.Owner != null && command.Owner.Allies[tag] == null) {
 						listBox1.Items.Add(new IntellisenseItem(tag));
 					}
 				}
@@ -935,7 +934,7 @@ namespace GarroVex {
 					Player player = (Player) GameStore.Current.Players.GetByIndex(i);
 					string tag = player.ToString();
 					// L= offers players not yet loaders, and U= offers current loaders.
-					if(tag != "[]" && tag != "?" && player != command.Owner && command.Owner.Loaders[tag] == null) {
+					if(tag != "[]" && tag != "?" && player != command.Owner && command.Owner != null && command.Owner.Loaders[tag] == null) {
 						listBox1.Items.Add(new IntellisenseItem(tag));
 					}
 				}
@@ -943,7 +942,7 @@ namespace GarroVex {
 				for(int i=0; i < GameStore.Current.Players.Count; i++) {
 					Player player = (Player) GameStore.Current.Players.GetByIndex(i);
 					string tag = player.ToString();
-					if(tag != "[]" && tag != "?" && player != command.Owner && command.Owner.Allies[tag] != null) {
+					if(tag != "[]" && tag != "?" && player != command.Owner && command.Owner != null && command.Owner.Allies[tag] != null) {
 						listBox1.Items.Add(new IntellisenseItem(tag));
 					}
 				}
@@ -951,7 +950,7 @@ namespace GarroVex {
 				for(int i=0; i < GameStore.Current.Players.Count; i++) {
 					Player player = (Player) GameStore.Current.Players.GetByIndex(i);
 					string tag = player.ToString();
-					if(tag != "[]" && tag != "?" && player != command.Owner && command.Owner.Loaders[tag] != null) {
+					if(tag != "[]" && tag != "?" && player != command.Owner && command.Owner != null && command.Owner.Loaders[tag] != null) {
 						listBox1.Items.Add(new IntellisenseItem(tag));
 					}
 				}
@@ -960,7 +959,7 @@ namespace GarroVex {
 					Player player = (Player) GameStore.Current.Players.GetByIndex(i);
 					string tag = player.ToString();
 					// V= offers only players without a vendetta entry.
-					if(tag != "[]" && tag != "?" && player != command.Owner && command.Owner.Vendetta[tag] == null) {
+					if(tag != "[]" && tag != "?" && player != command.Owner && command.Owner != null && command.Owner.Vendetta[tag] == null) {
 						listBox1.Items.Add(new IntellisenseItem(tag));
 					}
 				}
@@ -969,7 +968,7 @@ namespace GarroVex {
 			}
 			// The start is the caret when the list opens. Everything typed afterwards is filter
 			// text that a selection replaces.
-			showIntellisense(IntellisenseState.InitialOrder, _editor.SelectionStart, userRequested);
+			showIntellisense(command.Command == "" && command.BeginningOfLine ? IntellisenseState.PlayerTag : IntellisenseState.InitialOrder, _editor.SelectionStart, userRequested);
 		}	
 
 		private void populateConnections(Fleet rootFleet) {
@@ -1139,7 +1138,7 @@ namespace GarroVex {
 					// KeyValue is a key code, not a character, so letters arrive as 'A' to 'Z'
 					// whatever the shift state.
 					char c = (char)e.KeyValue;
-					if(c == ']' && _intellisenseState == IntellisenseState.PlayerTag) {
+					if(e.KeyCode == Keys.OemCloseBrackets && _intellisenseState == IntellisenseState.PlayerTag) {
 						hideIntellisense();
 					} else if(c >= 'a' && c <= 'z' || c >= 'A' && c <= 'Z' || (e.KeyCode==Keys.Oemplus && !e.Shift) || (c>= '0' && c <='9')) {
 						// figure out string so far to set SelectedIndex

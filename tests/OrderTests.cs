@@ -149,6 +149,42 @@ namespace StarConTests
 			Assert.Equal("[Al] ", draft.Text);
 		}
 
+		[Fact]
+		public void TemplateGoesOnPastAForeignFleetAtAnUnownedWorld()
+		{
+			// All fleets are shown by default; Al's S2 now lies at a world without an owner.
+			_form.GameStore.Worlds.find(2).setOwner(null);
+			((MenuItem)field("generateOrderTemplateMenuItem")).PerformClick();
+			string template = ((RichTextBox)field("draftRichTextBox")).Text;
+			Assert.DoesNotContain("S2", template);
+			Assert.EndsWith("\n[Bob] S3\t*S3<Bob>[1:7],Bulk[2] \n", template);
+		}
+
+		[Fact]
+		public void IntellisenseWithATagOfNoKnownPlayerOffersWhatNeedsNoOwner()
+		{
+			RichTextBox draft = (RichTextBox)field("draftRichTextBox");
+			ListBox offers = (ListBox)TestSupport.Field(field("_intellisense"), "listBox1");
+			draft.Text = "[Zed] W1B";
+			draft.SelectionStart = draft.TextLength;
+			type(draft, "OnKeyPress", new KeyPressEventArgs('?'));
+			Assert.Equal(new[] { "1\tBuild a Class 1 (Standard) ship" }, offers.Items.Cast<object>().Select(o => o.ToString()));
+			draft.Text = "[Zed] A=";
+			draft.SelectionStart = draft.TextLength;
+			type(draft, "OnKeyPress", new KeyPressEventArgs('?'));
+			Assert.Empty(offers.Items);
+		}
+
+		[Fact]
+		public void MapLookupWithTheCaretInsideAnIdFindsTheWholeId()
+		{
+			RichTextBox draft = (RichTextBox)field("draftRichTextBox");
+			draft.Text = "[Bob] W4";
+			draft.SelectionStart = 7;
+			type(draft, "OnKeyPress", new KeyPressEventArgs('/'));
+			Assert.Same(_form.GameStore.Worlds.find(4), World.SelectedWorld);
+		}
+
 		[Theory]
 		[InlineData("7", "Orders submitted, no errors detected")]
 		[InlineData("", "ERROR: User id and security code are required")]
