@@ -19,42 +19,36 @@ namespace GarroVex
 		public static void outputDummyData()
 		{
 			XmlTextWriter writer = new XmlTextWriter(Profile.Current.TurnSheetPath + "DUMMYDATA.xml", Encoding.UTF8);
-			try
+			writer.Formatting = Formatting.Indented;
+			writer.WriteStartDocument();
+			writer.WriteStartElement("TURNSHEET");
+			writer.WriteStartElement("WORLDS");
+			for (int i = 0; i < GameStore.Current.Worlds.Count; i++)
 			{
-				writer.Formatting = Formatting.Indented;
-				writer.WriteStartDocument();
-				writer.WriteStartElement("TURNSHEET");
-				writer.WriteStartElement("WORLDS");
-				for (int i = 0; i < GameStore.Current.Worlds.Count; i++)
+				World world = (World)GameStore.Current.Worlds.GetByIndex(i);
+				if (!world.IsDummyData || world.DummyInfoDeleted)
+					continue;
+				writer.WriteStartElement("WORLD");
+				writer.WriteElementString("TURN", world.lastUpdateTurn().ToString());
+				writer.WriteElementString("NUMBER", world.Id.ToString());
+				writer.WriteElementString("OWNER", world.owner().Name);
+				// World.parse marks the world complete at the TURN value when this element is
+				// present; its text is not read.
+				if (world.TurnCompleted != 0)
+					writer.WriteElementString("ISDUMMYCOMPLETE", "1");
+				writer.WriteStartElement("CONNECTIONS");
+				for (int j = 0; j < world.Connections.Count; j++)
 				{
-					World world = (World)GameStore.Current.Worlds.GetByIndex(i);
-					if (!world.IsDummyData || world.DummyInfoDeleted)
-						continue;
-					writer.WriteStartElement("WORLD");
-					writer.WriteElementString("TURN", world.lastUpdateTurn().ToString());
-					writer.WriteElementString("NUMBER", world.Id.ToString());
-					writer.WriteElementString("OWNER", world.owner().Name);
-					// World.parse marks the world complete at the TURN value when this element is
-					// present; its text is not read.
-					if (world.TurnCompleted != 0)
-						writer.WriteElementString("ISDUMMYCOMPLETE", "1");
-					writer.WriteStartElement("CONNECTIONS");
-					for (int j = 0; j < world.Connections.Count; j++)
-					{
-						Connection connection = (Connection)world.Connections.GetByIndex(j);
-						writer.WriteElementString("WORLD", connection.World.Id.ToString());
-					}
-					writer.WriteEndElement();
-					writer.WriteEndElement();
+					Connection connection = (Connection)world.Connections.GetByIndex(j);
+					writer.WriteElementString("WORLD", connection.World.Id.ToString());
 				}
 				writer.WriteEndElement();
 				writer.WriteEndElement();
-				writer.WriteEndDocument();
 			}
-			finally
-			{
-				writer.Close();
-			}
+			writer.WriteEndElement();
+			writer.WriteEndElement();
+			writer.WriteEndDocument();
+			writer.Close();
 		}
 	}
 }

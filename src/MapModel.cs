@@ -88,49 +88,44 @@ namespace GarroVex
 			// lines matching nothing are skipped.
 			Regex wRegex = new Regex(@"W(?<id>[0-9]{1,3})\(" +
 				"(?<x>[0-9]{1,3})\\,(?<y>[0-9]{1,3})\\)" );
-			try
+			string  line = br.ReadLine();
+			while (line != null)
 			{
-				string  line = br.ReadLine();
-				while (line != null)
+				// The version line is read and ignored.
+				if(line.StartsWith("Version:"))
 				{
-					// The version line is read and ignored.
-					if(line.StartsWith("Version:"))
-					{
-					}
-					
-						// MapBounds:100,100
-					else if(line.StartsWith("MapBounds:"))
-					{
-						Regex r = new Regex(@"MapBounds:(?<x>[0-9]{1,3})\,(?<y>[0-9]{1,3})");
-						Match m = r.Match(line);
-						if(m.Success)
-						{
-							_form.MapView.MaxWorldsOnMap = new Point(Convert.ToInt32(m.Groups["x"].Value),
-								Convert.ToInt32(m.Groups["y"].Value));
-						}
-					}
-					else
-					{
-							// world data: W3(2,3) (world 3 at 2,3)
-						Match m = wRegex.Match(line);
-						if(m.Success)
-						{
-							// A world listed on several lines gets one graphic per line, which is why
-							// connections pair graphics rather than worlds.
-							World world = (World) GameStore.Current.Worlds.findOrCreate(Convert.ToInt32(m.Groups["id"].Value),
-								GameStore.Current.CurrentTurn);
-							world.WorldGraphics.Add(new MapView.WorldGraphic(world, 
-								Convert.ToInt32(m.Groups["x"].Value),
-								Convert.ToInt32(m.Groups["y"].Value)));
-						}
-					}
-					line = br.ReadLine();
 				}
+					
+					// MapBounds:100,100
+				else if(line.StartsWith("MapBounds:"))
+				{
+					Regex r = new Regex(@"MapBounds:(?<x>[0-9]{1,3})\,(?<y>[0-9]{1,3})");
+					Match m = r.Match(line);
+					if(m.Success)
+					{
+						_form.MapView.MaxWorldsOnMap = new Point(Convert.ToInt32(m.Groups["x"].Value),
+							Convert.ToInt32(m.Groups["y"].Value));
+					}
+				}
+				else
+				{
+						// world data: W3(2,3) (world 3 at 2,3)
+					Match m = wRegex.Match(line);
+					if(m.Success)
+					{
+						// A world listed on several lines gets one graphic per line, which is why
+						// connections pair graphics rather than worlds.
+						World world = (World) GameStore.Current.Worlds.findOrCreate(Convert.ToInt32(m.Groups["id"].Value),
+							GameStore.Current.CurrentTurn);
+						world.WorldGraphics.Add(new MapView.WorldGraphic(world, 
+							Convert.ToInt32(m.Groups["x"].Value),
+							Convert.ToInt32(m.Groups["y"].Value)));
+					}
+				}
+				line = br.ReadLine();
 			}
-			finally
-			{
-				br.Close();
-			}
+
+			br.Close();
 			setMapDirty(false);  // we just opened the map, so it's not dirty yet
 	
 			// Adjust maxWorldsOnMap just in case it's screwed up
@@ -185,28 +180,23 @@ namespace GarroVex
 					MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return;
 			}
-			try
+			br.WriteLine("Version:1");
+			br.WriteLine("MapBounds:" + (_form.MapView.maxWorldsOnMap().X).ToString() + "," + (_form.MapView.maxWorldsOnMap().Y).ToString());
+			for(int i=0; i < GameStore.Current.Worlds.Count; i++)
 			{
-				br.WriteLine("Version:1");
-				br.WriteLine("MapBounds:" + (_form.MapView.maxWorldsOnMap().X).ToString() + "," + (_form.MapView.maxWorldsOnMap().Y).ToString());
-				for(int i=0; i < GameStore.Current.Worlds.Count; i++)
+				World world = (World) GameStore.Current.Worlds.GetByIndex(i);
+				for(int j=0; j < world.WorldGraphics.Count; j++)
 				{
-					World world = (World) GameStore.Current.Worlds.GetByIndex(i);
-					for(int j=0; j < world.WorldGraphics.Count; j++)
-					{
-						// no reason to output connections
-						MapView.WorldGraphic worldGraphic = (MapView.WorldGraphic) world.WorldGraphics[j];
-						// One line per graphic, so a world drawn twice writes two lines with the same
-						// id.
-						br.WriteLine("W" + (worldGraphic.World.Id).ToString() + "(" +
-							(worldGraphic.X).ToString() + "," + (worldGraphic.Y).ToString() + ")");
-					}
+					// no reason to output connections
+					MapView.WorldGraphic worldGraphic = (MapView.WorldGraphic) world.WorldGraphics[j];
+					// One line per graphic, so a world drawn twice writes two lines with the same
+					// id.
+					br.WriteLine("W" + (worldGraphic.World.Id).ToString() + "(" +
+						(worldGraphic.X).ToString() + "," + (worldGraphic.Y).ToString() + ")");
 				}
 			}
-			finally
-			{
-				br.Close();
-			}
+
+			br.Close();
 			setMapDirty(false);  // reset for next map drawing
        }
 
