@@ -13,7 +13,7 @@ namespace GarroVex
 	/// </summary>
 	public class PlayerInfoPanel : System.Windows.Forms.UserControl
 	{
-		private System.Windows.Forms.PictureBox pictureBox1;
+		private System.Windows.Forms.PictureBox racePictureBox;
 		private System.Windows.Forms.Label nameLabel;
 		private System.Windows.Forms.Label raceLabel;
 		private System.Windows.Forms.Label realNameLabel;
@@ -65,7 +65,7 @@ namespace GarroVex
 			set
 			{
 				_player = value;
-				this.pictureBox1.Image = _player.Image;
+				this.racePictureBox.Image = _player.Image;
 				this.NameTextBox.Text = _player.Name;
 				this.RaceTextBox.Text = _player.Type;
 				this.RealNameTextBox.Text = _player.RealName;
@@ -122,7 +122,7 @@ namespace GarroVex
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.pictureBox1 = new System.Windows.Forms.PictureBox();
+			this.racePictureBox = new System.Windows.Forms.PictureBox();
 			this.nameLabel = new System.Windows.Forms.Label();
 			this.raceLabel = new System.Windows.Forms.Label();
 			this.realNameLabel = new System.Windows.Forms.Label();
@@ -149,17 +149,17 @@ namespace GarroVex
 			this.itemColumnHeader = new System.Windows.Forms.ColumnHeader();
 			this.pointsColumnHeader = new System.Windows.Forms.ColumnHeader();
 			this.CommunicationsTabControl = new System.Windows.Forms.TabControl();
-			((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.racePictureBox)).BeginInit();
 			this.SuspendLayout();
 			// 
-			// pictureBox1
+			// racePictureBox
 			// 
-			this.pictureBox1.Location = new System.Drawing.Point(8, 8);
-			this.pictureBox1.Name = "pictureBox1";
-			this.pictureBox1.Size = new System.Drawing.Size(96, 96);
-			this.pictureBox1.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
-			this.pictureBox1.TabIndex = 0;
-			this.pictureBox1.TabStop = false;
+			this.racePictureBox.Location = new System.Drawing.Point(8, 8);
+			this.racePictureBox.Name = "racePictureBox";
+			this.racePictureBox.Size = new System.Drawing.Size(96, 96);
+			this.racePictureBox.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
+			this.racePictureBox.TabIndex = 0;
+			this.racePictureBox.TabStop = false;
 			// 
 			// nameLabel
 			// 
@@ -417,10 +417,10 @@ namespace GarroVex
 			this.Controls.Add(this.raceLabel);
 			this.Controls.Add(this.NameTextBox);
 			this.Controls.Add(this.nameLabel);
-			this.Controls.Add(this.pictureBox1);
+			this.Controls.Add(this.racePictureBox);
 			this.Name = "PlayerInfoPanel";
 			this.Size = new System.Drawing.Size(392, 550);
-			((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.racePictureBox)).EndInit();
 			this.ResumeLayout(false);
 		}
 		#endregion
