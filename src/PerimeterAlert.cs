@@ -88,7 +88,7 @@ namespace GarroVex
 				{
 					//Allied world
 					if (Profile.Current.PFShowAmbushes &&
-						(Attribute)world.Attributes["Intercepts"] != null)
+						world.Attributes["Intercepts"] != null)
 						return false;
 					foreach (Fleet fleet in world.Fleets.Values)
 					{

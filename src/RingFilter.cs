@@ -23,9 +23,9 @@ namespace GarroVex
 			// "Less than" returns true for rings above the limit; otherwise rings at or below the
 			// limit return true.
 			if (GarroVex.Form.lessThanRingRadioButton.Checked)
-				return (decimal)world.Ring > GarroVex.Form.ringLimitNumericUpDown.Value;
+				return world.Ring > GarroVex.Form.ringLimitNumericUpDown.Value;
 			else
-				return (decimal)world.Ring <= GarroVex.Form.ringLimitNumericUpDown.Value;
+				return world.Ring <= GarroVex.Form.ringLimitNumericUpDown.Value;
 		}
 	}
 }
