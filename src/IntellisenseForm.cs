@@ -98,7 +98,7 @@ namespace GarroVex {
 		/// text.
 		/// </summary>
 		int _intellisenseStart = -1;
-		private System.Windows.Forms.ListBox listBox1;
+		private System.Windows.Forms.ListBox choicesListBox;
 		private System.Windows.Forms.Timer timer1;
 		private System.ComponentModel.IContainer components;
 		private Editor _myEditor;
@@ -171,7 +171,7 @@ namespace GarroVex {
 		Regex PlayerTagParser = new System.Text.RegularExpressions.Regex(@"^\[(?<name>\S*)\]",System.Text.RegularExpressions.RegexOptions.Compiled);
 
 		/// <summary>
-		/// InitializeComponent must run before listBox1 is touched. The editor's key, mouse and
+		/// InitializeComponent must run before choicesListBox is touched. The editor's key, mouse and
 		/// leave events drive the list from here on.
 		/// </summary>
 		public IntellisenseForm(System.Windows.Forms.RichTextBox editor, Editor myEditor) {
@@ -179,7 +179,7 @@ namespace GarroVex {
 			_myEditor = myEditor;
 			editor.Focus();
 			InitializeComponent();
-			listBox1.BackColor = Color.FromArgb(255,255,231);
+			choicesListBox.BackColor = Color.FromArgb(255,255,231);
 			_editor.KeyDown += new System.Windows.Forms.KeyEventHandler(this.editor_KeyDown);
 			_editor.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.editor_KeyPress);
 			_editor.KeyUp += new System.Windows.Forms.KeyEventHandler(this.editor_KeyUp);
@@ -200,7 +200,7 @@ namespace GarroVex {
 		/// <summary>
 		/// Characters typed while the list has focus go into the editor. Escape (27) is dropped.
 		/// </summary>
-		private void listBox1_KeyPress(
+		private void choicesListBox_KeyPress(
 			object sender,
 			KeyPressEventArgs e) {
 			_editor.Focus();
@@ -215,7 +215,7 @@ namespace GarroVex {
 		private void showIntellisense(IntellisenseState state, int start, bool userRequested) {
 			// An empty list shows nothing and leaves the state and start unchanged. It beeps only
 			// when the user asked for the prompt.
-			if(listBox1.Items.Count > 0) {
+			if(choicesListBox.Items.Count > 0) {
 
 				// figure out where to put our menu
 				Point pt = _editor.GetPositionFromCharIndex(_editor.SelectionStart);
@@ -225,7 +225,7 @@ namespace GarroVex {
 
 				// adjust screen size
 				// if we show a menu we resize the intellisense window
-				int height = listBox1.ItemHeight * Math.Min(20, listBox1.Items.Count+1);
+				int height = choicesListBox.ItemHeight * Math.Min(20, choicesListBox.Items.Count+1);
 				int width = 0;
 				Graphics g = this.CreateGraphics();
 				StringFormat sf = new StringFormat();
@@ -234,28 +234,28 @@ namespace GarroVex {
 				// area.
 				sf.SetTabStops(40, new float[] {40, 40});
 				sf.FormatFlags = StringFormatFlags.MeasureTrailingSpaces;
-				for(int i=0; i < listBox1.Items.Count; i++) {
-					width = Math.Max(width, (int) g.MeasureString(listBox1.Items[i].ToString(),listBox1.Font, GarroVex.Form.ScreenWorkingArea.Width, sf).Width);
+				for(int i=0; i < choicesListBox.Items.Count; i++) {
+					width = Math.Max(width, (int) g.MeasureString(choicesListBox.Items[i].ToString(),choicesListBox.Font, GarroVex.Form.ScreenWorkingArea.Width, sf).Width);
 				}
 				g.Dispose();
 				sf.Dispose();
 
 				// if the item means we need to scroll, make room for the scrollbar
-				if(listBox1.Items.Count > height/listBox1.ItemHeight) {
+				if(choicesListBox.Items.Count > height/choicesListBox.ItemHeight) {
 					width += 20;
 				}
 
-				// position must be after listBox1 resize because ClientSize comes from listBox1 Size
+				// position must be after choicesListBox resize because ClientSize comes from choicesListBox Size
 				Rectangle rect = GarroVex.Form.ScreenWorkingArea;
 				width = Math.Min(rect.Width, width);
 				Size siz = new System.Drawing.Size(width, height);
-				listBox1.Size = siz;
+				choicesListBox.Size = siz;
 				this.SendToBack();
 				Show();
 
 				// The form's Size, used below for the off-screen checks, depends on this
 				// ClientSize, so those checks must follow it.
-				ClientSize = listBox1.Size;
+				ClientSize = choicesListBox.Size;
 				this.PerformLayout();
 
 				// shift position up by height of form and height of selected text if we run out
@@ -387,7 +387,7 @@ namespace GarroVex {
 		// we found an artifact order, figure out what menu items are possible to use to 
 		// complete the order
 		private void showArtPrompt(Order command, bool userRequested) {
-			listBox1.Sorted = false;
+			choicesListBox.Sorted = false;
 			Match match;
 
 			// if it's an order for a player and the player is the owner, provide a list of artifacts
@@ -397,7 +397,7 @@ namespace GarroVex {
 					Artifact artifact = (Artifact)GameStore.Current.Artifacts.GetByIndex(i);
 					// Only current artifacts of the order's owner are listed, in store order.
 					if(artifact.isCurrent() && artifact.owner() == command.Owner) {
-						listBox1.Items.Add(new IntellisenseItem(artifact.Id.ToString(),artifact.format()));
+						choicesListBox.Items.Add(new IntellisenseItem(artifact.Id.ToString(),artifact.format()));
 					}
 				}
 			} 
@@ -406,12 +406,12 @@ namespace GarroVex {
 			else if((match = Aqqq.Match(command.Command)).Success) {
 				Artifact qqq = GameStore.Current.Artifacts.find(match.Groups["qqq"].Value);
 				if(qqq != null && qqq.isCurrent()) {
-					listBox1.Items.Add(new IntellisenseItem("S","Put artifact on ship"));
+					choicesListBox.Items.Add(new IntellisenseItem("S","Put artifact on ship"));
 					// Drop is offered only while the artifact sits on a fleet.
 					if(qqq.Fleet != null) {
-						listBox1.Items.Add(new IntellisenseItem("D","Drop artifact on world"));
+						choicesListBox.Items.Add(new IntellisenseItem("D","Drop artifact on world"));
 					}
-					listBox1.Items.Add(new IntellisenseItem("A","Join artifact"));
+					choicesListBox.Items.Add(new IntellisenseItem("A","Join artifact"));
 				}
 			} 
 			// artifact order for a ship, suggest a fleet on the resident world of the
@@ -430,7 +430,7 @@ namespace GarroVex {
 					for(int i=0; i < GameStore.Current.Artifacts.Count; i++) {
 						Artifact artifact = (Artifact)GameStore.Current.Artifacts.GetByIndex(i);
 						if(artifact.isCurrent() && artifact.owner() == command.Owner && qqq.World == artifact.World && qqq.Fleet == artifact.Fleet && qqq != artifact) {
-							listBox1.Items.Add(new IntellisenseItem(artifact.Id.ToString(),artifact.format()));
+							choicesListBox.Items.Add(new IntellisenseItem(artifact.Id.ToString(),artifact.format()));
 						}
 					}
 				}
@@ -439,7 +439,7 @@ namespace GarroVex {
 			else if((match = AqqqArrr.Match(command.Command)).Success) {
 				Artifact qqq = GameStore.Current.Artifacts.find(match.Groups["qqq"].Value);
 				if(qqq != null && qqq.isCurrent()) {
-					listBox1.Items.Add(new IntellisenseItem("A","Join artifact"));
+					choicesListBox.Items.Add(new IntellisenseItem("A","Join artifact"));
 				}
 			} 
 			// artifact order with two other artifacts after it and no ship name is when we offer
@@ -455,7 +455,7 @@ namespace GarroVex {
 						// named and be neither of them. If the order names the same artifact
 						// twice, nothing is listed.
 						if(artifact.isCurrent() && artifact.owner() == command.Owner && qqq.World == artifact.World && qqq.Fleet == artifact.Fleet && qqq != artifact && rrr.World == artifact.World && rrr.Fleet == artifact.Fleet && rrr != artifact && rrr != qqq) {
-							listBox1.Items.Add(new IntellisenseItem(artifact.Id.ToString(),artifact.format()));
+							choicesListBox.Items.Add(new IntellisenseItem(artifact.Id.ToString(),artifact.format()));
 						}
 					}
 				}
@@ -465,7 +465,7 @@ namespace GarroVex {
 		private void showShipPrompt(Order command, bool userRequested) {
 			// now that we've identified the command already, start populating items depending 
 			// on whether it's a full or segmented command
-			listBox1.Sorted = false;
+			choicesListBox.Sorted = false;
 
 			Match match;
 			// A bare S lists the owner's fleets. With no owner the list stays empty, which beeps
@@ -476,46 +476,46 @@ namespace GarroVex {
 					for(int i = 0; i < GameStore.Current.Fleets.Count; i++) {
 						Fleet fleet = (Fleet) GameStore.Current.Fleets.GetByIndex(i);
 						if(fleet.owner() == command.Owner) {
-							listBox1.Items.Add(new IntellisenseItem(fleet.Id.ToString(),fleet.format()));
+							choicesListBox.Items.Add(new IntellisenseItem(fleet.Id.ToString(),fleet.format()));
 						}
 					}
 				}
 			} else if((match = Sxxx.Match(command.Command)).Success) {
 				// The action codes are sorted by their displayed text, not kept in the order
 				// added.
-				listBox1.Sorted = true;
-				listBox1.Items.Add(new IntellisenseItem("T","Transmit Energy"));
-				listBox1.Items.Add(new IntellisenseItem("B","Build"));
-				listBox1.Items.Add(new IntellisenseItem("W","Move to World"));
-				listBox1.Items.Add(new IntellisenseItem("S","Scan World"));
-				listBox1.Items.Add(new IntellisenseItem("N","Declare Neutral"));
-				listBox1.Items.Add(new IntellisenseItem("A","Declare Active"));
-				listBox1.Items.Add(new IntellisenseItem("D","Drop"));
-				listBox1.Items.Add(new IntellisenseItem("L","Load"));
-				listBox1.Items.Add(new IntellisenseItem("F","Fire"));
-				listBox1.Items.Add(new IntellisenseItem("FD","Fire at Defenses"));
-				listBox1.Items.Add(new IntellisenseItem("FP","Fire at Population"));
-				listBox1.Items.Add(new IntellisenseItem("FT","Fire at Technology"));
-				listBox1.Items.Add(new IntellisenseItem("C","Cover Ship"));
-				listBox1.Items.Add(new IntellisenseItem("CD","Cover Defenses"));
-				listBox1.Items.Add(new IntellisenseItem("CP","Cover Population"));
-				listBox1.Items.Add(new IntellisenseItem("CT","Cover Technology"));
-				listBox1.Items.Add(new IntellisenseItem("R","Release Bomb"));
-				listBox1.Items.Add(new IntellisenseItem("K","Hatch Kwillic"));
-				listBox1.Items.Add(new IntellisenseItem("V","Subvert Ship"));
-				listBox1.Items.Add(new IntellisenseItem("G","Activate Ghost Ship"));
-				listBox1.Items.Add(new IntellisenseItem("G=","Gift Ship"));
+				choicesListBox.Sorted = true;
+				choicesListBox.Items.Add(new IntellisenseItem("T","Transmit Energy"));
+				choicesListBox.Items.Add(new IntellisenseItem("B","Build"));
+				choicesListBox.Items.Add(new IntellisenseItem("W","Move to World"));
+				choicesListBox.Items.Add(new IntellisenseItem("S","Scan World"));
+				choicesListBox.Items.Add(new IntellisenseItem("N","Declare Neutral"));
+				choicesListBox.Items.Add(new IntellisenseItem("A","Declare Active"));
+				choicesListBox.Items.Add(new IntellisenseItem("D","Drop"));
+				choicesListBox.Items.Add(new IntellisenseItem("L","Load"));
+				choicesListBox.Items.Add(new IntellisenseItem("F","Fire"));
+				choicesListBox.Items.Add(new IntellisenseItem("FD","Fire at Defenses"));
+				choicesListBox.Items.Add(new IntellisenseItem("FP","Fire at Population"));
+				choicesListBox.Items.Add(new IntellisenseItem("FT","Fire at Technology"));
+				choicesListBox.Items.Add(new IntellisenseItem("C","Cover Ship"));
+				choicesListBox.Items.Add(new IntellisenseItem("CD","Cover Defenses"));
+				choicesListBox.Items.Add(new IntellisenseItem("CP","Cover Population"));
+				choicesListBox.Items.Add(new IntellisenseItem("CT","Cover Technology"));
+				choicesListBox.Items.Add(new IntellisenseItem("R","Release Bomb"));
+				choicesListBox.Items.Add(new IntellisenseItem("K","Hatch Kwillic"));
+				choicesListBox.Items.Add(new IntellisenseItem("V","Subvert Ship"));
+				choicesListBox.Items.Add(new IntellisenseItem("G","Activate Ghost Ship"));
+				choicesListBox.Items.Add(new IntellisenseItem("G=","Gift Ship"));
 			} else if((match = SxxxT.Match(command.Command)).Success) {
-				listBox1.Sorted = true;
+				choicesListBox.Sorted = true;
 				Fleet xxx = GameStore.Current.Fleets.find(match.Groups["xxx"].Value);;
 				if(xxx != null && xxx.isCurrent()) {
 					// The fleet's Ships count is offered as the energy amount.
-					listBox1.Items.Add(new IntellisenseItem(xxx.Ships.ToString(),"Starting energy to transfer"));
+					choicesListBox.Items.Add(new IntellisenseItem(xxx.Ships.ToString(),"Starting energy to transfer"));
 				}
 			} else if((match = SxxxTnnn.Match(command.Command)).Success) {
-				listBox1.Sorted = true;
-				listBox1.Items.Add(new IntellisenseItem("S", "To Ship"));
-				listBox1.Items.Add(new IntellisenseItem("D", "To Defense"));
+				choicesListBox.Sorted = true;
+				choicesListBox.Items.Add(new IntellisenseItem("S", "To Ship"));
+				choicesListBox.Items.Add(new IntellisenseItem("D", "To Defense"));
 			} else if((match = SxxxTnnnS.Match(command.Command)).Success) {
 				Fleet xxx = GameStore.Current.Fleets.find(match.Groups["xxx"].Value);
 				populateFleetsAtFleetWorld(xxx);
@@ -528,7 +528,7 @@ namespace GarroVex {
 			} else if((match = SxxxWaaa.Match(command.Command)).Success) {
 				Fleet xxx = GameStore.Current.Fleets.find(match.Groups["xxx"].Value);;
 				if(xxx != null && xxx.isCurrent()) {
-					listBox1.Items.Add(new IntellisenseItem("W","Travel to world"));
+					choicesListBox.Items.Add(new IntellisenseItem("W","Travel to world"));
 				}
 			} else if((match = SxxxWaaaW.Match(command.Command)).Success) {
 				Fleet xxx = GameStore.Current.Fleets.find(match.Groups["xxx"].Value);
@@ -540,7 +540,7 @@ namespace GarroVex {
 				Fleet xxx = GameStore.Current.Fleets.find(match.Groups["xxx"].Value);
 				// if class III, then no more prompts for you
 				if(xxx != null && xxx.isCurrent() && xxx.ShipClass != "3") {
-					listBox1.Items.Add(new IntellisenseItem("W","Travel to world"));
+					choicesListBox.Items.Add(new IntellisenseItem("W","Travel to world"));
 				}
 			} else if((match = SxxxWaaaWbbbW.Match(command.Command)).Success) {
 				Fleet xxx = GameStore.Current.Fleets.find(match.Groups["xxx"].Value);
@@ -554,7 +554,7 @@ namespace GarroVex {
 				Fleet xxx = GameStore.Current.Fleets.find(match.Groups["xxx"].Value);
 				// if class II, W
 				if(xxx != null && xxx.isCurrent() && xxx.ShipClass == "2") {
-					listBox1.Items.Add(new IntellisenseItem("W","Travel to world"));
+					choicesListBox.Items.Add(new IntellisenseItem("W","Travel to world"));
 				}
 			} else if((match = SxxxWaaaWbbbWcccW.Match(command.Command)).Success) {
 				Fleet xxx = GameStore.Current.Fleets.find(match.Groups["xxx"].Value);
@@ -566,7 +566,7 @@ namespace GarroVex {
 			} else if((match = SxxxWaaaWbbbWccc.Match(command.Command)).Success) {
 				Fleet xxx = GameStore.Current.Fleets.find(match.Groups["xxx"].Value);
 				if(xxx != null && xxx.isCurrent() && xxx.ShipClass == "2") {
-					listBox1.Items.Add(new IntellisenseItem("W","Travel to world"));
+					choicesListBox.Items.Add(new IntellisenseItem("W","Travel to world"));
 				}
 			} else if((match = SxxxWaaaWbbbWcccWdddW.Match(command.Command)).Success) {
 				Fleet xxx = GameStore.Current.Fleets.find(match.Groups["xxx"].Value);
@@ -578,14 +578,14 @@ namespace GarroVex {
 			} else if((match = SxxxWaaaWbbbWcccWddd.Match(command.Command)).Success) {
 				Fleet xxx = GameStore.Current.Fleets.find(match.Groups["xxx"].Value);
 				if(xxx != null && xxx.isCurrent() && xxx.ShipClass == "2") {
-					listBox1.Items.Add(new IntellisenseItem("W","Travel to world"));
+					choicesListBox.Items.Add(new IntellisenseItem("W","Travel to world"));
 				}
 			} else if((match = SxxxB.Match(command.Command)).Success) {
 				Fleet xxx = GameStore.Current.Fleets.find(match.Groups["xxx"].Value);
 				if(xxx != null && xxx.isCurrent()) {
-					listBox1.Items.Add(new IntellisenseItem("1", "Build a Neutron Bomb"));
-					listBox1.Items.Add(new IntellisenseItem("2", "Build a Cobalt Bomb"));
-					listBox1.Items.Add(new IntellisenseItem("3", "Build a Nova Bomb"));
+					choicesListBox.Items.Add(new IntellisenseItem("1", "Build a Neutron Bomb"));
+					choicesListBox.Items.Add(new IntellisenseItem("2", "Build a Cobalt Bomb"));
+					choicesListBox.Items.Add(new IntellisenseItem("3", "Build a Nova Bomb"));
 				}
 			} else if((match = SxxxD.Match(command.Command)).Success) {
 				Fleet xxx = GameStore.Current.Fleets.find(match.Groups["xxx"].Value);
@@ -594,15 +594,15 @@ namespace GarroVex {
 					if(bulk != null) {
 						// The whole cargo value is offered as the default amount. A missing
 						// attribute omits that line.
-						listBox1.Items.Add(new IntellisenseItem(bulk.Value, "Drop bulk materials"));
+						choicesListBox.Items.Add(new IntellisenseItem(bulk.Value, "Drop bulk materials"));
 					}
 					Attribute dunamium = (Attribute)xxx.Attributes["Dunamium"];
 					if(dunamium != null) {
-						listBox1.Items.Add(new IntellisenseItem(dunamium.Value, "Drop dunamium"));
+						choicesListBox.Items.Add(new IntellisenseItem(dunamium.Value, "Drop dunamium"));
 					}
 					Attribute passengers = (Attribute)xxx.Attributes["Passengers"];
 					if(passengers != null) {
-						listBox1.Items.Add(new IntellisenseItem(passengers.Value, "Drop passengers as population"));
+						choicesListBox.Items.Add(new IntellisenseItem(passengers.Value, "Drop passengers as population"));
 					}
 				}
 			} else if((match = SxxxDnnn.Match(command.Command)).Success) {
@@ -612,15 +612,15 @@ namespace GarroVex {
 					if(bulk != null) {
 						// After the amount, only the cargo kinds the fleet actually carries are
 						// offered as codes.
-						listBox1.Items.Add(new IntellisenseItem("B", "Drop bulk materials"));
+						choicesListBox.Items.Add(new IntellisenseItem("B", "Drop bulk materials"));
 					}
 					Attribute dunamium = (Attribute)xxx.Attributes["Dunamium"];
 					if(dunamium != null) {
-						listBox1.Items.Add(new IntellisenseItem("D", "Drop dunamium"));
+						choicesListBox.Items.Add(new IntellisenseItem("D", "Drop dunamium"));
 					}
 					Attribute passengers = (Attribute)xxx.Attributes["Passengers"];
 					if(passengers != null) {
-						listBox1.Items.Add(new IntellisenseItem("P", "Drop passengers as population"));
+						choicesListBox.Items.Add(new IntellisenseItem("P", "Drop passengers as population"));
 					}
 				}
 			} else if((match = SxxxL.Match(command.Command)).Success) {
@@ -628,15 +628,15 @@ namespace GarroVex {
 				if(xxx != null && xxx.isCurrent()) {
 					Attribute bulk = (Attribute)xxx.World.Attributes["Bulk"];
 					if(bulk != null) {
-						listBox1.Items.Add(new IntellisenseItem(bulk.Value, "Load bulk materials"));
+						choicesListBox.Items.Add(new IntellisenseItem(bulk.Value, "Load bulk materials"));
 					}
 					Attribute dunamium = (Attribute)xxx.World.Attributes["Dunamium"];
 					if(dunamium != null) {
-						listBox1.Items.Add(new IntellisenseItem(dunamium.Value, "Load dunamium"));
+						choicesListBox.Items.Add(new IntellisenseItem(dunamium.Value, "Load dunamium"));
 					}
 					Attribute population = (Attribute)xxx.World.Attributes["Population"];
 					if(population != null) {
-						listBox1.Items.Add(new IntellisenseItem(population.Value, "Load population as passengers"));
+						choicesListBox.Items.Add(new IntellisenseItem(population.Value, "Load population as passengers"));
 					}
 				}
 			} else if((match = SxxxLnnn.Match(command.Command)).Success) {
@@ -644,15 +644,15 @@ namespace GarroVex {
 				if(xxx != null && xxx.isCurrent()) {
 					Attribute bulk = (Attribute)xxx.World.Attributes["Bulk"];
 					if(bulk != null) {
-						listBox1.Items.Add(new IntellisenseItem("B", "Load bulk materials"));
+						choicesListBox.Items.Add(new IntellisenseItem("B", "Load bulk materials"));
 					}
 					Attribute dunamium = (Attribute)xxx.World.Attributes["Dunamium"];
 					if(dunamium != null) {
-						listBox1.Items.Add(new IntellisenseItem("D", "Load dunamium"));
+						choicesListBox.Items.Add(new IntellisenseItem("D", "Load dunamium"));
 					}
 					Attribute population = (Attribute)xxx.World.Attributes["Population"];
 					if(population != null) {
-						listBox1.Items.Add(new IntellisenseItem("P", "Load population as passengers"));
+						choicesListBox.Items.Add(new IntellisenseItem("P", "Load population as passengers"));
 					}
 				}
 			} else if((match = SxxxF.Match(command.Command)).Success) {
@@ -660,19 +660,19 @@ namespace GarroVex {
 				populateFleetsAtFleetWorld(xxx);
 				// Other fleets at the same world come first. The firing fleet is excluded by
 				// populateFleetsAtFleetWorld, and the D, P and T targets are always added.
-				listBox1.Items.Add(new IntellisenseItem("D", "Fire at defenses"));
-				listBox1.Items.Add(new IntellisenseItem("P", "Fire at population"));
-				listBox1.Items.Add(new IntellisenseItem("T", "Fire at technology"));
+				choicesListBox.Items.Add(new IntellisenseItem("D", "Fire at defenses"));
+				choicesListBox.Items.Add(new IntellisenseItem("P", "Fire at population"));
+				choicesListBox.Items.Add(new IntellisenseItem("T", "Fire at technology"));
 			} else if((match = SxxxC.Match(command.Command)).Success) {
 				Fleet xxx = GameStore.Current.Fleets.find(match.Groups["xxx"].Value);
 				populateFleetsAtFleetWorld(xxx);
-				listBox1.Items.Add(new IntellisenseItem("D", "Cover defenses"));
-				listBox1.Items.Add(new IntellisenseItem("P", "Cover population"));
-				listBox1.Items.Add(new IntellisenseItem("T", "Cover technology"));
+				choicesListBox.Items.Add(new IntellisenseItem("D", "Cover defenses"));
+				choicesListBox.Items.Add(new IntellisenseItem("P", "Cover population"));
+				choicesListBox.Items.Add(new IntellisenseItem("T", "Cover technology"));
 			} else if((match = SxxxK.Match(command.Command)).Success) {
 				Fleet xxx = GameStore.Current.Fleets.find(match.Groups["xxx"].Value);
 				if(xxx != null && xxx.isCurrent()) {
-					listBox1.Items.Add(new IntellisenseItem(xxx.Ships.ToString(), "Hatch Kwillic"));
+					choicesListBox.Items.Add(new IntellisenseItem(xxx.Ships.ToString(), "Hatch Kwillic"));
 				}
 			} else if((match = SxxxV.Match(command.Command)).Success) {
 				Fleet xxx = GameStore.Current.Fleets.find(match.Groups["xxx"].Value);
@@ -688,7 +688,7 @@ namespace GarroVex {
 						// The filter skips the "[]" and "?" entries and the ordering player, so a
 						// ship is never gifted to its own owner.
 						if(tag != "[]" && tag != "?" && player != command.Owner) {
-							listBox1.Items.Add(new IntellisenseItem(tag));
+							choicesListBox.Items.Add(new IntellisenseItem(tag));
 						}
 					}
 				}
@@ -698,42 +698,42 @@ namespace GarroVex {
 		private void showWorldPrompt(Order command, bool userRequested) {
 			// now that we've identified the command already, start populating items depending 
 			// on whether it's a full or segmented command
-			listBox1.Sorted = false;
+			choicesListBox.Sorted = false;
 
 			Match match;
 			if((match = W.Match(command.Command)).Success) {
 				for(int i = 0; i < GameStore.Current.Worlds.Count; i++) {
 					World world = (World) GameStore.Current.Worlds.GetByIndex(i);
 					if(world.isCurrent() && world.owner() == command.Owner) {
-						listBox1.Items.Add(new IntellisenseItem(world.Id.ToString(), world.format(false, true)));
+						choicesListBox.Items.Add(new IntellisenseItem(world.Id.ToString(), world.format(false, true)));
 					}
 				}
 			} else if((match = Waaa.Match(command.Command)).Success) {
-				listBox1.Sorted = true;
+				choicesListBox.Sorted = true;
 				World aaa = GameStore.Current.Worlds.find(match.Groups["aaa"].Value);
-				listBox1.Items.Add(new IntellisenseItem("T","Transmit Energy"));
-				listBox1.Items.Add(new IntellisenseItem("B","Build"));
-				listBox1.Items.Add(new IntellisenseItem("K","Hatch Kwillic"));
-				listBox1.Items.Add(new IntellisenseItem("S","Scan World"));
-				listBox1.Items.Add(new IntellisenseItem("Z","Do not transmit unused energy to defense"));
-				listBox1.Items.Add(new IntellisenseItem("X","Strip-mine world"));
-				listBox1.Items.Add(new IntellisenseItem("R","Mind-controlled rebellion"));
-				listBox1.Items.Add(new IntellisenseItem("G=", "Gift world"));
+				choicesListBox.Items.Add(new IntellisenseItem("T","Transmit Energy"));
+				choicesListBox.Items.Add(new IntellisenseItem("B","Build"));
+				choicesListBox.Items.Add(new IntellisenseItem("K","Hatch Kwillic"));
+				choicesListBox.Items.Add(new IntellisenseItem("S","Scan World"));
+				choicesListBox.Items.Add(new IntellisenseItem("Z","Do not transmit unused energy to defense"));
+				choicesListBox.Items.Add(new IntellisenseItem("X","Strip-mine world"));
+				choicesListBox.Items.Add(new IntellisenseItem("R","Mind-controlled rebellion"));
+				choicesListBox.Items.Add(new IntellisenseItem("G=", "Gift world"));
 			} else if((match = WaaaT.Match(command.Command)).Success) {
 				World aaa = GameStore.Current.Worlds.find(match.Groups["aaa"].Value);
 				if(aaa != null && aaa.isCurrent()) {
 					Attribute resources = (Attribute)aaa.Attributes["Resources"];
 					// A world with no Resources attribute offers 0.
 					string value = resources == null ? "0" : resources.Value;
-					listBox1.Items.Add(new IntellisenseItem(value, "Amount of engery to transmit"));
+					choicesListBox.Items.Add(new IntellisenseItem(value, "Amount of engery to transmit"));
 				}
 			} else if((match = WaaaTnnn.Match(command.Command)).Success) {
 				World aaa = GameStore.Current.Worlds.find(match.Groups["aaa"].Value);
 				if(aaa != null && aaa.isCurrent()) {
-					listBox1.Items.Add(new IntellisenseItem("D","Transmit energy to defenses"));
+					choicesListBox.Items.Add(new IntellisenseItem("D","Transmit energy to defenses"));
 					// S is offered only when a fleet is present to receive the energy.
 					if(aaa.Fleets.Count > 0) {
-						listBox1.Items.Add(new IntellisenseItem("S","Transmit energy to ship"));
+						choicesListBox.Items.Add(new IntellisenseItem("S","Transmit energy to ship"));
 					}
 				}
 			} else if((match = WaaaTnnnS.Match(command.Command)).Success) {
@@ -744,17 +744,17 @@ namespace GarroVex {
 			} else if((match = WaaaB.Match(command.Command)).Success) {
 				World aaa = GameStore.Current.Worlds.find(match.Groups["aaa"].Value);
 				if(aaa != null && aaa.isCurrent()) {
-					listBox1.Items.Add(new IntellisenseItem("1","Build a Class 1 (Standard) ship"));
+					choicesListBox.Items.Add(new IntellisenseItem("1","Build a Class 1 (Standard) ship"));
 					// Classes 2 and 3 appear only for "Fleer Kavor" owners.
 					if(command.Owner != null && command.Owner.Type == "Fleer Kavor") {
-						listBox1.Items.Add(new IntellisenseItem("2","Build a Class 2 (Explorer)"));
-						listBox1.Items.Add(new IntellisenseItem("3","Build a Class 3 (Battlecruiser)"));
+						choicesListBox.Items.Add(new IntellisenseItem("2","Build a Class 2 (Explorer)"));
+						choicesListBox.Items.Add(new IntellisenseItem("3","Build a Class 3 (Battlecruiser)"));
 					}
 				}
 			} else if((match = WaaaBnnn.Match(command.Command)).Success) {
 				World aaa = GameStore.Current.Worlds.find(match.Groups["aaa"].Value);
 				if(aaa != null && aaa.isCurrent() && command.Owner != null && command.Owner.Type == "Fleer Kavor") {
-					listBox1.Items.Add(new IntellisenseItem("=","Build ship for player"));
+					choicesListBox.Items.Add(new IntellisenseItem("=","Build ship for player"));
 				}
 			} else if((match = WaaaBnnnEquals.Match(command.Command)).Success) {
 				World aaa = GameStore.Current.Worlds.find(match.Groups["aaa"].Value);
@@ -763,7 +763,7 @@ namespace GarroVex {
 						Player player = (Player)GameStore.Current.Players.GetByIndex(i);
 						string tag = player.ToString();
 						if(tag != "[]" && tag != "?" && player != command.Owner) {
-							listBox1.Items.Add(new IntellisenseItem(tag));
+							choicesListBox.Items.Add(new IntellisenseItem(tag));
 						}
 					}
 				}
@@ -772,7 +772,7 @@ namespace GarroVex {
 				if(aaa != null && aaa.isCurrent()) {
 					Attribute resources = (Attribute)aaa.Attributes["Resources"];
 					string value = resources == null ? "0" : resources.Value;
-					listBox1.Items.Add(new IntellisenseItem(value, "Amount of engery to hatch Kwillic"));
+					choicesListBox.Items.Add(new IntellisenseItem(value, "Amount of engery to hatch Kwillic"));
 				}
 			} else if((match = WaaaS.Match(command.Command)).Success) {
 				World aaa = GameStore.Current.Worlds.find(match.Groups["aaa"].Value);
@@ -782,7 +782,7 @@ namespace GarroVex {
 				if(aaa != null && aaa.isCurrent() && command.Owner != null) {
 					// no brackets, list the names of the players encountered
 					foreach(Player player in command.Owner.Encountered.Values) {
-						listBox1.Items.Add(new IntellisenseItem(player.Name));
+						choicesListBox.Items.Add(new IntellisenseItem(player.Name));
 					}
 				}
 			}
@@ -792,7 +792,7 @@ namespace GarroVex {
 		private void showDefensePrompt(Order command, bool userRequested) {
 			// now that we've identified the command already, start populating items depending 
 			// on whether it's a full or segmented command
-			listBox1.Sorted = false;
+			choicesListBox.Sorted = false;
 
 			Match match;
 			if((match = D.Match(command.Command)).Success) {
@@ -802,7 +802,7 @@ namespace GarroVex {
 						Attribute defense = (Attribute)world.Attributes["Defense"];
 						if(defense != null) {
 							bool kavor = world.owner().Type == "Fleer Kavor";
-							listBox1.Items.Add(new IntellisenseItem(world.Id.ToString(), world.format(false, true)));
+							choicesListBox.Items.Add(new IntellisenseItem(world.Id.ToString(), world.format(false, true)));
 						}
 					}
 				}
@@ -817,19 +817,19 @@ namespace GarroVex {
 						// is present. defense.Value must be an integer string or Convert throws.
 						int maxdef = aaa.owner().Type=="Fleer Kavor" ? 8 : 9;
 						if(Convert.ToInt32(defense.Value) > maxdef || aaa.Fleets.Count > 0) {
-							listBox1.Items.Add(new IntellisenseItem("T","Transmit energy"));
+							choicesListBox.Items.Add(new IntellisenseItem("T","Transmit energy"));
 						}
 					}
-					listBox1.Items.Add(new IntellisenseItem("S","Scan world bbb"));
+					choicesListBox.Items.Add(new IntellisenseItem("S","Scan world bbb"));
 					Attribute neutral = (Attribute)aaa.Attributes["Neutral"];
 					if(neutral == null) {
-						listBox1.Items.Add(new IntellisenseItem("N","Declare defenses neutral"));
+						choicesListBox.Items.Add(new IntellisenseItem("N","Declare defenses neutral"));
 					} else {
-						listBox1.Items.Add(new IntellisenseItem("A","Declare defenses active"));
+						choicesListBox.Items.Add(new IntellisenseItem("A","Declare defenses active"));
 					}
 					if(aaa.Fleets.Count > 0) {
-						listBox1.Items.Add(new IntellisenseItem("C","Defenses cover ship yyy"));
-						listBox1.Items.Add(new IntellisenseItem("F","Defenses fire"));
+						choicesListBox.Items.Add(new IntellisenseItem("C","Defenses cover ship yyy"));
+						choicesListBox.Items.Add(new IntellisenseItem("F","Defenses fire"));
 					}
 				}
 			} else if((match = DaaaC.Match(command.Command)).Success) {
@@ -839,7 +839,7 @@ namespace GarroVex {
 					if(defense != null) {
 						for(int i=0; i < aaa.Fleets.Count; i++) {
 							Fleet fleet = (Fleet) aaa.Fleets.GetByIndex(i);
-							listBox1.Items.Add(new IntellisenseItem(fleet.Id.ToString(),fleet.format()));
+							choicesListBox.Items.Add(new IntellisenseItem(fleet.Id.ToString(),fleet.format()));
 						}
 					}
 				}
@@ -848,10 +848,10 @@ namespace GarroVex {
 				if(aaa != null && aaa.isCurrent() && aaa.owner() == command.Owner) {
 					Attribute defense = (Attribute)aaa.Attributes["Defense"];
 					if(defense != null) {
-						listBox1.Items.Add(new IntellisenseItem("M","Fire at Menteron-controlled population"));
+						choicesListBox.Items.Add(new IntellisenseItem("M","Fire at Menteron-controlled population"));
 						for(int i=0; i < aaa.Fleets.Count; i++) {
 							Fleet fleet = (Fleet) aaa.Fleets.GetByIndex(i);
-							listBox1.Items.Add(new IntellisenseItem(fleet.Id.ToString(),fleet.format()));
+							choicesListBox.Items.Add(new IntellisenseItem(fleet.Id.ToString(),fleet.format()));
 						}
 					}
 				}
@@ -870,16 +870,16 @@ namespace GarroVex {
 					if(defense != null) {
 						int beforebin = aaa.owner().Type=="Fleer Kavor" ? 8 : 9;
 						if(Convert.ToInt32(defense.Value) > beforebin) {
-							listBox1.Items.Add(new IntellisenseItem("T","Transmit defense energy to technology"));
+							choicesListBox.Items.Add(new IntellisenseItem("T","Transmit defense energy to technology"));
 						}
 						if(aaa.Fleets.Count > 0) {
 							// The full defense value is offered as the amount to send to a ship.
-							listBox1.Items.Add(new IntellisenseItem(defense.Value,"Transmit defense energy to ship"));
+							choicesListBox.Items.Add(new IntellisenseItem(defense.Value,"Transmit defense energy to ship"));
 						}
 					}
 				}
 			}  else if((match = DaaaTnnn.Match(command.Command)).Success) {
-				listBox1.Items.Add(new IntellisenseItem("S","Transmit defense energy to ship"));
+				choicesListBox.Items.Add(new IntellisenseItem("S","Transmit defense energy to ship"));
 			} else if((match = DaaaTnnnS.Match(command.Command)).Success) {
 				World aaa = GameStore.Current.Worlds.find(Convert.ToInt32(match.Groups["aaa"].Value));
 				if(aaa != null && aaa.isCurrent() && aaa.owner() == command.Owner) {
@@ -891,8 +891,8 @@ namespace GarroVex {
 		// first part of prompt decoding, builds initial menu if it's a blank line
 		private void showPrompt(bool userRequested) {
 			Order command = parseOrder();
-			listBox1.Items.Clear();
-			listBox1.Sorted = true;
+			choicesListBox.Items.Clear();
+			choicesListBox.Sorted = true;
 
 			// On an empty token at the start of a line, offer player tags with brackets and a
 			// trailing space so the order can follow straight on.
@@ -900,19 +900,19 @@ namespace GarroVex {
 				for(int i=0; i < GameStore.Current.Players.Count; i++) {
 					string tag = GameStore.Current.Players.GetByIndex(i).ToString();
 					if(tag != "[]" && tag != "?") {
-						listBox1.Items.Add(new IntellisenseItem("[" + tag + "] "));
+						choicesListBox.Items.Add(new IntellisenseItem("[" + tag + "] "));
 					}
 				}
 			} else if(command.Command == "") {
-				listBox1.Items.Add(new IntellisenseItem("S", "Ship"));
-				listBox1.Items.Add(new IntellisenseItem("D", "Defenses"));
-				listBox1.Items.Add(new IntellisenseItem("W", "World"));
-				listBox1.Items.Add(new IntellisenseItem("A=", "Declare Ally"));
-				listBox1.Items.Add(new IntellisenseItem("X=", "Declare Non-Ally"));
-				listBox1.Items.Add(new IntellisenseItem("L=", "Declare Loader"));
-				listBox1.Items.Add(new IntellisenseItem("U=", "Declare Non-Loader"));
-				listBox1.Items.Add(new IntellisenseItem("V=", "Declare Vendetta"));
-				listBox1.Items.Add(new IntellisenseItem("A", "Artifact"));
+				choicesListBox.Items.Add(new IntellisenseItem("S", "Ship"));
+				choicesListBox.Items.Add(new IntellisenseItem("D", "Defenses"));
+				choicesListBox.Items.Add(new IntellisenseItem("W", "World"));
+				choicesListBox.Items.Add(new IntellisenseItem("A=", "Declare Ally"));
+				choicesListBox.Items.Add(new IntellisenseItem("X=", "Declare Non-Ally"));
+				choicesListBox.Items.Add(new IntellisenseItem("L=", "Declare Loader"));
+				choicesListBox.Items.Add(new IntellisenseItem("U=", "Declare Non-Loader"));
+				choicesListBox.Items.Add(new IntellisenseItem("V=", "Declare Vendetta"));
+				choicesListBox.Items.Add(new IntellisenseItem("A", "Artifact"));
 			} else if(command.Command.StartsWith("S")) {
 				showShipPrompt(command, userRequested);
 			} else if(command.Command.StartsWith("D")) {
@@ -926,7 +926,7 @@ namespace GarroVex {
 					// A null lookup means the player is not listed. So A= offers non-allies and X=
 					// offers current allies.
 					if(tag != "[]" && tag != "?" && player != command.Owner && command.Owner != null && command.Owner.Allies[tag] == null) {
-						listBox1.Items.Add(new IntellisenseItem(tag));
+						choicesListBox.Items.Add(new IntellisenseItem(tag));
 					}
 				}
 			} else if(Lequals.Match(command.Command).Success) {
@@ -935,7 +935,7 @@ namespace GarroVex {
 					string tag = player.ToString();
 					// L= offers players not yet loaders, and U= offers current loaders.
 					if(tag != "[]" && tag != "?" && player != command.Owner && command.Owner != null && command.Owner.Loaders[tag] == null) {
-						listBox1.Items.Add(new IntellisenseItem(tag));
+						choicesListBox.Items.Add(new IntellisenseItem(tag));
 					}
 				}
 			} else if(Xequals.Match(command.Command).Success) {
@@ -943,7 +943,7 @@ namespace GarroVex {
 					Player player = (Player) GameStore.Current.Players.GetByIndex(i);
 					string tag = player.ToString();
 					if(tag != "[]" && tag != "?" && player != command.Owner && command.Owner != null && command.Owner.Allies[tag] != null) {
-						listBox1.Items.Add(new IntellisenseItem(tag));
+						choicesListBox.Items.Add(new IntellisenseItem(tag));
 					}
 				}
 			} else if(Uequals.Match(command.Command).Success) {
@@ -951,7 +951,7 @@ namespace GarroVex {
 					Player player = (Player) GameStore.Current.Players.GetByIndex(i);
 					string tag = player.ToString();
 					if(tag != "[]" && tag != "?" && player != command.Owner && command.Owner != null && command.Owner.Loaders[tag] != null) {
-						listBox1.Items.Add(new IntellisenseItem(tag));
+						choicesListBox.Items.Add(new IntellisenseItem(tag));
 					}
 				}
 			} else if(Vequals.Match(command.Command).Success) {
@@ -960,7 +960,7 @@ namespace GarroVex {
 					string tag = player.ToString();
 					// V= offers only players without a vendetta entry.
 					if(tag != "[]" && tag != "?" && player != command.Owner && command.Owner != null && command.Owner.Vendetta[tag] == null) {
-						listBox1.Items.Add(new IntellisenseItem(tag));
+						choicesListBox.Items.Add(new IntellisenseItem(tag));
 					}
 				}
 			} else if(command.Command.StartsWith("A")) {
@@ -984,7 +984,7 @@ namespace GarroVex {
 				for(int j=0; j < rootWorld.Connections.Count; j++) {
 					Connection connection = (Connection) rootWorld.Connections.GetByIndex(j);
 					World child = connection.World;
-					listBox1.Items.Add(new IntellisenseItem(child.Id.ToString(), child.format(false, true)));
+					choicesListBox.Items.Add(new IntellisenseItem(child.Id.ToString(), child.format(false, true)));
 				}
 			}
 		}
@@ -1009,7 +1009,7 @@ namespace GarroVex {
 				for(int j=0; j < rootWorld.Fleets.Count; j++) {
 					Fleet fleet = (Fleet) rootWorld.Fleets.GetByIndex(j);
 					if(fleet != rootFleet) {
-						listBox1.Items.Add(new IntellisenseItem(fleet.Id.ToString(),fleet.format()));
+						choicesListBox.Items.Add(new IntellisenseItem(fleet.Id.ToString(),fleet.format()));
 					}
 				}
 			}
@@ -1055,10 +1055,10 @@ namespace GarroVex {
 					case Keys.Down:
 					{
 						// Down from no selection picks the first item and stops at the last.
-						if(listBox1.SelectedIndex == -1) {
-							listBox1.SelectedIndex = 0;
-						} else if(listBox1.SelectedIndex < listBox1.Items.Count-1) {
-							listBox1.SelectedIndex++;
+						if(choicesListBox.SelectedIndex == -1) {
+							choicesListBox.SelectedIndex = 0;
+						} else if(choicesListBox.SelectedIndex < choicesListBox.Items.Count-1) {
+							choicesListBox.SelectedIndex++;
 						}
 						e.Handled = true;
 						_intellisensePrompt = true;
@@ -1066,8 +1066,8 @@ namespace GarroVex {
 					}
 					case Keys.Up:
 					{
-						if(listBox1.SelectedIndex != -1 && listBox1.SelectedIndex > 0) {
-							listBox1.SelectedIndex--;
+						if(choicesListBox.SelectedIndex != -1 && choicesListBox.SelectedIndex > 0) {
+							choicesListBox.SelectedIndex--;
 						}
 						e.Handled = true;
 						_intellisensePrompt = true;
@@ -1103,11 +1103,11 @@ namespace GarroVex {
 			// since is replaced. For example, with the list opened after "S12" and "w" typed, the
 			// "w" is replaced by "W". The prompt is then rebuilt for "S12W".
 			hideIntellisense();
-			if(listBox1.SelectedIndex != -1) {
+			if(choicesListBox.SelectedIndex != -1) {
 				int length = _editor.SelectionStart - _intellisenseStart;
 				_editor.SelectionStart = _intellisenseStart;
 				_editor.SelectionLength = length;
-				string insertString = listBox1.SelectedItem.ToString();
+				string insertString = choicesListBox.SelectedItem.ToString();
 				// Only the text before the tab is inserted, so the description never reaches the
 				// editor. A display string must not contain a tab.
 				int colIndex = insertString.IndexOf("\t");
@@ -1154,19 +1154,19 @@ namespace GarroVex {
 						// selection goes empty, otherwise, select the matching string
 						// WARNING: All ListBox items can't have [...]'s in them for this to work!
 						bool matchFound = false;
-						for(int i = 0; i < listBox1.Items.Count; i++) {
+						for(int i = 0; i < choicesListBox.Items.Count; i++) {
 							// Brackets are stripped so a typed player name matches "[name] "
 							// entries. The match is a case-insensitive prefix test. For example,
 							// "bo" selects "[Bob] ". An empty soFar selects the first item.
-							string addition = listBox1.Items[i].ToString().Replace("[", "").Replace("]", "");
+							string addition = choicesListBox.Items[i].ToString().Replace("[", "").Replace("]", "");
 							if(addition.ToUpper().StartsWith(soFar.ToUpper())) {
-								listBox1.SelectedIndex = i;
+								choicesListBox.SelectedIndex = i;
 								matchFound = true;
 								break;
 							}
 						}
 						if(!matchFound) {
-							listBox1.SelectedIndex = -1;
+							choicesListBox.SelectedIndex = -1;
 						}
 					}
 				}
@@ -1178,23 +1178,23 @@ namespace GarroVex {
 	
 		private void InitializeComponent() {
 			this.components = new System.ComponentModel.Container();
-			this.listBox1 = new System.Windows.Forms.ListBox();
+			this.choicesListBox = new System.Windows.Forms.ListBox();
 			this.timer1 = new System.Windows.Forms.Timer(components);
 			this.SuspendLayout();
 			// 
-			// listBox1
+			// choicesListBox
 			// 
-			this.listBox1.Font = new System.Drawing.Font("Courier New", 9F);
-			this.listBox1.ItemHeight = 15;
-			this.listBox1.HorizontalScrollbar = true;
-			this.listBox1.Name = "listBox1";
-			this.listBox1.Size = new System.Drawing.Size(224, 139);
-			this.listBox1.TabIndex = 0;
-			this.listBox1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.listBox1_KeyDown);
-			this.listBox1.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.listBox1_KeyPress);
-			this.listBox1.DoubleClick += new System.EventHandler(this.listBox1_DoubleClick);
-			this.listBox1.MouseUp += new System.Windows.Forms.MouseEventHandler(this.listBox1_MouseUp);
-			this.listBox1.Enter += new System.EventHandler(this.listBox1_Enter);
+			this.choicesListBox.Font = new System.Drawing.Font("Courier New", 9F);
+			this.choicesListBox.ItemHeight = 15;
+			this.choicesListBox.HorizontalScrollbar = true;
+			this.choicesListBox.Name = "choicesListBox";
+			this.choicesListBox.Size = new System.Drawing.Size(224, 139);
+			this.choicesListBox.TabIndex = 0;
+			this.choicesListBox.KeyDown += new System.Windows.Forms.KeyEventHandler(this.choicesListBox_KeyDown);
+			this.choicesListBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.choicesListBox_KeyPress);
+			this.choicesListBox.DoubleClick += new System.EventHandler(this.choicesListBox_DoubleClick);
+			this.choicesListBox.MouseUp += new System.Windows.Forms.MouseEventHandler(this.choicesListBox_MouseUp);
+			this.choicesListBox.Enter += new System.EventHandler(this.choicesListBox_Enter);
 			// 
 			// timer1
 			// 
@@ -1206,7 +1206,7 @@ namespace GarroVex {
 			this.ClientSize = new System.Drawing.Size(224, 132);
 			this.ControlBox = false;
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {
-			 this.listBox1});
+			 this.choicesListBox});
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
@@ -1239,7 +1239,7 @@ namespace GarroVex {
 			timer1.Start();
 		}
 
-		private void listBox1_Enter(object sender, EventArgs e) {
+		private void choicesListBox_Enter(object sender, EventArgs e) {
 		}
 
 		private void IntellisenseForm_Activated(object sender, EventArgs e) {
@@ -1263,15 +1263,15 @@ namespace GarroVex {
 		/// <summary>
 		/// Focus returns to the editor after a click so typing continues there.
 		/// </summary>
-		private void listBox1_MouseUp(object sender, MouseEventArgs e) {
+		private void choicesListBox_MouseUp(object sender, MouseEventArgs e) {
 			_editor.Focus();
 		}
 
-		private void listBox1_DoubleClick(object sender, EventArgs e) {
+		private void choicesListBox_DoubleClick(object sender, EventArgs e) {
 			listItemSelected();
 		}
 
-		private void listBox1_KeyDown(object sender, KeyEventArgs e) {
+		private void choicesListBox_KeyDown(object sender, KeyEventArgs e) {
 			_editor.Focus();
 			// Escape is marked handled so it is not acted on again as a keystroke.
 			if(e.KeyCode == Keys.Escape) {

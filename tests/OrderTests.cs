@@ -120,7 +120,7 @@ namespace StarConTests
 			draft.Text = "[Bob] S1";
 			draft.SelectionStart = draft.TextLength;
 			type(draft, "OnKeyPress", new KeyPressEventArgs('?'));
-			ListBox offers = (ListBox)TestSupport.Field(field("_intellisense"), "listBox1");
+			ListBox offers = (ListBox)TestSupport.Field(field("_intellisense"), "choicesListBox");
 			Assert.Contains("W\tMove to World", offers.Items.Cast<object>().Select(o => o.ToString()));
 			type(draft, "OnKeyDown", new KeyEventArgs(Keys.Down));
 			type(draft, "OnKeyDown", new KeyEventArgs(Keys.Return));
@@ -142,7 +142,7 @@ namespace StarConTests
 		{
 			RichTextBox draft = (RichTextBox)field("draftRichTextBox");
 			press(draft, Keys.OemOpenBrackets, '[');
-			ListBox offers = (ListBox)TestSupport.Field(field("_intellisense"), "listBox1");
+			ListBox offers = (ListBox)TestSupport.Field(field("_intellisense"), "choicesListBox");
 			Assert.Equal(new[] { "[Al] \t", "[Bob] \t", "[Cy] \t" }, offers.Items.Cast<object>().Select(o => o.ToString()));
 			type(draft, "OnKeyDown", new KeyEventArgs(Keys.Down));
 			press(draft, Keys.Return, '\r');
@@ -164,7 +164,7 @@ namespace StarConTests
 		public void IntellisenseWithATagOfNoKnownPlayerOffersWhatNeedsNoOwner()
 		{
 			RichTextBox draft = (RichTextBox)field("draftRichTextBox");
-			ListBox offers = (ListBox)TestSupport.Field(field("_intellisense"), "listBox1");
+			ListBox offers = (ListBox)TestSupport.Field(field("_intellisense"), "choicesListBox");
 			draft.Text = "[Zed] W1B";
 			draft.SelectionStart = draft.TextLength;
 			type(draft, "OnKeyPress", new KeyPressEventArgs('?'));
