@@ -99,7 +99,7 @@ namespace GarroVex {
 		/// </summary>
 		int _intellisenseStart = -1;
 		private System.Windows.Forms.ListBox choicesListBox;
-		private System.Windows.Forms.Timer timer1;
+		private System.Windows.Forms.Timer hideTimer;
 		private System.ComponentModel.IContainer components;
 		private Editor _myEditor;
 
@@ -185,7 +185,7 @@ namespace GarroVex {
 			_editor.KeyUp += new System.Windows.Forms.KeyEventHandler(this.editor_KeyUp);
 			_editor.Leave += new EventHandler(editor_Leave);
 			_editor.MouseDown += new MouseEventHandler(editor_MouseDown);
-			// Hiding is deferred to timer1 rather than done here. By the tick, focus has settled,
+			// Hiding is deferred to hideTimer rather than done here. By the tick, focus has settled,
 			// and the list stays up if focus went to the editor or the list.
 			GarroVex.Form.Deactivate += new EventHandler(GarroVex_Deactivate);
 		}
@@ -1179,7 +1179,7 @@ namespace GarroVex {
 		private void InitializeComponent() {
 			this.components = new System.ComponentModel.Container();
 			this.choicesListBox = new System.Windows.Forms.ListBox();
-			this.timer1 = new System.Windows.Forms.Timer(components);
+			this.hideTimer = new System.Windows.Forms.Timer(components);
 			this.SuspendLayout();
 			// 
 			// choicesListBox
@@ -1196,9 +1196,9 @@ namespace GarroVex {
 			this.choicesListBox.MouseUp += new System.Windows.Forms.MouseEventHandler(this.choicesListBox_MouseUp);
 			this.choicesListBox.Enter += new System.EventHandler(this.choicesListBox_Enter);
 			// 
-			// timer1
+			// hideTimer
 			// 
-			this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
+			this.hideTimer.Tick += new System.EventHandler(this.hideTimer_Tick);
 			// 
 			// IntellisenseForm
 			// 
@@ -1236,7 +1236,7 @@ namespace GarroVex {
 		}
 
 		private void GarroVex_Deactivate(object sender, EventArgs e) {
-			timer1.Start();
+			hideTimer.Start();
 		}
 
 		private void choicesListBox_Enter(object sender, EventArgs e) {
@@ -1251,8 +1251,8 @@ namespace GarroVex {
 		private void IntellisenseForm_Deactivate(object sender, EventArgs e) {
 		}
 
-		private void timer1_Tick(object sender, EventArgs e) {
-			timer1.Stop();
+		private void hideTimer_Tick(object sender, EventArgs e) {
+			hideTimer.Stop();
 			// The timer is one-shot. The list is hidden only when neither the form nor the editor
 			// holds focus.
 			if(!ContainsFocus && !_editor.Focused) {
