@@ -868,8 +868,8 @@ namespace GarroVex {
 				if(aaa != null && aaa.isCurrent() && aaa.owner() == command.Owner) {
 					Attribute defense = (Attribute)aaa.Attributes["Defense"];
 					if(defense != null) {
-						int beforebin = aaa.owner().Type=="Fleer Kavor" ? 8 : 9;
-						if(Convert.ToInt32(defense.Value) > beforebin) {
+						int maxdef = aaa.owner().Type=="Fleer Kavor" ? 8 : 9;
+						if(Convert.ToInt32(defense.Value) > maxdef) {
 							choicesListBox.Items.Add(new IntellisenseItem("T","Transmit defense energy to technology"));
 						}
 						if(aaa.Fleets.Count > 0) {
@@ -1144,9 +1144,9 @@ namespace GarroVex {
 						// figure out string so far to set SelectedIndex
 						string soFar = "";
 						if(_intellisenseStart != -1) {
-							int selectively = _editor.SelectionStart - _intellisenseStart;
-							if(selectively > 0) {
-								soFar = _editor.Text.Substring(_intellisenseStart, selectively);
+							int typedLength = _editor.SelectionStart - _intellisenseStart;
+							if(typedLength > 0) {
+								soFar = _editor.Text.Substring(_intellisenseStart, typedLength);
 							}
 						}
 
