@@ -248,8 +248,7 @@ namespace GarroVex {
 				// position must be after choicesListBox resize because ClientSize comes from choicesListBox Size
 				Rectangle rect = GarroVex.Form.ScreenWorkingArea;
 				width = Math.Min(rect.Width, width);
-				Size siz = new System.Drawing.Size(width, height);
-				choicesListBox.Size = siz;
+				choicesListBox.Size = new System.Drawing.Size(width, height);
 				this.SendToBack();
 				Show();
 
