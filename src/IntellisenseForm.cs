@@ -506,7 +506,7 @@ namespace GarroVex {
 				choicesListBox.Items.Add(new IntellisenseItem("G=","Gift Ship"));
 			} else if((match = SxxxT.Match(command.Command)).Success) {
 				choicesListBox.Sorted = true;
-				Fleet xxx = GameStore.Current.Fleets.find(match.Groups["xxx"].Value);;
+				Fleet xxx = GameStore.Current.Fleets.find(match.Groups["xxx"].Value);
 				if(xxx != null && xxx.isCurrent()) {
 					// The fleet's Ships count is offered as the energy amount.
 					choicesListBox.Items.Add(new IntellisenseItem(xxx.Ships.ToString(),"Starting energy to transfer"));
@@ -519,13 +519,13 @@ namespace GarroVex {
 				Fleet xxx = GameStore.Current.Fleets.find(match.Groups["xxx"].Value);
 				populateFleetsAtFleetWorld(xxx);
 			} else if((match = SxxxS.Match(command.Command)).Success) {
-				Fleet xxx = GameStore.Current.Fleets.find(match.Groups["xxx"].Value);;
+				Fleet xxx = GameStore.Current.Fleets.find(match.Groups["xxx"].Value);
 				populateConnections(xxx);
 			} else if((match = SxxxW.Match(command.Command)).Success) {
 				Fleet xxx = GameStore.Current.Fleets.find(match.Groups["xxx"].Value);
 				populateConnections(xxx);
 			} else if((match = SxxxWaaa.Match(command.Command)).Success) {
-				Fleet xxx = GameStore.Current.Fleets.find(match.Groups["xxx"].Value);;
+				Fleet xxx = GameStore.Current.Fleets.find(match.Groups["xxx"].Value);
 				if(xxx != null && xxx.isCurrent()) {
 					choicesListBox.Items.Add(new IntellisenseItem("W","Travel to world"));
 				}
