@@ -13,9 +13,9 @@ namespace GarroVex
 	/// </summary>
 	public class OpenGameDialog : System.Windows.Forms.Form
 	{
-		private System.Windows.Forms.Label label1;
-		private System.Windows.Forms.Label label2;
-		private System.Windows.Forms.Label label3;
+		private System.Windows.Forms.Label accountLabel;
+		private System.Windows.Forms.Label gameLabel;
+		private System.Windows.Forms.Label turnLabel;
 		private System.Windows.Forms.ComboBox accountComboBox;
 		private System.Windows.Forms.ComboBox gameComboBox;
 		private System.Windows.Forms.NumericUpDown turnNumericUpDown;
@@ -63,9 +63,9 @@ namespace GarroVex
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.label1 = new System.Windows.Forms.Label();
-			this.label2 = new System.Windows.Forms.Label();
-			this.label3 = new System.Windows.Forms.Label();
+			this.accountLabel = new System.Windows.Forms.Label();
+			this.gameLabel = new System.Windows.Forms.Label();
+			this.turnLabel = new System.Windows.Forms.Label();
 			this.accountComboBox = new System.Windows.Forms.ComboBox();
 			this.gameComboBox = new System.Windows.Forms.ComboBox();
 			this.turnNumericUpDown = new System.Windows.Forms.NumericUpDown();
@@ -74,29 +74,29 @@ namespace GarroVex
 			((System.ComponentModel.ISupportInitialize)(this.turnNumericUpDown)).BeginInit();
 			this.SuspendLayout();
 			// 
-			// label1
+			// accountLabel
 			// 
-			this.label1.Location = new System.Drawing.Point(8, 16);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(64, 16);
-			this.label1.TabIndex = 0;
-			this.label1.Text = "Account:";
+			this.accountLabel.Location = new System.Drawing.Point(8, 16);
+			this.accountLabel.Name = "accountLabel";
+			this.accountLabel.Size = new System.Drawing.Size(64, 16);
+			this.accountLabel.TabIndex = 0;
+			this.accountLabel.Text = "Account:";
 			// 
-			// label2
+			// gameLabel
 			// 
-			this.label2.Location = new System.Drawing.Point(8, 48);
-			this.label2.Name = "label2";
-			this.label2.Size = new System.Drawing.Size(64, 16);
-			this.label2.TabIndex = 2;
-			this.label2.Text = "Game:";
+			this.gameLabel.Location = new System.Drawing.Point(8, 48);
+			this.gameLabel.Name = "gameLabel";
+			this.gameLabel.Size = new System.Drawing.Size(64, 16);
+			this.gameLabel.TabIndex = 2;
+			this.gameLabel.Text = "Game:";
 			// 
-			// label3
+			// turnLabel
 			// 
-			this.label3.Location = new System.Drawing.Point(8, 80);
-			this.label3.Name = "label3";
-			this.label3.Size = new System.Drawing.Size(64, 16);
-			this.label3.TabIndex = 4;
-			this.label3.Text = "Turn:";
+			this.turnLabel.Location = new System.Drawing.Point(8, 80);
+			this.turnLabel.Name = "turnLabel";
+			this.turnLabel.Size = new System.Drawing.Size(64, 16);
+			this.turnLabel.TabIndex = 4;
+			this.turnLabel.Text = "Turn:";
 			// 
 			// accountComboBox
 			// 
@@ -167,9 +167,9 @@ namespace GarroVex
 																		  this.turnNumericUpDown,
 																		  this.gameComboBox,
 																		  this.accountComboBox,
-																		  this.label3,
-																		  this.label2,
-																		  this.label1});
+																		  this.turnLabel,
+																		  this.gameLabel,
+																		  this.accountLabel});
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
