@@ -159,12 +159,12 @@ namespace GarroVex
 					Bitmap bitMap = _swap.BitmapResources["GarroVex.Images.starcon1.bmp"] as Bitmap;
 					// The pure green background of the bitmap is made transparent.
 					bitMap.MakeTransparent(Color.FromArgb(0,255,0));
-					_progressDialog.pictureBox1.Image = bitMap;
+					_progressDialog.gameTypePictureBox.Image = bitMap;
 					_swap.fleetListPage.Text = "Ships";
 				}
 				else if (value == GameTypes.StarWeb)
 				{
-					_progressDialog.pictureBox1.Image = _swap.BitmapResources["GarroVex.Images.STARWEB3.bmp"] as Image;
+					_progressDialog.gameTypePictureBox.Image = _swap.BitmapResources["GarroVex.Images.STARWEB3.bmp"] as Image;
 					_swap.fleetListPage.Text = "Fleets";
 				}
 

@@ -12,7 +12,7 @@ namespace GarroVex
 	/// </summary>
 	public class ProcessTurnSheetProgressDialog : System.Windows.Forms.Form
 	{
-		public System.Windows.Forms.PictureBox pictureBox1;
+		public System.Windows.Forms.PictureBox gameTypePictureBox;
 		public System.Windows.Forms.ProgressBar ProgressBar;
 		public System.Windows.Forms.Label StatusLabel;
 		public System.Windows.Forms.ListBox detailsListBox;
@@ -65,7 +65,7 @@ namespace GarroVex
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.pictureBox1 = new System.Windows.Forms.PictureBox();
+			this.gameTypePictureBox = new System.Windows.Forms.PictureBox();
 			this.ProgressBar = new System.Windows.Forms.ProgressBar();
 			this.StatusLabel = new System.Windows.Forms.Label();
 			this.detailsListBox = new System.Windows.Forms.ListBox();
@@ -73,14 +73,14 @@ namespace GarroVex
 			this.okButton = new System.Windows.Forms.Button();
 			this.SuspendLayout();
 			// 
-			// pictureBox1
+			// gameTypePictureBox
 			// 
-			this.pictureBox1.Location = new System.Drawing.Point(8, 8);
-			this.pictureBox1.Name = "pictureBox1";
-			this.pictureBox1.Size = new System.Drawing.Size(120, 90);
-			this.pictureBox1.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
-			this.pictureBox1.TabIndex = 0;
-			this.pictureBox1.TabStop = false;
+			this.gameTypePictureBox.Location = new System.Drawing.Point(8, 8);
+			this.gameTypePictureBox.Name = "gameTypePictureBox";
+			this.gameTypePictureBox.Size = new System.Drawing.Size(120, 90);
+			this.gameTypePictureBox.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
+			this.gameTypePictureBox.TabIndex = 0;
+			this.gameTypePictureBox.TabStop = false;
 			// 
 			// StatusLabel
 			// 
@@ -135,7 +135,7 @@ namespace GarroVex
 																		  this.detailsListBox,
 																		  this.ProgressBar,
 																		  this.StatusLabel,
-																		  this.pictureBox1});
+																		  this.gameTypePictureBox});
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
