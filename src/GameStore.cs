@@ -229,7 +229,7 @@ namespace GarroVex
 				FileInfo xmlDummyTurnSheetFile = new FileInfo(_turnSheetFileName);
 				if (xmlDummyTurnSheetFile.Exists)
 				{
-					GameType = global::GarroVex.GameStore.GameTypes.StarCon;
+					GameType = GameTypes.StarCon;
 					new StarConParser(this, xmlDummyTurnSheetFile.OpenRead(), 0, "DUMMY");
 				}
 
@@ -251,7 +251,7 @@ namespace GarroVex
 						xmlDummyTurnSheetFile = new FileInfo(_turnSheetFileName);
 						if (xmlDummyTurnSheetFile.Exists)
 						{
-							GameType = global::GarroVex.GameStore.GameTypes.StarCon;
+							GameType = GameTypes.StarCon;
 							new StarConParser(this, xmlDummyTurnSheetFile.OpenRead(), turn, player.Name);
 						}
 						else
@@ -445,7 +445,7 @@ namespace GarroVex
 			// Header lines begin with "[" in StarWeb and with "<" in StarCon. The first matched
 			// player in the header is taken to be the owner of this sheet.
 			while (_inBuffer != null && _inBuffer != "" &&
-				_inBuffer.StartsWith( (this.GameType == global::GarroVex.GameStore.GameTypes.StarWeb)?"[":"<"))
+				_inBuffer.StartsWith( (this.GameType == GameTypes.StarWeb)?"[":"<"))
 			{
 				Match playerInfoMatch = _swap.PlayerInfo.Match(_inBuffer);
 				Player player = null;
@@ -476,7 +476,7 @@ namespace GarroVex
 						_inBuffer = getLine();
 					}
 
-					if (this.GameType == global::GarroVex.GameStore.GameTypes.StarWeb)
+					if (this.GameType == GameTypes.StarWeb)
 					{
 						// Attributes are reset and parsed again only when this turn is not older
 						// than the player's last update, so an earlier sheet never overwrites
@@ -536,7 +536,7 @@ namespace GarroVex
 				while (_inBuffer != null)
 				{
 					// Stops at the next header line ("[" in StarWeb, "<" in StarCon), or once getLine has reached Body.
-					if (_inBuffer.Length != 0 && (_inBuffer.StartsWith((this.GameType == global::GarroVex.GameStore.GameTypes.StarWeb)?"[":"<") && _inBuffer.IndexOf("]:") != 0 || _phase == Phase.Body))
+					if (_inBuffer.Length != 0 && (_inBuffer.StartsWith((this.GameType == GameTypes.StarWeb)?"[":"<") && _inBuffer.IndexOf("]:") != 0 || _phase == Phase.Body))
 					{
 						break;
 					}
@@ -550,7 +550,7 @@ namespace GarroVex
 			// Worlds continue until the Players section or an "==========" line.
 			while ((_inBuffer != null) && (!_inBuffer.StartsWith("Players") && (!_inBuffer.StartsWith("=========="))))
 			{
-				if (!_inBuffer.StartsWith( (this.GameType == global::GarroVex.GameStore.GameTypes.StarWeb)?"W":"World "))
+				if (!_inBuffer.StartsWith( (this.GameType == GameTypes.StarWeb)?"W":"World "))
 				{
 					_inBuffer = getLine();
 				}
@@ -561,13 +561,13 @@ namespace GarroVex
 
 					// Fleet lines are recognised by their fixed indentation, which differs between
 					// the two game types.
-					if (_inBuffer != null && _inBuffer.StartsWith( (this.GameType == global::GarroVex.GameStore.GameTypes.StarWeb)?"   F":"        S"))
+					if (_inBuffer != null && _inBuffer.StartsWith( (this.GameType == GameTypes.StarWeb)?"   F":"        S"))
 					{
 						bool moreFleets;
 						do
 						{
 							Fleet.parse(constructItemBufferFromTurnSheet(false), world, turn, turnPlayer);
-							if (this.GameType == global::GarroVex.GameStore.GameTypes.StarWeb)
+							if (this.GameType == GameTypes.StarWeb)
 							{
 								moreFleets = _inBuffer != null && !_inBuffer.StartsWith("   (") &&
 									!_inBuffer.StartsWith("W") && !_inBuffer.StartsWith("==========") && !_inBuffer.StartsWith("Players");
@@ -584,7 +584,7 @@ namespace GarroVex
 					// Get the historical information (i.e. what ships were here in previous turns)
 					// This only needs to be collected for the current turn.
 					if ((turn == CurrentTurn) && _inBuffer != null &&
-						_inBuffer.StartsWith( (this.GameType == global::GarroVex.GameStore.GameTypes.StarWeb)?"   (":"     S"))
+						_inBuffer.StartsWith( (this.GameType == GameTypes.StarWeb)?"   (":"     S"))
 					{
 						// Passing true keeps a trailing space after every line and lets "     S"
 						// lines continue the item in StarCon, so that whole movement histories are
@@ -689,7 +689,7 @@ namespace GarroVex
 			// we want. These embedded newlines are used in the parsing.
 
 			string item = "";
-			bool isStarWeb = this._gameType == global::GarroVex.GameStore.GameTypes.StarWeb;
+			bool isStarWeb = this._gameType == GameTypes.StarWeb;
 
 			bool continueLoop;
 			do
@@ -868,14 +868,14 @@ namespace GarroVex
 				(buffer.ToUpper().StartsWith("GAME " + _gameName + ", TURN")  || autoDetectQuoteStyle(buffer)))
 			{
 				_phase = Phase.Game;
-				GameType = global::GarroVex.GameStore.GameTypes.StarWeb;
+				GameType = GameTypes.StarWeb;
 				return buffer;
 			}
 			else if (((_phase == Phase.Start) || (_phase == Phase.QuoteStyle)) &&
 				(buffer.ToUpper().StartsWith("STARCON " + _gameName + ", TURN") || autoDetectQuoteStyle(buffer)))
 			{
 				_phase = Phase.Game;
-				GameType = global::GarroVex.GameStore.GameTypes.StarCon;
+				GameType = GameTypes.StarCon;
 				return buffer;
 			}
 
