@@ -226,11 +226,11 @@ namespace GarroVex
 
 				// The optional dummy XML sheet is parsed as turn 0, before any real turn.
 				_turnSheetFileName = Profile.Current.TurnSheetPath + "DUMMYDATA.xml";
-				FileInfo xmlDummyTurnSheetFile = new FileInfo(_turnSheetFileName);
-				if (xmlDummyTurnSheetFile.Exists)
+				FileInfo xmlTurnSheetFile = new FileInfo(_turnSheetFileName);
+				if (xmlTurnSheetFile.Exists)
 				{
 					GameType = GameTypes.StarCon;
-					new StarConParser(this, xmlDummyTurnSheetFile.OpenRead(), 0, "DUMMY");
+					new StarConParser(this, xmlTurnSheetFile.OpenRead(), 0, "DUMMY");
 				}
 
 				_progressDialog.ProgressBar.Minimum = 0;
@@ -248,11 +248,11 @@ namespace GarroVex
 						// An XML sheet for this player and turn takes precedence over the text
 						// forms tried by openTurnSheet.
 						_turnSheetFileName = Profile.Current.TurnSheetPath + (string)playerListAL[playerListEntry] + "_T" + turn + ".xml";
-						xmlDummyTurnSheetFile = new FileInfo(_turnSheetFileName);
-						if (xmlDummyTurnSheetFile.Exists)
+						xmlTurnSheetFile = new FileInfo(_turnSheetFileName);
+						if (xmlTurnSheetFile.Exists)
 						{
 							GameType = GameTypes.StarCon;
-							new StarConParser(this, xmlDummyTurnSheetFile.OpenRead(), turn, player.Name);
+							new StarConParser(this, xmlTurnSheetFile.OpenRead(), turn, player.Name);
 						}
 						else
 						{

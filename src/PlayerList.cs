@@ -25,8 +25,8 @@ namespace GarroVex
     {
       playerName = playerName.Trim();
       Player player;
-      int ctP = IndexOfKey(playerName);
-			if(ctP == -1)
+      int keyIndex = IndexOfKey(playerName);
+			if(keyIndex == -1)
 			{
 				player = new Player();
 				player.Name = playerName;
@@ -48,7 +48,7 @@ namespace GarroVex
       }
       else
       {
-        player = (Player) GetByIndex(ctP);
+        player = (Player) GetByIndex(keyIndex);
       }
       return player;
     }
@@ -61,8 +61,8 @@ namespace GarroVex
     {
       playerName = playerName.Trim();
       Player player; 
-      int ctP = IndexOfKey(playerName);
-			if(ctP == -1)
+      int keyIndex = IndexOfKey(playerName);
+			if(keyIndex == -1)
 			{
 				player = new Player();
 				player.Name = playerName;
@@ -70,7 +70,7 @@ namespace GarroVex
       }
       else
       {
-        player = (Player) GetByIndex(ctP);
+        player = (Player) GetByIndex(keyIndex);
       }
       if(player.TeamName != "")
       {

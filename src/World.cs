@@ -346,8 +346,8 @@ namespace GarroVex
                         turn = Convert.ToInt32(wNode.InnerText);
                         break;
                     case "NUMBER":
-                        long worldNumber1 = Convert.ToInt32(wNode.InnerText);
-                        w = GameStore.Current.Worlds.findOrCreate(worldNumber1, turn);
+                        long worldNumber = Convert.ToInt32(wNode.InnerText);
+                        w = GameStore.Current.Worlds.findOrCreate(worldNumber, turn);
                         break;
                     // These cases dereference w, so NUMBER must come first in the node; otherwise
                     // w is still null.
