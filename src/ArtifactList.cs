@@ -41,7 +41,7 @@ namespace GarroVex
 		public Artifact find(string artifactId)
 		{
 			// The text goes through Convert.ToInt32, so ids outside the int range throw.
-			return find((long) Convert.ToInt32(artifactId));
+			return find(Convert.ToInt32(artifactId));
 		}
 
 		public Artifact find(long artifactId)

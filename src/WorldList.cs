@@ -36,7 +36,7 @@ namespace GarroVex
 
 		public World find(string worldId)
 		{
-			return find((long) Convert.ToInt32(worldId));
+			return find(Convert.ToInt32(worldId));
 		}
 
 		public World find(long worldId)
