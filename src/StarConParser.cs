@@ -107,8 +107,7 @@ namespace GarroVex
 								case "TYPE":
 									if ( gameNode.InnerText != "STARCON" )
 									{
-										Exception e = new Exception("Invalid Game type: " + gameNode.InnerText);
-										throw e;
+										throw new Exception("Invalid Game type: " + gameNode.InnerText);
 									}
 									break;
 								case "NUMBER":
@@ -231,15 +230,13 @@ namespace GarroVex
 								case "TYPE":
 									if ( gameNode.InnerText != "STARCON" )
 									{
-										Exception e = new Exception("Invalid Game type: " + gameNode.InnerText);
-										throw e;
+										throw new Exception("Invalid Game type: " + gameNode.InnerText);
 									}
 									break;
 								case "NUMBER":
 									if ( gameNode.InnerText != GarroVex.Form.GameName )
 									{
-										Exception e = new Exception("Turnsheet is not for Game: " + gameNode.InnerText);
-										throw e;
+										throw new Exception("Turnsheet is not for Game: " + gameNode.InnerText);
 									}
 									break;
 							}

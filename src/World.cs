@@ -404,7 +404,7 @@ namespace GarroVex
                             XmlNode fNode = wNode.ChildNodes.Item(j);
                             if (fNode.Name == "SHIP")
                             {
-                                Fleet f = Fleet.parse(fNode, w, turn, turnPlayer);
+                                Fleet.parse(fNode, w, turn, turnPlayer);
                             }
                         }
                         break;
@@ -623,7 +623,6 @@ namespace GarroVex
             s += (isStarWeb ? " (" : " [");
             for (int i = 0; i < this.Connections.Count; i++)
             {
-                Connection conn = (Connection)this.Connections.GetByIndex(i);
                 World cWorld = ((Connection)this.Connections.GetByIndex(i)).World;
                 s += Convert.ToString(cWorld.Id);
                 if ((i + 1) != this.Connections.Count)
