@@ -165,9 +165,9 @@ namespace GarroVex
 
         public void addWorldGraphic(object sender, System.EventArgs e)
         {
-            MapView.WorldGraphic form = new MapView.WorldGraphic(this, MapView.ContextMousePoint);
-            this.WorldGraphics.Add( form );
-            form.World.refresh();
+            MapView.WorldGraphic worldGraphic = new MapView.WorldGraphic(this, MapView.ContextMousePoint);
+            this.WorldGraphics.Add( worldGraphic );
+            worldGraphic.World.refresh();
             // Old connection lines are removed before they are rebuilt so the new graphic gets
             // lines without duplicates.
             this.deleteWorldConnectionGraphics();
