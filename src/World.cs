@@ -165,9 +165,9 @@ namespace GarroVex
 
         public void addWorldGraphic(object sender, System.EventArgs e)
         {
-            MapView.WorldGraphic form = new MapView.WorldGraphic(this, MapView.ContextMousePoint);
-            this.WorldGraphics.Add( form );
-            form.World.refresh();
+            MapView.WorldGraphic worldGraphic = new MapView.WorldGraphic(this, MapView.ContextMousePoint);
+            this.WorldGraphics.Add( worldGraphic );
+            worldGraphic.World.refresh();
             // Old connection lines are removed before they are rebuilt so the new graphic gets
             // lines without duplicates.
             this.deleteWorldConnectionGraphics();
@@ -346,8 +346,8 @@ namespace GarroVex
                         turn = Convert.ToInt32(wNode.InnerText);
                         break;
                     case "NUMBER":
-                        long worldNumber1 = Convert.ToInt32(wNode.InnerText);
-                        w = GameStore.Current.Worlds.findOrCreate(worldNumber1, turn);
+                        long worldNumber = Convert.ToInt32(wNode.InnerText);
+                        w = GameStore.Current.Worlds.findOrCreate(worldNumber, turn);
                         break;
                     // These cases dereference w, so NUMBER must come first in the node; otherwise
                     // w is still null.
@@ -404,7 +404,7 @@ namespace GarroVex
                             XmlNode fNode = wNode.ChildNodes.Item(j);
                             if (fNode.Name == "SHIP")
                             {
-                                Fleet f = Fleet.parse(fNode, w, turn, turnPlayer);
+                                Fleet.parse(fNode, w, turn, turnPlayer);
                             }
                         }
                         break;
@@ -623,7 +623,6 @@ namespace GarroVex
             s += (isStarWeb ? " (" : " [");
             for (int i = 0; i < this.Connections.Count; i++)
             {
-                Connection conn = (Connection)this.Connections.GetByIndex(i);
                 World cWorld = ((Connection)this.Connections.GetByIndex(i)).World;
                 s += Convert.ToString(cWorld.Id);
                 if ((i + 1) != this.Connections.Count)
