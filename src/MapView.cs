@@ -9,7 +9,7 @@ using Drawing2D = System.Drawing.Drawing2D;
 
 namespace GarroVex
 {
-    public class MapView : UserControl1
+    public class MapView : DrawingPanel
     {
         // private methods
         [DllImport("gdi32.dll")]
@@ -2158,7 +2158,7 @@ namespace GarroVex
                     // The cursor shows No over occupied cells and outside the view. Shift shows
                     // the copy cursor.
                     this.Cursor = this.ClientRectangle.Contains(MapView.MousePositionPageCoord) && worldGraphic == null ?
-                        (ShiftKeyPressed ? UserControl1.CopyCursor : Cursors.Default) : Cursors.No;             
+                        (ShiftKeyPressed ? DrawingPanel.CopyCursor : Cursors.Default) : Cursors.No;             
 
                     Rectangle drawingRectangle = new Rectangle(0, 0, _drawingCanvas.Size.Width, _drawingCanvas.Size.Height);
                     if (!drawingRectangle.Contains(pt))

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using GarroVex;
 
 namespace GarroVex {
-    public class UserControl1 : System.Windows.Forms.Panel {
+    public class DrawingPanel : System.Windows.Forms.Panel {
 
         public bool ShiftKeyPressed;
         public bool AltKeyPressed;
@@ -21,7 +21,7 @@ namespace GarroVex {
         private System.ComponentModel.Container components = null;
 
 
-        public UserControl1() {
+        public DrawingPanel() {
             // This call is required by the Windows.Forms Designer.
             InitializeComponent();
             // Together these styles paint everything in OnPaint into a back buffer, which avoids
@@ -79,11 +79,11 @@ namespace GarroVex {
         /// the contents of this method with the code editor.
         /// </summary>
         private void InitializeComponent() {
-            this.Name = "UserControl1";
+            this.Name = "DrawingPanel";
         }
         #endregion
 
-        private void UserControl1_Load(object sender, System.EventArgs e) {
+        private void DrawingPanel_Load(object sender, System.EventArgs e) {
         }
 
         public void mapAndInvalidate(Rectangle rect) {
