@@ -11,14 +11,14 @@ namespace GarroVex
 	/// </summary>
 	public class MapCanvasDialog : System.Windows.Forms.Form
 	{
-		private System.Windows.Forms.GroupBox groupBox1;
-		private System.Windows.Forms.Label label1;
-		private System.Windows.Forms.Label label2;
+		private System.Windows.Forms.GroupBox canvasSizeGroupBox;
+		private System.Windows.Forms.Label widthLabel;
+		private System.Windows.Forms.Label heightLabel;
 		private System.Windows.Forms.NumericUpDown widthNumericUpDown;
 		private System.Windows.Forms.NumericUpDown heightNumericUpDown;
-		private System.Windows.Forms.GroupBox groupBox2;
-		private System.Windows.Forms.Label label3;
-		private System.Windows.Forms.Label label4;
+		private System.Windows.Forms.GroupBox moveWorldsGroupBox;
+		private System.Windows.Forms.Label acrossLabel;
+		private System.Windows.Forms.Label downLabel;
 		private System.Windows.Forms.NumericUpDown xOffsetNumericUpDown;
 		private System.Windows.Forms.NumericUpDown yOffsetNumericUpDown;
 		private System.Windows.Forms.Button OKbutton;
@@ -69,14 +69,14 @@ namespace GarroVex
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.groupBox1 = new System.Windows.Forms.GroupBox();
-			this.label1 = new System.Windows.Forms.Label();
-			this.label2 = new System.Windows.Forms.Label();
+			this.canvasSizeGroupBox = new System.Windows.Forms.GroupBox();
+			this.widthLabel = new System.Windows.Forms.Label();
+			this.heightLabel = new System.Windows.Forms.Label();
 			this.widthNumericUpDown = new System.Windows.Forms.NumericUpDown();
 			this.heightNumericUpDown = new System.Windows.Forms.NumericUpDown();
-			this.groupBox2 = new System.Windows.Forms.GroupBox();
-			this.label3 = new System.Windows.Forms.Label();
-			this.label4 = new System.Windows.Forms.Label();
+			this.moveWorldsGroupBox = new System.Windows.Forms.GroupBox();
+			this.acrossLabel = new System.Windows.Forms.Label();
+			this.downLabel = new System.Windows.Forms.Label();
 			this.xOffsetNumericUpDown = new System.Windows.Forms.NumericUpDown();
 			this.yOffsetNumericUpDown = new System.Windows.Forms.NumericUpDown();
 			this.OKbutton = new System.Windows.Forms.Button();
@@ -85,30 +85,30 @@ namespace GarroVex
 			((System.ComponentModel.ISupportInitialize)(this.heightNumericUpDown)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.xOffsetNumericUpDown)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.yOffsetNumericUpDown)).BeginInit();
-			this.groupBox1.SuspendLayout();
-			this.groupBox2.SuspendLayout();
+			this.canvasSizeGroupBox.SuspendLayout();
+			this.moveWorldsGroupBox.SuspendLayout();
 			this.SuspendLayout();
 			// 
-			// groupBox1
+			// canvasSizeGroupBox
 			// 
-			this.groupBox1.Controls.Add(this.label1);
-			this.groupBox1.Controls.Add(this.widthNumericUpDown);
-			this.groupBox1.Controls.Add(this.label2);
-			this.groupBox1.Controls.Add(this.heightNumericUpDown);
-			this.groupBox1.Location = new System.Drawing.Point(8, 8);
-			this.groupBox1.Name = "groupBox1";
-			this.groupBox1.Size = new System.Drawing.Size(152, 80);
-			this.groupBox1.TabIndex = 0;
-			this.groupBox1.TabStop = false;
-			this.groupBox1.Text = "Canvas Size (worlds)";
+			this.canvasSizeGroupBox.Controls.Add(this.widthLabel);
+			this.canvasSizeGroupBox.Controls.Add(this.widthNumericUpDown);
+			this.canvasSizeGroupBox.Controls.Add(this.heightLabel);
+			this.canvasSizeGroupBox.Controls.Add(this.heightNumericUpDown);
+			this.canvasSizeGroupBox.Location = new System.Drawing.Point(8, 8);
+			this.canvasSizeGroupBox.Name = "canvasSizeGroupBox";
+			this.canvasSizeGroupBox.Size = new System.Drawing.Size(152, 80);
+			this.canvasSizeGroupBox.TabIndex = 0;
+			this.canvasSizeGroupBox.TabStop = false;
+			this.canvasSizeGroupBox.Text = "Canvas Size (worlds)";
 			// 
-			// label1
+			// widthLabel
 			// 
-			this.label1.Location = new System.Drawing.Point(8, 24);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(56, 16);
-			this.label1.TabIndex = 0;
-			this.label1.Text = "Width:";
+			this.widthLabel.Location = new System.Drawing.Point(8, 24);
+			this.widthLabel.Name = "widthLabel";
+			this.widthLabel.Size = new System.Drawing.Size(56, 16);
+			this.widthLabel.TabIndex = 0;
+			this.widthLabel.Text = "Width:";
 			// 
 			// widthNumericUpDown
 			// 
@@ -127,13 +127,13 @@ namespace GarroVex
 																			 0,
 																			 0});
 			// 
-			// label2
+			// heightLabel
 			// 
-			this.label2.Location = new System.Drawing.Point(8, 52);
-			this.label2.Name = "label2";
-			this.label2.Size = new System.Drawing.Size(56, 16);
-			this.label2.TabIndex = 2;
-			this.label2.Text = "Height:";
+			this.heightLabel.Location = new System.Drawing.Point(8, 52);
+			this.heightLabel.Name = "heightLabel";
+			this.heightLabel.Size = new System.Drawing.Size(56, 16);
+			this.heightLabel.TabIndex = 2;
+			this.heightLabel.Text = "Height:";
 			// 
 			// heightNumericUpDown
 			// 
@@ -152,26 +152,26 @@ namespace GarroVex
 																			  0,
 																			  0});
 			// 
-			// groupBox2
+			// moveWorldsGroupBox
 			// 
-			this.groupBox2.Controls.Add(this.label3);
-			this.groupBox2.Controls.Add(this.xOffsetNumericUpDown);
-			this.groupBox2.Controls.Add(this.label4);
-			this.groupBox2.Controls.Add(this.yOffsetNumericUpDown);
-			this.groupBox2.Location = new System.Drawing.Point(168, 8);
-			this.groupBox2.Name = "groupBox2";
-			this.groupBox2.Size = new System.Drawing.Size(152, 80);
-			this.groupBox2.TabIndex = 1;
-			this.groupBox2.TabStop = false;
-			this.groupBox2.Text = "Move Worlds By";
+			this.moveWorldsGroupBox.Controls.Add(this.acrossLabel);
+			this.moveWorldsGroupBox.Controls.Add(this.xOffsetNumericUpDown);
+			this.moveWorldsGroupBox.Controls.Add(this.downLabel);
+			this.moveWorldsGroupBox.Controls.Add(this.yOffsetNumericUpDown);
+			this.moveWorldsGroupBox.Location = new System.Drawing.Point(168, 8);
+			this.moveWorldsGroupBox.Name = "moveWorldsGroupBox";
+			this.moveWorldsGroupBox.Size = new System.Drawing.Size(152, 80);
+			this.moveWorldsGroupBox.TabIndex = 1;
+			this.moveWorldsGroupBox.TabStop = false;
+			this.moveWorldsGroupBox.Text = "Move Worlds By";
 			// 
-			// label3
+			// acrossLabel
 			// 
-			this.label3.Location = new System.Drawing.Point(8, 24);
-			this.label3.Name = "label3";
-			this.label3.Size = new System.Drawing.Size(56, 16);
-			this.label3.TabIndex = 0;
-			this.label3.Text = "Across:";
+			this.acrossLabel.Location = new System.Drawing.Point(8, 24);
+			this.acrossLabel.Name = "acrossLabel";
+			this.acrossLabel.Size = new System.Drawing.Size(56, 16);
+			this.acrossLabel.TabIndex = 0;
+			this.acrossLabel.Text = "Across:";
 			// 
 			// xOffsetNumericUpDown
 			// 
@@ -186,13 +186,13 @@ namespace GarroVex
 			this.xOffsetNumericUpDown.TabIndex = 1;
 			this.xOffsetNumericUpDown.ValueChanged += new System.EventHandler(this.offsetNumericUpDown_ValueChanged);
 			// 
-			// label4
+			// downLabel
 			// 
-			this.label4.Location = new System.Drawing.Point(8, 52);
-			this.label4.Name = "label4";
-			this.label4.Size = new System.Drawing.Size(56, 16);
-			this.label4.TabIndex = 2;
-			this.label4.Text = "Down:";
+			this.downLabel.Location = new System.Drawing.Point(8, 52);
+			this.downLabel.Name = "downLabel";
+			this.downLabel.Size = new System.Drawing.Size(56, 16);
+			this.downLabel.TabIndex = 2;
+			this.downLabel.Text = "Down:";
 			// 
 			// yOffsetNumericUpDown
 			// 
@@ -231,8 +231,8 @@ namespace GarroVex
 			this.ClientSize = new System.Drawing.Size(328, 128);
 			this.Controls.Add(this.cancelButton);
 			this.Controls.Add(this.OKbutton);
-			this.Controls.Add(this.groupBox2);
-			this.Controls.Add(this.groupBox1);
+			this.Controls.Add(this.moveWorldsGroupBox);
+			this.Controls.Add(this.canvasSizeGroupBox);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
@@ -245,8 +245,8 @@ namespace GarroVex
 			((System.ComponentModel.ISupportInitialize)(this.heightNumericUpDown)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.xOffsetNumericUpDown)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.yOffsetNumericUpDown)).EndInit();
-			this.groupBox1.ResumeLayout(false);
-			this.groupBox2.ResumeLayout(false);
+			this.canvasSizeGroupBox.ResumeLayout(false);
+			this.moveWorldsGroupBox.ResumeLayout(false);
 			this.ResumeLayout(false);
 
 		}

@@ -10,11 +10,11 @@ namespace GarroVex
 	{
 		private System.Windows.Forms.Button OKbutton;
 		private System.Windows.Forms.Button CancelButton;
-		private System.Windows.Forms.Label label1;
-		private System.Windows.Forms.Label label2;
+		private System.Windows.Forms.Label worldNumberLabel;
+		private System.Windows.Forms.Label ownerLabel;
 		private System.Windows.Forms.ComboBox ownerComboBox;
-		private System.Windows.Forms.Button button3;
-		private System.Windows.Forms.Label label3;
+		private System.Windows.Forms.Button applyButton;
+		private System.Windows.Forms.Label turnLabel;
 		private CtrlLib.NumEdit worldNumEdit;
 		private System.Windows.Forms.NumericUpDown turnNumericUpDown;
 		private System.Windows.Forms.Button addConnectionButton;
@@ -76,7 +76,7 @@ namespace GarroVex
 
 			_world = world;
 		}
-        private GroupBox groupBox1;
+        private GroupBox connectionsGroupBox;
         private Button removeConnectionButton;
 
 		/// <summary>
@@ -105,21 +105,21 @@ namespace GarroVex
         {
             this.OKbutton = new System.Windows.Forms.Button();
             this.CancelButton = new System.Windows.Forms.Button();
-            this.label1 = new System.Windows.Forms.Label();
+            this.worldNumberLabel = new System.Windows.Forms.Label();
             this.addConnectionButton = new System.Windows.Forms.Button();
             this.connectionListBox = new System.Windows.Forms.ListBox();
             this.removeConnectionButton = new System.Windows.Forms.Button();
-            this.label2 = new System.Windows.Forms.Label();
+            this.ownerLabel = new System.Windows.Forms.Label();
             this.ownerComboBox = new System.Windows.Forms.ComboBox();
             this.worldNumEdit = new CtrlLib.NumEdit();
             this.connectionNumEdit = new CtrlLib.NumEdit();
-            this.button3 = new System.Windows.Forms.Button();
-            this.label3 = new System.Windows.Forms.Label();
+            this.applyButton = new System.Windows.Forms.Button();
+            this.turnLabel = new System.Windows.Forms.Label();
             this.turnNumericUpDown = new System.Windows.Forms.NumericUpDown();
             this.isCompleteCheckbox = new System.Windows.Forms.CheckBox();
-            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.connectionsGroupBox = new System.Windows.Forms.GroupBox();
             ((System.ComponentModel.ISupportInitialize)(this.turnNumericUpDown)).BeginInit();
-            this.groupBox1.SuspendLayout();
+            this.connectionsGroupBox.SuspendLayout();
             this.SuspendLayout();
             // 
             // OKbutton
@@ -141,13 +141,13 @@ namespace GarroVex
             this.CancelButton.Text = "Cancel";
             this.CancelButton.Click += new System.EventHandler(this.CancelButton_Click);
             // 
-            // label1
+            // worldNumberLabel
             // 
-            this.label1.Location = new System.Drawing.Point(8, 8);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(80, 16);
-            this.label1.TabIndex = 2;
-            this.label1.Text = "World Number:";
+            this.worldNumberLabel.Location = new System.Drawing.Point(8, 8);
+            this.worldNumberLabel.Name = "worldNumberLabel";
+            this.worldNumberLabel.Size = new System.Drawing.Size(80, 16);
+            this.worldNumberLabel.TabIndex = 2;
+            this.worldNumberLabel.Text = "World Number:";
             // 
             // addConnectionButton
             // 
@@ -174,13 +174,13 @@ namespace GarroVex
             this.removeConnectionButton.Text = "Remove";
             this.removeConnectionButton.Click += new System.EventHandler(this.removeConnectionButton_Click);
             // 
-            // label2
+            // ownerLabel
             // 
-            this.label2.Location = new System.Drawing.Point(192, 8);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(48, 16);
-            this.label2.TabIndex = 8;
-            this.label2.Text = "Owner:";
+            this.ownerLabel.Location = new System.Drawing.Point(192, 8);
+            this.ownerLabel.Name = "ownerLabel";
+            this.ownerLabel.Size = new System.Drawing.Size(48, 16);
+            this.ownerLabel.TabIndex = 8;
+            this.ownerLabel.Text = "Owner:";
             // 
             // ownerComboBox
             // 
@@ -208,23 +208,23 @@ namespace GarroVex
             this.connectionNumEdit.TabIndex = 11;
             this.connectionNumEdit.Text = "";
             // 
-            // button3
+            // applyButton
             // 
-            this.button3.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.button3.Location = new System.Drawing.Point(224, 176);
-            this.button3.Name = "button3";
-            this.button3.TabIndex = 12;
-            this.button3.Text = "Apply";
-            this.button3.Click += new System.EventHandler(this.button3_Click);
+            this.applyButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.applyButton.Location = new System.Drawing.Point(224, 176);
+            this.applyButton.Name = "applyButton";
+            this.applyButton.TabIndex = 12;
+            this.applyButton.Text = "Apply";
+            this.applyButton.Click += new System.EventHandler(this.applyButton_Click);
             // 
-            // label3
+            // turnLabel
             // 
-            this.label3.Location = new System.Drawing.Point(8, 192);
-            this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(72, 16);
-            this.label3.TabIndex = 13;
-            this.label3.Text = "Turn:";
-            this.label3.Visible = false;
+            this.turnLabel.Location = new System.Drawing.Point(8, 192);
+            this.turnLabel.Name = "turnLabel";
+            this.turnLabel.Size = new System.Drawing.Size(72, 16);
+            this.turnLabel.TabIndex = 13;
+            this.turnLabel.Text = "Turn:";
+            this.turnLabel.Visible = false;
             // 
             // turnNumericUpDown
             // 
@@ -242,18 +242,18 @@ namespace GarroVex
             this.isCompleteCheckbox.Text = "Is Complete?";
             this.isCompleteCheckbox.Visible = false;
             // 
-            // groupBox1
+            // connectionsGroupBox
             // 
-            this.groupBox1.Controls.Add(this.connectionNumEdit);
-            this.groupBox1.Controls.Add(this.addConnectionButton);
-            this.groupBox1.Controls.Add(this.connectionListBox);
-            this.groupBox1.Controls.Add(this.removeConnectionButton);
-            this.groupBox1.Location = new System.Drawing.Point(8, 40);
-            this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Size = new System.Drawing.Size(376, 120);
-            this.groupBox1.TabIndex = 16;
-            this.groupBox1.TabStop = false;
-            this.groupBox1.Text = "Connections";
+            this.connectionsGroupBox.Controls.Add(this.connectionNumEdit);
+            this.connectionsGroupBox.Controls.Add(this.addConnectionButton);
+            this.connectionsGroupBox.Controls.Add(this.connectionListBox);
+            this.connectionsGroupBox.Controls.Add(this.removeConnectionButton);
+            this.connectionsGroupBox.Location = new System.Drawing.Point(8, 40);
+            this.connectionsGroupBox.Name = "connectionsGroupBox";
+            this.connectionsGroupBox.Size = new System.Drawing.Size(376, 120);
+            this.connectionsGroupBox.TabIndex = 16;
+            this.connectionsGroupBox.TabStop = false;
+            this.connectionsGroupBox.Text = "Connections";
             // 
             // NewWorldDialog
             // 
@@ -261,15 +261,15 @@ namespace GarroVex
             this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
             this.ClientSize = new System.Drawing.Size(394, 208);
             this.ControlBox = false;
-            this.Controls.Add(this.groupBox1);
+            this.Controls.Add(this.connectionsGroupBox);
             this.Controls.Add(this.isCompleteCheckbox);
             this.Controls.Add(this.turnNumericUpDown);
-            this.Controls.Add(this.label3);
-            this.Controls.Add(this.button3);
+            this.Controls.Add(this.turnLabel);
+            this.Controls.Add(this.applyButton);
             this.Controls.Add(this.worldNumEdit);
             this.Controls.Add(this.ownerComboBox);
-            this.Controls.Add(this.label2);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.ownerLabel);
+            this.Controls.Add(this.worldNumberLabel);
             this.Controls.Add(this.CancelButton);
             this.Controls.Add(this.OKbutton);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
@@ -277,7 +277,7 @@ namespace GarroVex
             this.Text = "New World";
             this.Load += new System.EventHandler(this.NewWorldDialog_Load);
             ((System.ComponentModel.ISupportInitialize)(this.turnNumericUpDown)).EndInit();
-            this.groupBox1.ResumeLayout(false);
+            this.connectionsGroupBox.ResumeLayout(false);
             this.ResumeLayout(false);
 
 		}
@@ -376,7 +376,7 @@ namespace GarroVex
             this.connectionNumEdit.Focus();
         }
 
-		private void button3_Click(object sender, System.EventArgs e)
+		private void applyButton_Click(object sender, System.EventArgs e)
 		{
 		
 		}

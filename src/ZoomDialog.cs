@@ -11,7 +11,7 @@ namespace GarroVex
 	/// </summary>
 	public class ZoomDialog : System.Windows.Forms.Form
 	{
-		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.Label zoomLabel;
 		private System.Windows.Forms.NumericUpDown zoomNumericUpDown;
 		private System.Windows.Forms.Button OKbutton;
 		private System.Windows.Forms.Button cancelButton;
@@ -53,20 +53,20 @@ namespace GarroVex
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.label1 = new System.Windows.Forms.Label();
+			this.zoomLabel = new System.Windows.Forms.Label();
 			this.zoomNumericUpDown = new System.Windows.Forms.NumericUpDown();
 			this.OKbutton = new System.Windows.Forms.Button();
 			this.cancelButton = new System.Windows.Forms.Button();
 			((System.ComponentModel.ISupportInitialize)(this.zoomNumericUpDown)).BeginInit();
 			this.SuspendLayout();
 			// 
-			// label1
+			// zoomLabel
 			// 
-			this.label1.Location = new System.Drawing.Point(8, 12);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(64, 16);
-			this.label1.TabIndex = 0;
-			this.label1.Text = "Zoom (%):";
+			this.zoomLabel.Location = new System.Drawing.Point(8, 12);
+			this.zoomLabel.Name = "zoomLabel";
+			this.zoomLabel.Size = new System.Drawing.Size(64, 16);
+			this.zoomLabel.TabIndex = 0;
+			this.zoomLabel.Text = "Zoom (%):";
 			// 
 			// zoomNumericUpDown
 			// 
@@ -120,7 +120,7 @@ namespace GarroVex
 			this.Controls.Add(this.cancelButton);
 			this.Controls.Add(this.OKbutton);
 			this.Controls.Add(this.zoomNumericUpDown);
-			this.Controls.Add(this.label1);
+			this.Controls.Add(this.zoomLabel);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
