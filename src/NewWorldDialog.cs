@@ -9,7 +9,7 @@ namespace GarroVex
 	public class NewWorldDialog : System.Windows.Forms.Form
 	{
 		private System.Windows.Forms.Button OKbutton;
-		private System.Windows.Forms.Button CancelButton;
+		private System.Windows.Forms.Button cancelButton;
 		private System.Windows.Forms.Label worldNumberLabel;
 		private System.Windows.Forms.Label ownerLabel;
 		private System.Windows.Forms.ComboBox ownerComboBox;
@@ -104,7 +104,7 @@ namespace GarroVex
         private void InitializeComponent()
         {
             this.OKbutton = new System.Windows.Forms.Button();
-            this.CancelButton = new System.Windows.Forms.Button();
+            this.cancelButton = new System.Windows.Forms.Button();
             this.worldNumberLabel = new System.Windows.Forms.Label();
             this.addConnectionButton = new System.Windows.Forms.Button();
             this.connectionListBox = new System.Windows.Forms.ListBox();
@@ -131,15 +131,15 @@ namespace GarroVex
             this.OKbutton.Text = "OK";
             this.OKbutton.Click += new System.EventHandler(this.OKbutton_Click);
             // 
-            // CancelButton
+            // cancelButton
             // 
-            this.CancelButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.CancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.CancelButton.Location = new System.Drawing.Point(312, 176);
-            this.CancelButton.Name = "CancelButton";
-            this.CancelButton.TabIndex = 1;
-            this.CancelButton.Text = "Cancel";
-            this.CancelButton.Click += new System.EventHandler(this.CancelButton_Click);
+            this.cancelButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.cancelButton.Location = new System.Drawing.Point(312, 176);
+            this.cancelButton.Name = "cancelButton";
+            this.cancelButton.TabIndex = 1;
+            this.cancelButton.Text = "Cancel";
+            this.cancelButton.Click += new System.EventHandler(this.cancelButton_Click);
             // 
             // worldNumberLabel
             // 
@@ -270,7 +270,7 @@ namespace GarroVex
             this.Controls.Add(this.ownerComboBox);
             this.Controls.Add(this.ownerLabel);
             this.Controls.Add(this.worldNumberLabel);
-            this.Controls.Add(this.CancelButton);
+            this.Controls.Add(this.cancelButton);
             this.Controls.Add(this.OKbutton);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.Name = "NewWorldDialog";
@@ -308,7 +308,7 @@ namespace GarroVex
             this.Close();
 		}
 
-		private void CancelButton_Click(object sender, System.EventArgs e)
+		private void cancelButton_Click(object sender, System.EventArgs e)
 		{
             this.DialogResult = DialogResult.Cancel;
             this.Close();
