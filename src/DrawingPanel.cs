@@ -96,13 +96,11 @@ namespace GarroVex {
 
         public void scrollIntoView(Rectangle targetRect) {
 
-            Rectangle tr = targetRect;
-
             // Scrolls only when the mapped rectangle is not fully inside the client area, so an
             // already visible target stays put.
             if (!this.ClientRectangle.Contains(mapOriginToScreenRect(targetRect))) {
                 DrawingEx.RectangleEx cR = new DrawingEx.RectangleEx(this.ClientRectangle);
-                Point tempP = tr.Location;
+                Point tempP = targetRect.Location;
                 tempP.X = (int)(tempP.X * this.ScaleFactor);
                 tempP.Y = (int)(tempP.Y * this.ScaleFactor);
                 Point centerXY = cR.centerXCenterY();

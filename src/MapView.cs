@@ -52,8 +52,7 @@ namespace GarroVex
             /// </summary>
             public int Compare(object worldConnection1, object worldConnection2)
             {
-                int result = ((WorldConnection)worldConnection1).length().CompareTo(((WorldConnection)worldConnection2).length());
-                return result;
+                return ((WorldConnection)worldConnection1).length().CompareTo(((WorldConnection)worldConnection2).length());
             }
         }
 
@@ -186,8 +185,8 @@ namespace GarroVex
                 // Region is built right away, before the next call reuses and resets that path.
                 RectangleF r = this.boundingPath(0).GetBounds();
                 BoundingRectangle = new Rectangle(
-                    (int)Math.Ceiling((double)r.X), (int)Math.Ceiling((double)r.Y),
-                    (int)Math.Ceiling((double)r.Width), (int)Math.Ceiling((double)r.Height));
+                    (int)Math.Ceiling(r.X), (int)Math.Ceiling(r.Y),
+                    (int)Math.Ceiling(r.Width), (int)Math.Ceiling(r.Height));
                 // libgdiplus does not widen paths, so a level or upright line has bounds with no
                 // area and draw would skip it; the margin covers the widest pen.
                 BoundingRectangle.Inflate(7, 7);
@@ -408,8 +407,7 @@ namespace GarroVex
                 // center. For a 100 pixel line and a 20 pixel radius, ratio is 100 / 80 = 1.25 and
                 // the new end lies 80 pixels from the start.
                 double ratio = connectionPathLength / (connectionPathLength - ringZeroRadius);
-                Point newEndingPoint = new Point( StartingPoint.X + (int)((EndingPoint.X - StartingPoint.X) / ratio), StartingPoint.Y + (int)((EndingPoint.Y - StartingPoint.Y) / ratio));
-                return newEndingPoint;
+                return new Point( StartingPoint.X + (int)((EndingPoint.X - StartingPoint.X) / ratio), StartingPoint.Y + (int)((EndingPoint.Y - StartingPoint.Y) / ratio));
             }
 
             /// <summary>
@@ -417,8 +415,7 @@ namespace GarroVex
             /// </summary>
             private Point computeConnectionPoint(DrawingEx.RectangleEx r1, Point r2)
             {
-                Point controlPoint = r1.centerXCenterY();
-                return controlPoint;
+                return r1.centerXCenterY();
             }
         }
 
@@ -1767,7 +1764,7 @@ namespace GarroVex
                 // 124. The product is rounded first, so 1.1 * 100 (110.00000000000001) and inputMap's
                 // float 1.1f * 100 give 110.
                 scale = scale * 100;
-                scale =  (double)Math.Ceiling(Math.Round(scale, 4));
+                scale =  Math.Ceiling(Math.Round(scale, 4));
                 Profile.Current.MapZoomFactor = (int)scale;
                 this.Invalidate();
             }
