@@ -826,7 +826,7 @@ namespace GarroVex
                 _ownerRectangle.Height = MapView.DrawingCanvas.Font.Height;			
                 // Pads the owner's name and cuts it to its first three characters, then trims
                 // trailing white space, so "Al" shows as "Al" and "Zorgon" as "Zor".
-                _ownerText = this.World.owner() != null ? this.World.owner().Name.PadRight(3).Substring(0,3).TrimEnd(new char[]{}) : "";
+                _ownerText = this.World.owner() != null ? this.World.owner().Name.PadRight(_maxNameOnMap).Substring(0,_maxNameOnMap).TrimEnd(new char[]{}) : "";
             }
 
             /// <summary>
