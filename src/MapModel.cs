@@ -161,7 +161,7 @@ namespace GarroVex
 		{
 			DummyData.outputDummyData();
 		
-			StreamWriter br;
+			StreamWriter writer;
 			
 			string path = Profile.Current.MapFilePath;
 			string file = Profile.Current.MapFileName;
@@ -172,7 +172,7 @@ namespace GarroVex
 			{
 				// File.Create overwrites an existing file of the same name.
 				FileStream stream = File.Create(fullName);
-				br = new StreamWriter(stream);
+				writer = new StreamWriter(stream);
 			}
 			catch(Exception ex)
 			{
@@ -180,8 +180,8 @@ namespace GarroVex
 					MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return;
 			}
-			br.WriteLine("Version:1");
-			br.WriteLine("MapBounds:" + (_form.MapView.maxWorldsOnMap().X).ToString() + "," + (_form.MapView.maxWorldsOnMap().Y).ToString());
+			writer.WriteLine("Version:1");
+			writer.WriteLine("MapBounds:" + (_form.MapView.maxWorldsOnMap().X).ToString() + "," + (_form.MapView.maxWorldsOnMap().Y).ToString());
 			for(int i=0; i < GameStore.Current.Worlds.Count; i++)
 			{
 				World world = (World) GameStore.Current.Worlds.GetByIndex(i);
@@ -191,12 +191,12 @@ namespace GarroVex
 					MapView.WorldGraphic worldGraphic = (MapView.WorldGraphic) world.WorldGraphics[j];
 					// One line per graphic, so a world drawn twice writes two lines with the same
 					// id.
-					br.WriteLine("W" + (worldGraphic.World.Id).ToString() + "(" +
+					writer.WriteLine("W" + (worldGraphic.World.Id).ToString() + "(" +
 						(worldGraphic.X).ToString() + "," + (worldGraphic.Y).ToString() + ")");
 				}
 			}
 
-			br.Close();
+			writer.Close();
 			setMapDirty(false);  // reset for next map drawing
        }
 
