@@ -179,8 +179,6 @@ namespace GarroVex
                 EndingPoint = computeConnectionPoint(WorldGraphic2.WorldGraphicImageRectangle, StartingPoint);
                 this.EndingPoint = this.adjustEndingPoint();
                 _length = this.length();
-                Math.Min(StartingPoint.X, EndingPoint.X);
-                Math.Min(StartingPoint.Y, EndingPoint.Y);
                 // boundingPath returns the shared static _workingPath. The bounds are read and the
                 // Region is built right away, before the next call reuses and resets that path.
                 RectangleF r = this.boundingPath(0).GetBounds();
