@@ -9,7 +9,7 @@ using Drawing2D = System.Drawing.Drawing2D;
 
 namespace GarroVex
 {
-    public class MapView : UserControl1
+    public class MapView : DrawingPanel
     {
         // private methods
         [DllImport("gdi32.dll")]
@@ -52,8 +52,7 @@ namespace GarroVex
             /// </summary>
             public int Compare(object worldConnection1, object worldConnection2)
             {
-                int result = ((WorldConnection)worldConnection1).length().CompareTo(((WorldConnection)worldConnection2).length());
-                return result;
+                return ((WorldConnection)worldConnection1).length().CompareTo(((WorldConnection)worldConnection2).length());
             }
         }
 
@@ -180,14 +179,12 @@ namespace GarroVex
                 EndingPoint = computeConnectionPoint(WorldGraphic2.WorldGraphicImageRectangle, StartingPoint);
                 this.EndingPoint = this.adjustEndingPoint();
                 _length = this.length();
-                Math.Min(StartingPoint.X, EndingPoint.X);
-                Math.Min(StartingPoint.Y, EndingPoint.Y);
                 // boundingPath returns the shared static _workingPath. The bounds are read and the
                 // Region is built right away, before the next call reuses and resets that path.
                 RectangleF r = this.boundingPath(0).GetBounds();
                 BoundingRectangle = new Rectangle(
-                    (int)Math.Ceiling((double)r.X), (int)Math.Ceiling((double)r.Y),
-                    (int)Math.Ceiling((double)r.Width), (int)Math.Ceiling((double)r.Height));
+                    (int)Math.Ceiling(r.X), (int)Math.Ceiling(r.Y),
+                    (int)Math.Ceiling(r.Width), (int)Math.Ceiling(r.Height));
                 // libgdiplus does not widen paths, so a level or upright line has bounds with no
                 // area and draw would skip it; the margin covers the widest pen.
                 BoundingRectangle.Inflate(7, 7);
@@ -408,8 +405,7 @@ namespace GarroVex
                 // center. For a 100 pixel line and a 20 pixel radius, ratio is 100 / 80 = 1.25 and
                 // the new end lies 80 pixels from the start.
                 double ratio = connectionPathLength / (connectionPathLength - ringZeroRadius);
-                Point newEndingPoint = new Point( StartingPoint.X + (int)((EndingPoint.X - StartingPoint.X) / ratio), StartingPoint.Y + (int)((EndingPoint.Y - StartingPoint.Y) / ratio));
-                return newEndingPoint;
+                return new Point( StartingPoint.X + (int)((EndingPoint.X - StartingPoint.X) / ratio), StartingPoint.Y + (int)((EndingPoint.Y - StartingPoint.Y) / ratio));
             }
 
             /// <summary>
@@ -417,8 +413,7 @@ namespace GarroVex
             /// </summary>
             private Point computeConnectionPoint(DrawingEx.RectangleEx r1, Point r2)
             {
-                Point controlPoint = r1.centerXCenterY();
-                return controlPoint;
+                return r1.centerXCenterY();
             }
         }
 
@@ -829,7 +824,7 @@ namespace GarroVex
                 _ownerRectangle.Height = MapView.DrawingCanvas.Font.Height;			
                 // Pads the owner's name and cuts it to its first three characters, then trims
                 // trailing white space, so "Al" shows as "Al" and "Zorgon" as "Zor".
-                _ownerText = this.World.owner() != null ? this.World.owner().Name.PadRight(3).Substring(0,3).TrimEnd(new char[]{}) : "";
+                _ownerText = this.World.owner() != null ? this.World.owner().Name.PadRight(_maxNameOnMap).Substring(0,_maxNameOnMap).TrimEnd(new char[]{}) : "";
             }
 
             /// <summary>
@@ -1767,7 +1762,7 @@ namespace GarroVex
                 // 124. The product is rounded first, so 1.1 * 100 (110.00000000000001) and inputMap's
                 // float 1.1f * 100 give 110.
                 scale = scale * 100;
-                scale =  (double)Math.Ceiling(Math.Round(scale, 4));
+                scale =  Math.Ceiling(Math.Round(scale, 4));
                 Profile.Current.MapZoomFactor = (int)scale;
                 this.Invalidate();
             }
@@ -2158,7 +2153,7 @@ namespace GarroVex
                     // The cursor shows No over occupied cells and outside the view. Shift shows
                     // the copy cursor.
                     this.Cursor = this.ClientRectangle.Contains(MapView.MousePositionPageCoord) && worldGraphic == null ?
-                        (ShiftKeyPressed ? UserControl1.CopyCursor : Cursors.Default) : Cursors.No;             
+                        (ShiftKeyPressed ? DrawingPanel.CopyCursor : Cursors.Default) : Cursors.No;             
 
                     Rectangle drawingRectangle = new Rectangle(0, 0, _drawingCanvas.Size.Width, _drawingCanvas.Size.Height);
                     if (!drawingRectangle.Contains(pt))

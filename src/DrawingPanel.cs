@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using GarroVex;
 
 namespace GarroVex {
-    public class UserControl1 : System.Windows.Forms.Panel {
+    public class DrawingPanel : System.Windows.Forms.Panel {
 
         public bool ShiftKeyPressed;
         public bool AltKeyPressed;
@@ -21,7 +21,7 @@ namespace GarroVex {
         private System.ComponentModel.Container components = null;
 
 
-        public UserControl1() {
+        public DrawingPanel() {
             // This call is required by the Windows.Forms Designer.
             InitializeComponent();
             // Together these styles paint everything in OnPaint into a back buffer, which avoids
@@ -79,11 +79,11 @@ namespace GarroVex {
         /// the contents of this method with the code editor.
         /// </summary>
         private void InitializeComponent() {
-            this.Name = "UserControl1";
+            this.Name = "DrawingPanel";
         }
         #endregion
 
-        private void UserControl1_Load(object sender, System.EventArgs e) {
+        private void DrawingPanel_Load(object sender, System.EventArgs e) {
         }
 
         public void mapAndInvalidate(Rectangle rect) {
@@ -96,13 +96,11 @@ namespace GarroVex {
 
         public void scrollIntoView(Rectangle targetRect) {
 
-            Rectangle tr = targetRect;
-
             // Scrolls only when the mapped rectangle is not fully inside the client area, so an
             // already visible target stays put.
             if (!this.ClientRectangle.Contains(mapOriginToScreenRect(targetRect))) {
                 DrawingEx.RectangleEx cR = new DrawingEx.RectangleEx(this.ClientRectangle);
-                Point tempP = tr.Location;
+                Point tempP = targetRect.Location;
                 tempP.X = (int)(tempP.X * this.ScaleFactor);
                 tempP.Y = (int)(tempP.Y * this.ScaleFactor);
                 Point centerXY = cR.centerXCenterY();
