@@ -23,7 +23,7 @@ namespace GarroVex
         static public int ExpiryFlagKey = 95;
         private Rectangle _screenWorkingArea;
         private IntellisenseForm _intellisense;
-		private System.Windows.Forms.ToolBar toolBar1;
+		private System.Windows.Forms.ToolBar mainToolBar;
 		private System.Windows.Forms.Panel panel1;
 		private System.Windows.Forms.Panel panel2;
 		private System.Windows.Forms.Panel panel3;
@@ -459,7 +459,7 @@ namespace GarroVex
         private MyTreeView playersTreeView;
         private MenuItem showStarfieldMenuItem;
         public FontDialog fontDialog;
-        private ToolBar toolBar2;
+        private ToolBar mapToolBar;
         private Panel panel9;
         private ToolBarButton openMapToolBarButton;
         private ToolBarButton mapFontToolBarButton;
@@ -611,7 +611,7 @@ namespace GarroVex
 		{
             this.components = new System.ComponentModel.Container();
             System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(GarroVex));
-            this.toolBar1 = new System.Windows.Forms.ToolBar();
+            this.mainToolBar = new System.Windows.Forms.ToolBar();
             this.openGameToolBarButton = new System.Windows.Forms.ToolBarButton();
             this.setupWizardToolBarButton = new System.Windows.Forms.ToolBarButton();
             this.toolBarButton3 = new System.Windows.Forms.ToolBarButton();
@@ -691,7 +691,7 @@ namespace GarroVex
             this.panel2 = new System.Windows.Forms.Panel();
             this.panel10 = new System.Windows.Forms.Panel();
             this.FindTextBox = new System.Windows.Forms.TextBox();
-            this.toolBar2 = new System.Windows.Forms.ToolBar();
+            this.mapToolBar = new System.Windows.Forms.ToolBar();
             this.findOnMapToolBarButton = new System.Windows.Forms.ToolBarButton();
             this.toolBarButton4 = new System.Windows.Forms.ToolBarButton();
             this.openMapToolBarButton = new System.Windows.Forms.ToolBarButton();
@@ -803,9 +803,9 @@ namespace GarroVex
             ((System.ComponentModel.ISupportInitialize)(this.zoomPanel)).BeginInit();
             this.SuspendLayout();
             // 
-            // toolBar1
+            // mainToolBar
             // 
-            this.toolBar1.Buttons.AddRange(new System.Windows.Forms.ToolBarButton[] {
+            this.mainToolBar.Buttons.AddRange(new System.Windows.Forms.ToolBarButton[] {
             this.openGameToolBarButton,
             this.setupWizardToolBarButton,
             this.toolBarButton3,
@@ -829,14 +829,14 @@ namespace GarroVex
             this.checkOrdersToolBarButton,
             this.toolBarButton24,
             this.helpToolBarButton});
-            this.toolBar1.DropDownArrows = true;
-            this.toolBar1.ImageList = this.imageList1;
-            this.toolBar1.Location = new System.Drawing.Point(0, 0);
-            this.toolBar1.Name = "toolBar1";
-            this.toolBar1.ShowToolTips = true;
-            this.toolBar1.Size = new System.Drawing.Size(792, 28);
-            this.toolBar1.TabIndex = 0;
-            this.toolBar1.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.toolBar1_ButtonClick);
+            this.mainToolBar.DropDownArrows = true;
+            this.mainToolBar.ImageList = this.imageList1;
+            this.mainToolBar.Location = new System.Drawing.Point(0, 0);
+            this.mainToolBar.Name = "mainToolBar";
+            this.mainToolBar.ShowToolTips = true;
+            this.mainToolBar.Size = new System.Drawing.Size(792, 28);
+            this.mainToolBar.TabIndex = 0;
+            this.mainToolBar.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.mainToolBar_ButtonClick);
             // 
             // openGameToolBarButton
             // 
@@ -1537,7 +1537,7 @@ namespace GarroVex
             // panel10
             // 
             this.panel10.Controls.Add(this.FindTextBox);
-            this.panel10.Controls.Add(this.toolBar2);
+            this.panel10.Controls.Add(this.mapToolBar);
             this.panel10.Dock = System.Windows.Forms.DockStyle.Top;
             this.panel10.Location = new System.Drawing.Point(0, 0);
             this.panel10.Name = "panel10";
@@ -1558,11 +1558,11 @@ namespace GarroVex
             this.FindTextBox.KeyUp += new System.Windows.Forms.KeyEventHandler(this.FindTextBox_KeyUp);
             this.FindTextBox.Enter += new System.EventHandler(this.FindTextBox_Enter);
             // 
-            // toolBar2
+            // mapToolBar
             // 
-            this.toolBar2.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            this.mapToolBar.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.toolBar2.Buttons.AddRange(new System.Windows.Forms.ToolBarButton[] {
+            this.mapToolBar.Buttons.AddRange(new System.Windows.Forms.ToolBarButton[] {
             this.findOnMapToolBarButton,
             this.toolBarButton4,
             this.openMapToolBarButton,
@@ -1575,15 +1575,15 @@ namespace GarroVex
             this.canvasSizeToolBarButton,
             this.colorByTeamToolBarButton,
             this.showOwnersToolBarButton});
-            this.toolBar2.Dock = System.Windows.Forms.DockStyle.None;
-            this.toolBar2.DropDownArrows = true;
-            this.toolBar2.ImageList = this.imageList1;
-            this.toolBar2.Location = new System.Drawing.Point(104, 0);
-            this.toolBar2.Name = "toolBar2";
-            this.toolBar2.ShowToolTips = true;
-            this.toolBar2.Size = new System.Drawing.Size(393, 28);
-            this.toolBar2.TabIndex = 0;
-            this.toolBar2.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.toolBar2_ButtonClick);
+            this.mapToolBar.Dock = System.Windows.Forms.DockStyle.None;
+            this.mapToolBar.DropDownArrows = true;
+            this.mapToolBar.ImageList = this.imageList1;
+            this.mapToolBar.Location = new System.Drawing.Point(104, 0);
+            this.mapToolBar.Name = "mapToolBar";
+            this.mapToolBar.ShowToolTips = true;
+            this.mapToolBar.Size = new System.Drawing.Size(393, 28);
+            this.mapToolBar.TabIndex = 0;
+            this.mapToolBar.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.mapToolBar_ButtonClick);
             // 
             // findOnMapToolBarButton
             // 
@@ -2137,7 +2137,7 @@ namespace GarroVex
             this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
             this.ClientSize = new System.Drawing.Size(792, 603);
             this.Controls.Add(this.statusBar);
-            this.Controls.Add(this.toolBar1);
+            this.Controls.Add(this.mainToolBar);
             this.Controls.Add(this.panel4);
             this.Menu = this.mainMenu1;
             this.Name = "GarroVex";
@@ -3343,7 +3343,7 @@ namespace GarroVex
             this.MapModel.outputMap();
         }
 
-        private void toolBar1_ButtonClick(object sender, ToolBarButtonClickEventArgs e)
+        private void mainToolBar_ButtonClick(object sender, ToolBarButtonClickEventArgs e)
         {
             if (e.Button == this.clearFiltersToolBarButton)
             {
@@ -3608,7 +3608,7 @@ namespace GarroVex
             this.MapView.applyMapFont(sender, e);
 		}
 
-        private void toolBar2_ButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
+        private void mapToolBar_ButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
         {
             if (e.Button == this.saveMapToolBarButton)
             {

@@ -131,7 +131,7 @@ namespace StarConTests
 				form.greaterThanRingRadioButton.Checked = true;
 				Assert.Equal("4|3", Ids(form, "worldTreeView") + "|" + Ids(form, "fleetTreeView"));
 
-				typeof(MainForm).GetMethod("toolBar1_ButtonClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, new ToolBarButtonClickEventArgs((ToolBarButton)TestSupport.Field(form, "clearFiltersToolBarButton")) });
+				typeof(MainForm).GetMethod("mainToolBar_ButtonClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, new ToolBarButtonClickEventArgs((ToolBarButton)TestSupport.Field(form, "clearFiltersToolBarButton")) });
 				Assert.Equal("1 2 3 4|1 2 3|1", Ids(form, "worldTreeView") + "|" + Ids(form, "fleetTreeView") + "|" + Ids(form, "artTreeView"));
 				form.lessThanRingRadioButton.Checked = true;
 				Assert.Equal("1 2 3", Ids(form, "worldTreeView"));

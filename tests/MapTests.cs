@@ -145,7 +145,7 @@ namespace StarConTests
 		{
 			MainForm form = TestSupport.LoadGame();
 			Invoke(form, "zoom100MenuItem_Click", null, EventArgs.Empty);
-			Invoke(form, "toolBar2_ButtonClick", null, new ToolBarButtonClickEventArgs((ToolBarButton)TestSupport.Field(form, "zoomInToolBarButton")));
+			Invoke(form, "mapToolBar_ButtonClick", null, new ToolBarButtonClickEventArgs((ToolBarButton)TestSupport.Field(form, "zoomInToolBarButton")));
 			Assert.Equal(110, Profile.Current.MapZoomFactor);
 			Assert.Equal(1.1, form.MapView.ScaleFactor);
 			Assert.Equal("110%", form.zoomPanel.Text);
@@ -161,7 +161,7 @@ namespace StarConTests
 			Assert.Equal(20, Profile.Current.MapZoomFactor);
 
 			// Zooming out stops at 20 %.
-			Invoke(form, "toolBar2_ButtonClick", null, new ToolBarButtonClickEventArgs((ToolBarButton)TestSupport.Field(form, "zoomOutToolBarButton")));
+			Invoke(form, "mapToolBar_ButtonClick", null, new ToolBarButtonClickEventArgs((ToolBarButton)TestSupport.Field(form, "zoomOutToolBarButton")));
 			Assert.Equal(20, Profile.Current.MapZoomFactor);
 		}
 
