@@ -24,9 +24,9 @@ namespace GarroVex
         private Rectangle _screenWorkingArea;
         private IntellisenseForm _intellisense;
 		private System.Windows.Forms.ToolBar mainToolBar;
-		private System.Windows.Forms.Panel panel1;
-		private System.Windows.Forms.Panel panel2;
-		private System.Windows.Forms.Panel panel3;
+		private System.Windows.Forms.Panel listsPanel;
+		private System.Windows.Forms.Panel mapPanel;
+		private System.Windows.Forms.Panel filterEditorPanel;
 		private System.Windows.Forms.Panel panel4;
 		private System.Windows.Forms.ImageList imageList1;
 		private System.Windows.Forms.TabControl listTabControl;
@@ -482,7 +482,7 @@ namespace GarroVex
         private ToolBarButton showOwnersToolBarButton;
         private MenuItem menuItem3;
         private SaveFileDialog saveFileDialog1;
-        private Panel panel10;
+        private Panel mapToolBarPanel;
         public TextBox FindTextBox;
         private ToolBarButton findOnMapToolBarButton;
         private ToolBarButton toolBarButton4;
@@ -555,8 +555,8 @@ namespace GarroVex
             this.Left =    Convert.ToInt32(Profile.Current.GlobalRegistryKey.GetValue(screenConfig + "Left", this.Left));
             // The splitters are added here rather than by the designer. Their positions can only
             // be restored after they exist.
-            _verticalSplit = AddSplitter(panel1, panel2, true);
-            _horizontalSplit = AddSplitter(listTabControl, panel3, false);
+            _verticalSplit = AddSplitter(listsPanel, mapPanel, true);
+            _horizontalSplit = AddSplitter(listTabControl, filterEditorPanel, false);
             _verticalSplit.SplitPosition = Convert.ToInt32(Profile.Current.GlobalRegistryKey.GetValue(screenConfig + "VerticalSplit", _verticalSplit.SplitPosition));
             _horizontalSplit.SplitPosition = Convert.ToInt32(Profile.Current.GlobalRegistryKey.GetValue(screenConfig + "HorizontalSplit", _horizontalSplit.SplitPosition));
             
@@ -636,7 +636,7 @@ namespace GarroVex
             this.toolBarButton24 = new System.Windows.Forms.ToolBarButton();
             this.helpToolBarButton = new System.Windows.Forms.ToolBarButton();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
-            this.panel1 = new System.Windows.Forms.Panel();
+            this.listsPanel = new System.Windows.Forms.Panel();
             this.listTabControl = new System.Windows.Forms.TabControl();
             this.worldListPage = new System.Windows.Forms.TabPage();
             this.worldTreeView = new global::GarroVex.MyTreeView();
@@ -658,7 +658,7 @@ namespace GarroVex
             this.panel8 = new System.Windows.Forms.Panel();
             this.twoStateButton4 = new global::GarroVex.TwoStateButton();
             this.playerListSortComboBox = new System.Windows.Forms.ComboBox();
-            this.panel3 = new System.Windows.Forms.Panel();
+            this.filterEditorPanel = new System.Windows.Forms.Panel();
             this.filterEditorTabControl = new System.Windows.Forms.TabControl();
             this.filtersTabPage = new System.Windows.Forms.TabPage();
             this.filtersPanel = new System.Windows.Forms.Panel();
@@ -688,8 +688,8 @@ namespace GarroVex
             this.finalRichTextBox = new System.Windows.Forms.RichTextBox();
             this.previousTabPage = new System.Windows.Forms.TabPage();
             this.previousRichTextBox = new System.Windows.Forms.RichTextBox();
-            this.panel2 = new System.Windows.Forms.Panel();
-            this.panel10 = new System.Windows.Forms.Panel();
+            this.mapPanel = new System.Windows.Forms.Panel();
+            this.mapToolBarPanel = new System.Windows.Forms.Panel();
             this.FindTextBox = new System.Windows.Forms.TextBox();
             this.mapToolBar = new System.Windows.Forms.ToolBar();
             this.findOnMapToolBarButton = new System.Windows.Forms.ToolBarButton();
@@ -775,7 +775,7 @@ namespace GarroVex
             this.fontDialog = new System.Windows.Forms.FontDialog();
             this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
             this.starConRulesMenuItem = new System.Windows.Forms.MenuItem();
-            this.panel1.SuspendLayout();
+            this.listsPanel.SuspendLayout();
             this.listTabControl.SuspendLayout();
             this.worldListPage.SuspendLayout();
             this.panel5.SuspendLayout();
@@ -785,7 +785,7 @@ namespace GarroVex
             this.panel6.SuspendLayout();
             this.playerListPage.SuspendLayout();
             this.panel8.SuspendLayout();
-            this.panel3.SuspendLayout();
+            this.filterEditorPanel.SuspendLayout();
             this.filterEditorTabControl.SuspendLayout();
             this.filtersTabPage.SuspendLayout();
             this.filtersPanel.SuspendLayout();
@@ -796,8 +796,8 @@ namespace GarroVex
             this.draftTabPage.SuspendLayout();
             this.finalTabPage.SuspendLayout();
             this.previousTabPage.SuspendLayout();
-            this.panel2.SuspendLayout();
-            this.panel10.SuspendLayout();
+            this.mapPanel.SuspendLayout();
+            this.mapToolBarPanel.SuspendLayout();
             this.panel4.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.infoAreaTextBox)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.zoomPanel)).BeginInit();
@@ -960,17 +960,17 @@ namespace GarroVex
             this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
             this.imageList1.TransparentColor = System.Drawing.Color.Lime;
             // 
-            // panel1
+            // listsPanel
             // 
-            this.panel1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.listsPanel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)));
-            this.panel1.BackColor = System.Drawing.SystemColors.Control;
-            this.panel1.Controls.Add(this.listTabControl);
-            this.panel1.Controls.Add(this.panel3);
-            this.panel1.Location = new System.Drawing.Point(0, 0);
-            this.panel1.Name = "panel1";
-            this.panel1.Size = new System.Drawing.Size(392, 550);
-            this.panel1.TabIndex = 2;
+            this.listsPanel.BackColor = System.Drawing.SystemColors.Control;
+            this.listsPanel.Controls.Add(this.listTabControl);
+            this.listsPanel.Controls.Add(this.filterEditorPanel);
+            this.listsPanel.Location = new System.Drawing.Point(0, 0);
+            this.listsPanel.Name = "listsPanel";
+            this.listsPanel.Size = new System.Drawing.Size(392, 550);
+            this.listsPanel.TabIndex = 2;
             // 
             // listTabControl
             // 
@@ -1201,15 +1201,15 @@ namespace GarroVex
             this.playerListSortComboBox.TabIndex = 1;
             this.playerListSortComboBox.SelectedIndexChanged += new System.EventHandler(this.playerListSortComboBox_SelectedIndexChanged);
             // 
-            // panel3
+            // filterEditorPanel
             // 
-            this.panel3.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.filterEditorPanel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)));
-            this.panel3.Controls.Add(this.filterEditorTabControl);
-            this.panel3.Location = new System.Drawing.Point(0, 208);
-            this.panel3.Name = "panel3";
-            this.panel3.Size = new System.Drawing.Size(424, 342);
-            this.panel3.TabIndex = 5;
+            this.filterEditorPanel.Controls.Add(this.filterEditorTabControl);
+            this.filterEditorPanel.Location = new System.Drawing.Point(0, 208);
+            this.filterEditorPanel.Name = "filterEditorPanel";
+            this.filterEditorPanel.Size = new System.Drawing.Size(424, 342);
+            this.filterEditorPanel.TabIndex = 5;
             // 
             // filterEditorTabControl
             // 
@@ -1520,29 +1520,29 @@ namespace GarroVex
             this.previousRichTextBox.SelectionChanged += new System.EventHandler(this.previousRichTextBox_SelectionChanged);
             this.previousRichTextBox.Enter += new System.EventHandler(this.previousRichTextBox_Enter);
             // 
-            // panel2
+            // mapPanel
             // 
-            this.panel2.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.mapPanel.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left) 
                         | System.Windows.Forms.AnchorStyles.Right)));
-            this.panel2.AutoScroll = true;
-            this.panel2.BackColor = System.Drawing.SystemColors.Control;
-            this.panel2.Controls.Add(this.panel10);
-            this.panel2.Controls.Add(this.panel9);
-            this.panel2.Location = new System.Drawing.Point(400, 0);
-            this.panel2.Name = "panel2";
-            this.panel2.Size = new System.Drawing.Size(392, 550);
-            this.panel2.TabIndex = 4;
+            this.mapPanel.AutoScroll = true;
+            this.mapPanel.BackColor = System.Drawing.SystemColors.Control;
+            this.mapPanel.Controls.Add(this.mapToolBarPanel);
+            this.mapPanel.Controls.Add(this.panel9);
+            this.mapPanel.Location = new System.Drawing.Point(400, 0);
+            this.mapPanel.Name = "mapPanel";
+            this.mapPanel.Size = new System.Drawing.Size(392, 550);
+            this.mapPanel.TabIndex = 4;
             // 
-            // panel10
+            // mapToolBarPanel
             // 
-            this.panel10.Controls.Add(this.FindTextBox);
-            this.panel10.Controls.Add(this.mapToolBar);
-            this.panel10.Dock = System.Windows.Forms.DockStyle.Top;
-            this.panel10.Location = new System.Drawing.Point(0, 0);
-            this.panel10.Name = "panel10";
-            this.panel10.Size = new System.Drawing.Size(392, 25);
-            this.panel10.TabIndex = 2;
+            this.mapToolBarPanel.Controls.Add(this.FindTextBox);
+            this.mapToolBarPanel.Controls.Add(this.mapToolBar);
+            this.mapToolBarPanel.Dock = System.Windows.Forms.DockStyle.Top;
+            this.mapToolBarPanel.Location = new System.Drawing.Point(0, 0);
+            this.mapToolBarPanel.Name = "mapToolBarPanel";
+            this.mapToolBarPanel.Size = new System.Drawing.Size(392, 25);
+            this.mapToolBarPanel.TabIndex = 2;
             // 
             // FindTextBox
             // 
@@ -1720,8 +1720,8 @@ namespace GarroVex
             this.panel4.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.panel4.Controls.Add(this.panel2);
-            this.panel4.Controls.Add(this.panel1);
+            this.panel4.Controls.Add(this.mapPanel);
+            this.panel4.Controls.Add(this.listsPanel);
             this.panel4.Location = new System.Drawing.Point(0, 32);
             this.panel4.Name = "panel4";
             this.panel4.Size = new System.Drawing.Size(792, 550);
@@ -2144,7 +2144,7 @@ namespace GarroVex
             this.Text = "GarroVex";
             this.Closing += new System.ComponentModel.CancelEventHandler(this.GarroVex_Closing);
             this.Load += new System.EventHandler(this.GarroVex_Load);
-            this.panel1.ResumeLayout(false);
+            this.listsPanel.ResumeLayout(false);
             this.listTabControl.ResumeLayout(false);
             this.worldListPage.ResumeLayout(false);
             this.panel5.ResumeLayout(false);
@@ -2154,7 +2154,7 @@ namespace GarroVex
             this.panel6.ResumeLayout(false);
             this.playerListPage.ResumeLayout(false);
             this.panel8.ResumeLayout(false);
-            this.panel3.ResumeLayout(false);
+            this.filterEditorPanel.ResumeLayout(false);
             this.filterEditorTabControl.ResumeLayout(false);
             this.filtersTabPage.ResumeLayout(false);
             this.filtersPanel.ResumeLayout(false);
@@ -2165,8 +2165,8 @@ namespace GarroVex
             this.draftTabPage.ResumeLayout(false);
             this.finalTabPage.ResumeLayout(false);
             this.previousTabPage.ResumeLayout(false);
-            this.panel2.ResumeLayout(false);
-            this.panel10.ResumeLayout(false);
+            this.mapPanel.ResumeLayout(false);
+            this.mapToolBarPanel.ResumeLayout(false);
             this.panel4.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.infoAreaTextBox)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.zoomPanel)).EndInit();
@@ -2916,12 +2916,12 @@ namespace GarroVex
                     Player player = (Player)playerNode.ModelObject;
                     this.PlayerPanel.Player = player;
                     this.PlayerPanel.BringToFront();
-                    this.panel10.Hide();
+                    this.mapToolBarPanel.Hide();
                 }
                 else
                 {
                     this.PlayerPanel.SendToBack();
-                    this.panel10.Show();
+                    this.mapToolBarPanel.Show();
                 }
 
 				World world = this.getWorldFromTreeNode((System.Windows.Forms.TreeNode)node);
@@ -3324,7 +3324,7 @@ namespace GarroVex
                 this.BeginInvoke(new MethodInvoker(this.Close));
             }
             this.PlayerPanel = new PlayerInfoPanel();
-            this.panel2.Controls.Add(PlayerPanel);
+            this.mapPanel.Controls.Add(PlayerPanel);
             PlayerPanel.Dock = DockStyle.Fill;
             this.PlayerPanel.SendToBack();
         }
@@ -3972,7 +3972,7 @@ namespace GarroVex
             {
                 PlayerPanel.SendToBack();
                 this.playersTreeView.SelectedNode = null;
-                this.panel10.Show();
+                this.mapToolBarPanel.Show();
             }
         }
 
