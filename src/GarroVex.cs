@@ -277,19 +277,19 @@ namespace GarroVex
         }
         public class WorldTreeNode : GenericTreeNode
         {
-            public WorldTreeNode(World world, global::GarroVex.GarroVex form) : base(world, form.worldListSortComboBox, form.twoStateButton1) 
+            public WorldTreeNode(World world, global::GarroVex.GarroVex form) : base(world, form.worldListSortComboBox, form.worldSortDirectionButton) 
             {
             }
         }
         public class FleetTreeNode : GenericTreeNode
         { 
-            public FleetTreeNode(Fleet fleet, global::GarroVex.GarroVex form) : base(fleet, form.fleetListSortComboBox, form.twoStateButton2) 
+            public FleetTreeNode(Fleet fleet, global::GarroVex.GarroVex form) : base(fleet, form.fleetListSortComboBox, form.fleetSortDirectionButton) 
             {
             }
         }
         public class ArtifactTreeNode : GenericTreeNode
         {
-            public ArtifactTreeNode(Artifact artifact, global::GarroVex.GarroVex form) : base(artifact, form.artifactListSortComboBox, form.twoStateButton3) 
+            public ArtifactTreeNode(Artifact artifact, global::GarroVex.GarroVex form) : base(artifact, form.artifactListSortComboBox, form.artifactSortDirectionButton) 
             {
             }
             public override string Name { get { return ((Artifact)this.ModelObject).Name; } }
@@ -309,7 +309,7 @@ namespace GarroVex
         }
         public class PlayerTreeNode : GenericTreeNode
         { 
-            public PlayerTreeNode(Player player, global::GarroVex.GarroVex form) : base(player, form.playerListSortComboBox, form.twoStateButton4) 
+            public PlayerTreeNode(Player player, global::GarroVex.GarroVex form) : base(player, form.playerListSortComboBox, form.playerSortDirectionButton) 
             {
             }
         }
@@ -487,10 +487,10 @@ namespace GarroVex
         private ToolBarButton findOnMapToolBarButton;
         private ToolBarButton toolBarButton4;
         private MenuItem findOnMapMenuItem;
-        private TwoStateButton twoStateButton1;
-        private TwoStateButton twoStateButton3;
-        private TwoStateButton twoStateButton2;
-        private TwoStateButton twoStateButton4;
+        private TwoStateButton worldSortDirectionButton;
+        private TwoStateButton artifactSortDirectionButton;
+        private TwoStateButton fleetSortDirectionButton;
+        private TwoStateButton playerSortDirectionButton;
         private CheckBox currentInformationCheckBox;
         private MenuItem generateOrderTemplateMenuItem;
         private ContextMenu editorContextMenu;
@@ -641,22 +641,22 @@ namespace GarroVex
             this.worldListPage = new System.Windows.Forms.TabPage();
             this.worldTreeView = new global::GarroVex.MyTreeView();
             this.panel5 = new System.Windows.Forms.Panel();
-            this.twoStateButton1 = new global::GarroVex.TwoStateButton();
+            this.worldSortDirectionButton = new global::GarroVex.TwoStateButton();
             this.worldListSortComboBox = new System.Windows.Forms.ComboBox();
             this.artListPage = new System.Windows.Forms.TabPage();
             this.artTreeView = new global::GarroVex.MyTreeView();
             this.panel7 = new System.Windows.Forms.Panel();
-            this.twoStateButton3 = new global::GarroVex.TwoStateButton();
+            this.artifactSortDirectionButton = new global::GarroVex.TwoStateButton();
             this.artifactListSortComboBox = new System.Windows.Forms.ComboBox();
             this.fleetListPage = new System.Windows.Forms.TabPage();
             this.fleetTreeView = new global::GarroVex.MyTreeView();
             this.panel6 = new System.Windows.Forms.Panel();
-            this.twoStateButton2 = new global::GarroVex.TwoStateButton();
+            this.fleetSortDirectionButton = new global::GarroVex.TwoStateButton();
             this.fleetListSortComboBox = new System.Windows.Forms.ComboBox();
             this.playerListPage = new System.Windows.Forms.TabPage();
             this.playersTreeView = new global::GarroVex.MyTreeView();
             this.panel8 = new System.Windows.Forms.Panel();
-            this.twoStateButton4 = new global::GarroVex.TwoStateButton();
+            this.playerSortDirectionButton = new global::GarroVex.TwoStateButton();
             this.playerListSortComboBox = new System.Windows.Forms.ComboBox();
             this.filterEditorPanel = new System.Windows.Forms.Panel();
             this.filterEditorTabControl = new System.Windows.Forms.TabControl();
@@ -1015,7 +1015,7 @@ namespace GarroVex
             // 
             // panel5
             // 
-            this.panel5.Controls.Add(this.twoStateButton1);
+            this.panel5.Controls.Add(this.worldSortDirectionButton);
             this.panel5.Controls.Add(this.worldListSortComboBox);
             this.panel5.Dock = System.Windows.Forms.DockStyle.Top;
             this.panel5.Location = new System.Drawing.Point(0, 0);
@@ -1023,15 +1023,15 @@ namespace GarroVex
             this.panel5.Size = new System.Drawing.Size(384, 24);
             this.panel5.TabIndex = 1;
             // 
-            // twoStateButton1
+            // worldSortDirectionButton
             // 
-            this.twoStateButton1.Location = new System.Drawing.Point(208, 0);
-            this.twoStateButton1.Name = "twoStateButton1";
-            this.twoStateButton1.Size = new System.Drawing.Size(20, 20);
-            this.twoStateButton1.State = false;
-            this.twoStateButton1.TabIndex = 4;
-            this.toolTip.SetToolTip(this.twoStateButton1, "Toggle Ascending/Descending sort");
-            this.twoStateButton1.TwoStateButtonEvent += new global::GarroVex.TwoStateButton.TwoStateButtonEventHandler(this.twoStateButton1_TwoStateButtonEvent);
+            this.worldSortDirectionButton.Location = new System.Drawing.Point(208, 0);
+            this.worldSortDirectionButton.Name = "worldSortDirectionButton";
+            this.worldSortDirectionButton.Size = new System.Drawing.Size(20, 20);
+            this.worldSortDirectionButton.State = false;
+            this.worldSortDirectionButton.TabIndex = 4;
+            this.toolTip.SetToolTip(this.worldSortDirectionButton, "Toggle Ascending/Descending sort");
+            this.worldSortDirectionButton.TwoStateButtonEvent += new global::GarroVex.TwoStateButton.TwoStateButtonEventHandler(this.worldSortDirectionButton_TwoStateButtonEvent);
             // 
             // worldListSortComboBox
             // 
@@ -1070,7 +1070,7 @@ namespace GarroVex
             // 
             // panel7
             // 
-            this.panel7.Controls.Add(this.twoStateButton3);
+            this.panel7.Controls.Add(this.artifactSortDirectionButton);
             this.panel7.Controls.Add(this.artifactListSortComboBox);
             this.panel7.Dock = System.Windows.Forms.DockStyle.Top;
             this.panel7.Location = new System.Drawing.Point(0, 0);
@@ -1078,14 +1078,14 @@ namespace GarroVex
             this.panel7.Size = new System.Drawing.Size(384, 24);
             this.panel7.TabIndex = 2;
             // 
-            // twoStateButton3
+            // artifactSortDirectionButton
             // 
-            this.twoStateButton3.Location = new System.Drawing.Point(208, 0);
-            this.twoStateButton3.Name = "twoStateButton3";
-            this.twoStateButton3.Size = new System.Drawing.Size(20, 20);
-            this.twoStateButton3.State = false;
-            this.twoStateButton3.TabIndex = 8;
-            this.twoStateButton3.TwoStateButtonEvent += new global::GarroVex.TwoStateButton.TwoStateButtonEventHandler(this.twoStateButton3_TwoStateButtonEvent);
+            this.artifactSortDirectionButton.Location = new System.Drawing.Point(208, 0);
+            this.artifactSortDirectionButton.Name = "artifactSortDirectionButton";
+            this.artifactSortDirectionButton.Size = new System.Drawing.Size(20, 20);
+            this.artifactSortDirectionButton.State = false;
+            this.artifactSortDirectionButton.TabIndex = 8;
+            this.artifactSortDirectionButton.TwoStateButtonEvent += new global::GarroVex.TwoStateButton.TwoStateButtonEventHandler(this.artifactSortDirectionButton_TwoStateButtonEvent);
             // 
             // artifactListSortComboBox
             // 
@@ -1123,7 +1123,7 @@ namespace GarroVex
             // 
             // panel6
             // 
-            this.panel6.Controls.Add(this.twoStateButton2);
+            this.panel6.Controls.Add(this.fleetSortDirectionButton);
             this.panel6.Controls.Add(this.fleetListSortComboBox);
             this.panel6.Dock = System.Windows.Forms.DockStyle.Top;
             this.panel6.Location = new System.Drawing.Point(0, 0);
@@ -1131,14 +1131,14 @@ namespace GarroVex
             this.panel6.Size = new System.Drawing.Size(384, 24);
             this.panel6.TabIndex = 7;
             // 
-            // twoStateButton2
+            // fleetSortDirectionButton
             // 
-            this.twoStateButton2.Location = new System.Drawing.Point(208, 0);
-            this.twoStateButton2.Name = "twoStateButton2";
-            this.twoStateButton2.Size = new System.Drawing.Size(20, 20);
-            this.twoStateButton2.State = false;
-            this.twoStateButton2.TabIndex = 6;
-            this.twoStateButton2.TwoStateButtonEvent += new global::GarroVex.TwoStateButton.TwoStateButtonEventHandler(this.twoStateButton2_TwoStateButtonEvent);
+            this.fleetSortDirectionButton.Location = new System.Drawing.Point(208, 0);
+            this.fleetSortDirectionButton.Name = "fleetSortDirectionButton";
+            this.fleetSortDirectionButton.Size = new System.Drawing.Size(20, 20);
+            this.fleetSortDirectionButton.State = false;
+            this.fleetSortDirectionButton.TabIndex = 6;
+            this.fleetSortDirectionButton.TwoStateButtonEvent += new global::GarroVex.TwoStateButton.TwoStateButtonEventHandler(this.fleetSortDirectionButton_TwoStateButtonEvent);
             // 
             // fleetListSortComboBox
             // 
@@ -1175,7 +1175,7 @@ namespace GarroVex
             // 
             // panel8
             // 
-            this.panel8.Controls.Add(this.twoStateButton4);
+            this.panel8.Controls.Add(this.playerSortDirectionButton);
             this.panel8.Controls.Add(this.playerListSortComboBox);
             this.panel8.Dock = System.Windows.Forms.DockStyle.Top;
             this.panel8.Location = new System.Drawing.Point(0, 0);
@@ -1183,14 +1183,14 @@ namespace GarroVex
             this.panel8.Size = new System.Drawing.Size(384, 24);
             this.panel8.TabIndex = 2;
             // 
-            // twoStateButton4
+            // playerSortDirectionButton
             // 
-            this.twoStateButton4.Location = new System.Drawing.Point(208, 0);
-            this.twoStateButton4.Name = "twoStateButton4";
-            this.twoStateButton4.Size = new System.Drawing.Size(20, 20);
-            this.twoStateButton4.State = false;
-            this.twoStateButton4.TabIndex = 6;
-            this.twoStateButton4.TwoStateButtonEvent += new global::GarroVex.TwoStateButton.TwoStateButtonEventHandler(this.twoStateButton4_TwoStateButtonEvent);
+            this.playerSortDirectionButton.Location = new System.Drawing.Point(208, 0);
+            this.playerSortDirectionButton.Name = "playerSortDirectionButton";
+            this.playerSortDirectionButton.Size = new System.Drawing.Size(20, 20);
+            this.playerSortDirectionButton.State = false;
+            this.playerSortDirectionButton.TabIndex = 6;
+            this.playerSortDirectionButton.TwoStateButtonEvent += new global::GarroVex.TwoStateButton.TwoStateButtonEventHandler(this.playerSortDirectionButton_TwoStateButtonEvent);
             // 
             // playerListSortComboBox
             // 
@@ -3985,22 +3985,22 @@ namespace GarroVex
             }
         }
 
-        private void twoStateButton1_TwoStateButtonEvent(object sender, EventArgs e)
+        private void worldSortDirectionButton_TwoStateButtonEvent(object sender, EventArgs e)
         {
             worldListSortComboBox_SelectedIndexChanged(sender, e);
         }
 
-        private void twoStateButton2_TwoStateButtonEvent(object sender, EventArgs e)
+        private void fleetSortDirectionButton_TwoStateButtonEvent(object sender, EventArgs e)
         {
             fleetListSortComboBox_SelectedIndexChanged(sender, e);
         }
 
-        private void twoStateButton3_TwoStateButtonEvent(object sender, EventArgs e)
+        private void artifactSortDirectionButton_TwoStateButtonEvent(object sender, EventArgs e)
         {
             artifactListSortComboBox_SelectedIndexChanged(sender, e);
         }
 
-        private void twoStateButton4_TwoStateButtonEvent(object sender, EventArgs e)
+        private void playerSortDirectionButton_TwoStateButtonEvent(object sender, EventArgs e)
         {
             playerListSortComboBox_SelectedIndexChanged(sender, e);
         }

@@ -34,7 +34,7 @@ namespace StarConTests
 		{
 			MainForm form = TestSupport.LoadGame();
 			ComboBox sort = (ComboBox)TestSupport.Field(form, "fleetListSortComboBox");
-			TwoStateButton direction = (TwoStateButton)TestSupport.Field(form, "twoStateButton2");
+			TwoStateButton direction = (TwoStateButton)TestSupport.Field(form, "fleetSortDirectionButton");
 
 			sort.SelectedItem = "Ships";
 			Assert.Equal("2 3 1", Ids(form, "fleetTreeView"));
@@ -47,7 +47,7 @@ namespace StarConTests
 			Assert.Equal("3 1 2", Ids(form, "fleetTreeView"));
 
 			// The next load keeps the order the buttons show.
-			Click((TwoStateButton)TestSupport.Field(form, "twoStateButton1"));
+			Click((TwoStateButton)TestSupport.Field(form, "worldSortDirectionButton"));
 			TestSupport.ProcessTurn(form);
 			Assert.Equal("4 3 2 1", Ids(form, "worldTreeView"));
 			Assert.Equal("3 2 1", Ids(form, "fleetTreeView"));
