@@ -394,7 +394,7 @@ namespace GarroVex
         public System.Windows.Forms.Timer scrollTimer;
         public MapView mapDrawingPanel;
         private System.Windows.Forms.MenuItem zoom100MenuItem;
-        private System.Windows.Forms.MenuItem menuItem27;
+        private System.Windows.Forms.MenuItem zoomMapMenuItem;
         public System.Windows.Forms.Timer animationTimer;
         public System.Windows.Forms.ToolTip toolTip;
         public System.Windows.Forms.ToolTip mapToolTip;
@@ -480,7 +480,7 @@ namespace GarroVex
         private ToolBarButton openGameToolBarButton;
         private ToolBarButton colorByTeamToolBarButton;
         private ToolBarButton showOwnersToolBarButton;
-        private MenuItem menuItem3;
+        private MenuItem aboutMenuItem;
         private SaveFileDialog saveFileDialog1;
         private Panel mapToolBarPanel;
         public TextBox FindTextBox;
@@ -753,7 +753,7 @@ namespace GarroVex
             this.collapseAllMenuItem = new System.Windows.Forms.MenuItem();
             this.menuItem10 = new System.Windows.Forms.MenuItem();
             this.zoom100MenuItem = new System.Windows.Forms.MenuItem();
-            this.menuItem27 = new System.Windows.Forms.MenuItem();
+            this.zoomMapMenuItem = new System.Windows.Forms.MenuItem();
             this.menuItem28 = new System.Windows.Forms.MenuItem();
             this.showOwnersMenuItem = new System.Windows.Forms.MenuItem();
             this.showByTeamMenuItem = new System.Windows.Forms.MenuItem();
@@ -765,7 +765,7 @@ namespace GarroVex
             this.menuItem5 = new System.Windows.Forms.MenuItem();
             this.generateOrderTemplateMenuItem = new System.Windows.Forms.MenuItem();
             this.menuItem6 = new System.Windows.Forms.MenuItem();
-            this.menuItem3 = new System.Windows.Forms.MenuItem();
+            this.aboutMenuItem = new System.Windows.Forms.MenuItem();
             this.toolTip = new System.Windows.Forms.ToolTip(this.components);
             this.scrollTimer = new System.Windows.Forms.Timer(this.components);
             this.animationTimer = new System.Windows.Forms.Timer(this.components);
@@ -1665,7 +1665,7 @@ namespace GarroVex
             // 
             this.customZoomMenuItem.Index = 6;
             this.customZoomMenuItem.Text = "Custom Zoom...";
-            this.customZoomMenuItem.Click += new System.EventHandler(this.menuItem27_Click);
+            this.customZoomMenuItem.Click += new System.EventHandler(this.zoomMapMenuItem_Click);
             // 
             // zoomOutToolBarButton
             // 
@@ -1972,7 +1972,7 @@ namespace GarroVex
             this.collapseAllMenuItem,
             this.menuItem10,
             this.zoom100MenuItem,
-            this.menuItem27,
+            this.zoomMapMenuItem,
             this.menuItem28,
             this.showOwnersMenuItem,
             this.showByTeamMenuItem,
@@ -2007,11 +2007,11 @@ namespace GarroVex
             this.zoom100MenuItem.Text = "Zoom 100%";
             this.zoom100MenuItem.Click += new System.EventHandler(this.zoom100MenuItem_Click);
             // 
-            // menuItem27
+            // zoomMapMenuItem
             // 
-            this.menuItem27.Index = 4;
-            this.menuItem27.Text = "Zoom Map...";
-            this.menuItem27.Click += new System.EventHandler(this.menuItem27_Click);
+            this.zoomMapMenuItem.Index = 4;
+            this.zoomMapMenuItem.Text = "Zoom Map...";
+            this.zoomMapMenuItem.Click += new System.EventHandler(this.zoomMapMenuItem_Click);
             // 
             // menuItem28
             // 
@@ -2077,14 +2077,14 @@ namespace GarroVex
             this.menuItem6.Index = 4;
             this.menuItem6.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
             this.starConRulesMenuItem,
-            this.menuItem3});
+            this.aboutMenuItem});
             this.menuItem6.Text = "&Help";
             // 
-            // menuItem3
+            // aboutMenuItem
             // 
-            this.menuItem3.Index = 1;
-            this.menuItem3.Text = "About...";
-            this.menuItem3.Click += new System.EventHandler(this.menuItem3_Click);
+            this.aboutMenuItem.Index = 1;
+            this.aboutMenuItem.Text = "About...";
+            this.aboutMenuItem.Click += new System.EventHandler(this.aboutMenuItem_Click);
             // 
             // scrollTimer
             // 
@@ -2458,7 +2458,7 @@ namespace GarroVex
             this.exportMapMenuItem.Enabled = GameStore.GameStoreValid;
             this.zoomInToolBarButton.Enabled = GameStore.GameStoreValid;
             this.zoomOutToolBarButton.Enabled = GameStore.GameStoreValid;
-            this.menuItem27.Enabled = GameStore.GameStoreValid;
+            this.zoomMapMenuItem.Enabled = GameStore.GameStoreValid;
             this.zoom100MenuItem.Enabled = GameStore.GameStoreValid;
             this.mapFontToolBarButton.Enabled = GameStore.GameStoreValid;
             this.canvasSizeToolBarButton.Enabled = GameStore.GameStoreValid;
@@ -3200,7 +3200,7 @@ namespace GarroVex
             this.MapView.zoom(1.25);
         }
 
-        private void menuItem27_Click(object sender, EventArgs e)
+        private void zoomMapMenuItem_Click(object sender, EventArgs e)
         {
             ZoomDialog dialog = new ZoomDialog(this);
             dialog.Location = mapDrawingPanel.PointToScreen(mapDrawingPanel.Location);
@@ -3839,7 +3839,7 @@ namespace GarroVex
             }
 		}
 
-		private void menuItem3_Click(object sender, System.EventArgs e)
+		private void aboutMenuItem_Click(object sender, System.EventArgs e)
 		{
 			About about = new About();
             about.DateTextBox.Text = DriverDate.ToString();

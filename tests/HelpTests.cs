@@ -32,7 +32,7 @@ namespace StarConTests
 				about.Close();
 			}))
 			{
-				ModalAnswer.Click(form, typeof(MainForm), "menuItem3_Click");
+				ModalAnswer.Click(form, typeof(MainForm), "aboutMenuItem_Click");
 			}
 			Assert.Equal("1.9.0082 " + new System.DateTime(2010, 1, 17).ToString(), shown);
 			form.Dispose();

@@ -153,7 +153,7 @@ namespace StarConTests
 			PressOk<ZoomDialog>(delegate(ZoomDialog dialog)
 			{
 				((NumericUpDown)TestSupport.Field(dialog, "zoomNumericUpDown")).Value = 20;
-			}, delegate { Invoke(form, "menuItem27_Click", null, EventArgs.Empty); });
+			}, delegate { Invoke(form, "zoomMapMenuItem_Click", null, EventArgs.Empty); });
 			Assert.Equal(20, Profile.Current.MapZoomFactor);
 			Assert.Equal(new Size(MapView.MapGridSize.Width * 2, MapView.MapGridSize.Height * 2), form.MapView.AutoScrollMinSize);
 			// Opening the map again keeps the stored zoom.
