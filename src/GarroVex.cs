@@ -389,7 +389,7 @@ namespace GarroVex
         private System.Collections.ArrayList MovementListNodes;
         public MapView MapView;
 		private System.Windows.Forms.ListBox filterListBox;
-        private System.Windows.Forms.StatusBarPanel infoAreaTextBox;
+        private System.Windows.Forms.StatusBarPanel infoAreaPanel;
 		public MapModel MapModel;
         public System.Windows.Forms.Timer scrollTimer;
         public MapView mapDrawingPanel;
@@ -435,7 +435,7 @@ namespace GarroVex
         private ToolBarButton openOrderFileToolBarButton;
         private ToolBarButton saveOrdersToolBarButton;
         private ToolBarButton emailDraftOrdersToolBarButton;
-        private ToolBarButton emailFinalOrdersToolBarButton;
+        private ToolBarButton submitOrdersToolBarButton;
         private ToolBarButton findToolBarButton;
         private ToolBarButton findNexttoolBarButton;
         private ToolBarButton zoomInToolBarButton;
@@ -625,7 +625,7 @@ namespace GarroVex
             this.pasteToolBarButton = new System.Windows.Forms.ToolBarButton();
             this.toolBarButton6 = new System.Windows.Forms.ToolBarButton();
             this.emailDraftOrdersToolBarButton = new System.Windows.Forms.ToolBarButton();
-            this.emailFinalOrdersToolBarButton = new System.Windows.Forms.ToolBarButton();
+            this.submitOrdersToolBarButton = new System.Windows.Forms.ToolBarButton();
             this.toolBarButton16 = new System.Windows.Forms.ToolBarButton();
             this.findToolBarButton = new System.Windows.Forms.ToolBarButton();
             this.findNexttoolBarButton = new System.Windows.Forms.ToolBarButton();
@@ -716,7 +716,7 @@ namespace GarroVex
             this.mapContextMenu = new System.Windows.Forms.ContextMenu();
             this.panel4 = new System.Windows.Forms.Panel();
             this.statusBar = new System.Windows.Forms.StatusBar();
-            this.infoAreaTextBox = new System.Windows.Forms.StatusBarPanel();
+            this.infoAreaPanel = new System.Windows.Forms.StatusBarPanel();
             this.zoomPanel = new System.Windows.Forms.StatusBarPanel();
             this.mainMenu1 = new System.Windows.Forms.MainMenu();
             this.menuItem1 = new System.Windows.Forms.MenuItem();
@@ -799,7 +799,7 @@ namespace GarroVex
             this.mapPanel.SuspendLayout();
             this.mapToolBarPanel.SuspendLayout();
             this.panel4.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.infoAreaTextBox)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.infoAreaPanel)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.zoomPanel)).BeginInit();
             this.SuspendLayout();
             // 
@@ -819,7 +819,7 @@ namespace GarroVex
             this.pasteToolBarButton,
             this.toolBarButton6,
             this.emailDraftOrdersToolBarButton,
-            this.emailFinalOrdersToolBarButton,
+            this.submitOrdersToolBarButton,
             this.toolBarButton16,
             this.findToolBarButton,
             this.findNexttoolBarButton,
@@ -902,11 +902,11 @@ namespace GarroVex
             this.emailDraftOrdersToolBarButton.ImageIndex = 24;
             this.emailDraftOrdersToolBarButton.ToolTipText = "Email draft orders";
             // 
-            // emailFinalOrdersToolBarButton
+            // submitOrdersToolBarButton
             // 
-            this.emailFinalOrdersToolBarButton.Enabled = false;
-            this.emailFinalOrdersToolBarButton.ImageIndex = 25;
-            this.emailFinalOrdersToolBarButton.ToolTipText = "Submit final orders";
+            this.submitOrdersToolBarButton.Enabled = false;
+            this.submitOrdersToolBarButton.ImageIndex = 25;
+            this.submitOrdersToolBarButton.ToolTipText = "Submit final orders";
             // 
             // toolBarButton16
             // 
@@ -1732,18 +1732,18 @@ namespace GarroVex
             this.statusBar.Location = new System.Drawing.Point(0, 581);
             this.statusBar.Name = "statusBar";
             this.statusBar.Panels.AddRange(new System.Windows.Forms.StatusBarPanel[] {
-            this.infoAreaTextBox,
+            this.infoAreaPanel,
             this.zoomPanel});
             this.statusBar.ShowPanels = true;
             this.statusBar.Size = new System.Drawing.Size(792, 22);
             this.statusBar.TabIndex = 9;
             this.statusBar.DrawItem += new System.Windows.Forms.StatusBarDrawItemEventHandler(this.statusBar_DrawItem);
             // 
-            // infoAreaTextBox
+            // infoAreaPanel
             // 
-            this.infoAreaTextBox.AutoSize = System.Windows.Forms.StatusBarPanelAutoSize.Spring;
-            this.infoAreaTextBox.Style = System.Windows.Forms.StatusBarPanelStyle.OwnerDraw;
-            this.infoAreaTextBox.Width = 766;
+            this.infoAreaPanel.AutoSize = System.Windows.Forms.StatusBarPanelAutoSize.Spring;
+            this.infoAreaPanel.Style = System.Windows.Forms.StatusBarPanelStyle.OwnerDraw;
+            this.infoAreaPanel.Width = 766;
             // 
             // zoomPanel
             // 
@@ -2168,7 +2168,7 @@ namespace GarroVex
             this.mapPanel.ResumeLayout(false);
             this.mapToolBarPanel.ResumeLayout(false);
             this.panel4.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.infoAreaTextBox)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.infoAreaPanel)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.zoomPanel)).EndInit();
             this.ResumeLayout(false);
 
@@ -2479,7 +2479,7 @@ namespace GarroVex
             this.submitOrdersMenuItem.Enabled = filterEditorTabControl.SelectedTab == this.finalTabPage;
             // Submitting is possible only from the Final tab, the menu item and the toolbar button
             // alike.
-            this.emailFinalOrdersToolBarButton.Enabled = this.submitOrdersMenuItem.Enabled;
+            this.submitOrdersToolBarButton.Enabled = this.submitOrdersMenuItem.Enabled;
 
             // Runs last because it depends on which editor tab is selected and whether that box
             // has focus.
@@ -2795,11 +2795,11 @@ namespace GarroVex
 		}
         public void displayWorldFlyOverInfo(World world)
         {
-            this.infoAreaTextBox.Text = (world != null) ? world.format(false) : "";
+            this.infoAreaPanel.Text = (world != null) ? world.format(false) : "";
         }
         public void displayDebugInfo(String text)
         {
-            this.infoAreaTextBox.Text = text;
+            this.infoAreaPanel.Text = text;
         }
 
         public void addWorldToWorldList(World world)
@@ -3380,7 +3380,7 @@ namespace GarroVex
             {
                 this.pasteMenuItem_Click(sender, e);
             }
-            else if (e.Button == this.emailFinalOrdersToolBarButton)
+            else if (e.Button == this.submitOrdersToolBarButton)
             {
                 this.submitOrdersMenuItem_Click(sender, e);
             }
@@ -3504,15 +3504,15 @@ namespace GarroVex
         {
             Queue queue = new Queue();
             queue.Enqueue(selectedWorld);
-            int highestValue = selectedWorld.Ring;
+            int lowestRing = selectedWorld.Ring;
             while (queue.Count > 0)
             {
                 World cur = (World)queue.Dequeue();
-                // Despite its name, highestValue tracks the lowest ring dequeued so far. Only
+                // lowestRing tracks the lowest ring dequeued so far. Only
                 // neighbours below it are followed, so the walk steps down one ring per level.
                 // Example: from a ring-3 world it follows every ring-2 neighbour, then their
                 // ring-1 neighbours, then ring 0.
-                if (cur.Ring < highestValue) highestValue = cur.Ring;
+                if (cur.Ring < lowestRing) lowestRing = cur.Ring;
                 if (cur.Attributes["B*L*A*C*K H*O*L*E"] == null)
                 {
                     for (int i = 0; i < cur.Connections.Count; i++)
@@ -3522,7 +3522,7 @@ namespace GarroVex
                         // Worlds with ring -1 were never reached from ring zero and are skipped. A
                         // world may be queued more than once when several routes lead to it;
                         // marking it again does nothing new.
-                        if (newWorld.Ring != -1 && newWorld != selectedWorld && newWorld.Ring < highestValue)
+                        if (newWorld.Ring != -1 && newWorld != selectedWorld && newWorld.Ring < lowestRing)
                         {
                             queue.Enqueue(newWorld);
                             conx.IsRingZeroPath = acquired;
@@ -3791,8 +3791,8 @@ namespace GarroVex
 			saveFileDialog1.DefaultExt = ".jpg";
 			saveFileDialog1.InitialDirectory = Profile.Current.MapFilePath;
 			FileInfo fileInfo1 = new FileInfo(Profile.Current.MapFileName);
-			int toks = fileInfo1.Name.LastIndexOf(".");
-			saveFileDialog1.FileName = (toks == -1) ? fileInfo1.Name : fileInfo1.Name.Substring(0,toks);
+			int dotIndex = fileInfo1.Name.LastIndexOf(".");
+			saveFileDialog1.FileName = (dotIndex == -1) ? fileInfo1.Name : fileInfo1.Name.Substring(0,dotIndex);
 			saveFileDialog1.Filter = "JPEG Compliant(*.jpg)|*.jpg|Windows or OS/2 Bitmap(*.bmp)|*.bmp|Compuserve Graphics Interchange(*.gif)|*.gif|Portable Network Graphics(*.png)|*.png";
 			saveFileDialog1.FilterIndex = 0;
 			saveFileDialog1.DefaultExt = "jpg";
@@ -3825,7 +3825,7 @@ namespace GarroVex
 
 		private void statusBar_DrawItem(object sender, System.Windows.Forms.StatusBarDrawItemEventArgs sbdevent)
 		{
-            if (sbdevent.Panel == this.infoAreaTextBox)
+            if (sbdevent.Panel == this.infoAreaPanel)
             {
 			System.Drawing.Graphics g = sbdevent.Graphics;
 			System.Drawing.SolidBrush b = new System.Drawing.SolidBrush(System.Drawing.Color.FromKnownColor(System.Drawing.KnownColor.Control));
@@ -3834,7 +3834,7 @@ namespace GarroVex
 			Rectangle r = sbdevent.Bounds;
 			// The text is drawn 2 pixels lower than the panel bounds.
 			r.Offset(0,2);
-            g.DrawString(this.infoAreaTextBox.Text, this.statusBar.Font, b, r);
+            g.DrawString(this.infoAreaPanel.Text, this.statusBar.Font, b, r);
 			b.Dispose();
             }
 		}
