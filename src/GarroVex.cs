@@ -2924,7 +2924,7 @@ namespace GarroVex
                     this.mapToolBarPanel.Show();
                 }
 
-				World world = this.getWorldFromTreeNode((System.Windows.Forms.TreeNode)node);
+				World world = this.getWorldFromTreeNode(node);
 				if(world != null)
 				{
 					world.select();
@@ -3802,10 +3802,9 @@ namespace GarroVex
 			{
                 String fName = saveFileDialog1.FileName;
 				fileInfo1 = new FileInfo(fName);
-                String ext;
                 // The image format follows the extension typed in the file name, not the filter
                 // that was picked. An unsupported extension saves nothing.
-                switch (ext = fileInfo1.Extension.ToUpper())
+                switch (fileInfo1.Extension.ToUpper())
                 {
                     case ".JPG": MapView._drawingCanvas.Save(fName, System.Drawing.Imaging.ImageFormat.Jpeg); break;
                     case ".BMP": MapView._drawingCanvas.Save(fName, System.Drawing.Imaging.ImageFormat.Bmp); break;
@@ -4132,11 +4131,9 @@ namespace GarroVex
             }
             if (rtb != null)
             {
-                DataFormats.Format format;
                 // Only the plain-text format is pasted, so formatting from the clipboard never
                 // reaches the orders. The Previous tab is not handled.
-                format = DataFormats.GetFormat(DataFormats.Text);
-                rtb.Paste(format);
+                rtb.Paste(DataFormats.GetFormat(DataFormats.Text));
             }
         }
 
