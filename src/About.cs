@@ -11,10 +11,10 @@ namespace GarroVex
 	/// </summary>
 	public class About : System.Windows.Forms.Form
 	{
-		private System.Windows.Forms.PictureBox pictureBox1;
-		private System.Windows.Forms.Button button1;
-		private System.Windows.Forms.Label label1;
-		private System.Windows.Forms.Label label2;
+		private System.Windows.Forms.PictureBox logoPictureBox;
+		private System.Windows.Forms.Button okButton;
+		private System.Windows.Forms.Label dateLabel;
+		private System.Windows.Forms.Label versionLabel;
 		public System.Windows.Forms.TextBox DateTextBox;
 		public System.Windows.Forms.TextBox VersionTextBox;
 		/// <summary>
@@ -54,43 +54,43 @@ namespace GarroVex
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.pictureBox1 = new System.Windows.Forms.PictureBox();
-			this.button1 = new System.Windows.Forms.Button();
-			this.label1 = new System.Windows.Forms.Label();
-			this.label2 = new System.Windows.Forms.Label();
+			this.logoPictureBox = new System.Windows.Forms.PictureBox();
+			this.okButton = new System.Windows.Forms.Button();
+			this.dateLabel = new System.Windows.Forms.Label();
+			this.versionLabel = new System.Windows.Forms.Label();
 			this.DateTextBox = new System.Windows.Forms.TextBox();
 			this.VersionTextBox = new System.Windows.Forms.TextBox();
 			this.SuspendLayout();
 			// 
-			// pictureBox1
+			// logoPictureBox
 			// 
-			this.pictureBox1.Dock = System.Windows.Forms.DockStyle.Top;
-			this.pictureBox1.Name = "pictureBox1";
-			this.pictureBox1.Size = new System.Drawing.Size(402, 216);
-			this.pictureBox1.TabIndex = 0;
-			this.pictureBox1.TabStop = false;
+			this.logoPictureBox.Dock = System.Windows.Forms.DockStyle.Top;
+			this.logoPictureBox.Name = "logoPictureBox";
+			this.logoPictureBox.Size = new System.Drawing.Size(402, 216);
+			this.logoPictureBox.TabIndex = 0;
+			this.logoPictureBox.TabStop = false;
 			// 
-			// button1
+			// okButton
 			// 
-			this.button1.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.button1.Location = new System.Drawing.Point(164, 280);
-			this.button1.Name = "button1";
-			this.button1.TabIndex = 1;
-			this.button1.Text = "OK";
+			this.okButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.okButton.Location = new System.Drawing.Point(164, 280);
+			this.okButton.Name = "okButton";
+			this.okButton.TabIndex = 1;
+			this.okButton.Text = "OK";
 			// 
-			// label1
+			// dateLabel
 			// 
-			this.label1.Location = new System.Drawing.Point(8, 216);
-			this.label1.Name = "label1";
-			this.label1.TabIndex = 2;
-			this.label1.Text = "Date:";
+			this.dateLabel.Location = new System.Drawing.Point(8, 216);
+			this.dateLabel.Name = "dateLabel";
+			this.dateLabel.TabIndex = 2;
+			this.dateLabel.Text = "Date:";
 			// 
-			// label2
+			// versionLabel
 			// 
-			this.label2.Location = new System.Drawing.Point(8, 240);
-			this.label2.Name = "label2";
-			this.label2.TabIndex = 3;
-			this.label2.Text = "Version:";
+			this.versionLabel.Location = new System.Drawing.Point(8, 240);
+			this.versionLabel.Name = "versionLabel";
+			this.versionLabel.TabIndex = 3;
+			this.versionLabel.Text = "Version:";
 			// 
 			// DateTextBox
 			// 
@@ -112,17 +112,17 @@ namespace GarroVex
 			// 
 			// About
 			// 
-			this.AcceptButton = this.button1;
+			this.AcceptButton = this.okButton;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
-			this.CancelButton = this.button1;
+			this.CancelButton = this.okButton;
 			this.ClientSize = new System.Drawing.Size(402, 311);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {
 																		  this.VersionTextBox,
 																		  this.DateTextBox,
-																		  this.label2,
-																		  this.label1,
-																		  this.button1,
-																		  this.pictureBox1});
+																		  this.versionLabel,
+																		  this.dateLabel,
+																		  this.okButton,
+																		  this.logoPictureBox});
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
@@ -139,7 +139,7 @@ namespace GarroVex
 		{
 			// The logo is looked up by resource name. The `as` cast gives null when the entry is
 			// not an Image, and the picture box then stays empty.
-			pictureBox1.Image= GarroVex.Form.BitmapResources["GarroVex.Images.logo2_16.bmp"] as Image;
+			logoPictureBox.Image= GarroVex.Form.BitmapResources["GarroVex.Images.logo2_16.bmp"] as Image;
 		}
 	}
 }
