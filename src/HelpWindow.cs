@@ -11,7 +11,7 @@ namespace GarroVex
 	/// </summary>
 	public class HelpWindow : System.Windows.Forms.Form
 	{
-		private AxSHDocVw.AxWebBrowser axWebBrowser1;
+		private AxSHDocVw.AxWebBrowser webBrowser;
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
@@ -48,29 +48,29 @@ namespace GarroVex
 		private void InitializeComponent()
 		{
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(HelpWindow));
-			this.axWebBrowser1 = new AxSHDocVw.AxWebBrowser();
-			((System.ComponentModel.ISupportInitialize)(this.axWebBrowser1)).BeginInit();
+			this.webBrowser = new AxSHDocVw.AxWebBrowser();
+			((System.ComponentModel.ISupportInitialize)(this.webBrowser)).BeginInit();
 			this.SuspendLayout();
 			// 
-			// axWebBrowser1
+			// webBrowser
 			// 
-			this.axWebBrowser1.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.axWebBrowser1.Enabled = true;
-			this.axWebBrowser1.Location = new System.Drawing.Point(0, 0);
-			this.axWebBrowser1.OcxState = ((System.Windows.Forms.AxHost.State)(resources.GetObject("axWebBrowser1.OcxState")));
-			this.axWebBrowser1.Size = new System.Drawing.Size(596, 484);
-			this.axWebBrowser1.TabIndex = 0;
+			this.webBrowser.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.webBrowser.Enabled = true;
+			this.webBrowser.Location = new System.Drawing.Point(0, 0);
+			this.webBrowser.OcxState = ((System.Windows.Forms.AxHost.State)(resources.GetObject("axWebBrowser1.OcxState")));
+			this.webBrowser.Size = new System.Drawing.Size(596, 484);
+			this.webBrowser.TabIndex = 0;
 			// 
 			// HelpWindow
 			// 
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(596, 484);
-			this.Controls.Add(this.axWebBrowser1);
+			this.Controls.Add(this.webBrowser);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Fixed3D;
 			this.Name = "HelpWindow";
 			this.Text = "HelpWindow";
 			this.Closed += new System.EventHandler(this.HelpWindow_Closed);
-			((System.ComponentModel.ISupportInitialize)(this.axWebBrowser1)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.webBrowser)).EndInit();
 			this.ResumeLayout(false);
 		}
 		#endregion
@@ -84,7 +84,7 @@ namespace GarroVex
 			try
 			{
 				HelpWindow helpWindow = new HelpWindow();
-				helpWindow.axWebBrowser1.Navigate(url, 
+				helpWindow.webBrowser.Navigate(url, 
 					ref empty, 
 					ref empty, 
 					ref empty, 

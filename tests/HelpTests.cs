@@ -15,7 +15,7 @@ namespace StarConTests
 			HelpWindow help = null;
 			foreach (Form f in Application.OpenForms) if (f is HelpWindow) help = (HelpWindow)f;
 			Assert.True(help.Visible);
-			Assert.Equal("http://www.rules.example/starconrulespop.aspx", ((Control)TestSupport.Field(help, "axWebBrowser1")).Text);
+			Assert.Equal("http://www.rules.example/starconrulespop.aspx", ((Control)TestSupport.Field(help, "webBrowser")).Text);
 			help.Close();
 			form.Dispose();
 		}
