@@ -23,10 +23,10 @@ namespace GarroVex
         static public int ExpiryFlagKey = 95;
         private Rectangle _screenWorkingArea;
         private IntellisenseForm _intellisense;
-		private System.Windows.Forms.ToolBar toolBar1;
-		private System.Windows.Forms.Panel panel1;
-		private System.Windows.Forms.Panel panel2;
-		private System.Windows.Forms.Panel panel3;
+		private System.Windows.Forms.ToolBar mainToolBar;
+		private System.Windows.Forms.Panel listsPanel;
+		private System.Windows.Forms.Panel mapPanel;
+		private System.Windows.Forms.Panel filterEditorPanel;
 		private System.Windows.Forms.Panel panel4;
 		private System.Windows.Forms.ImageList imageList1;
 		private System.Windows.Forms.TabControl listTabControl;
@@ -277,19 +277,19 @@ namespace GarroVex
         }
         public class WorldTreeNode : GenericTreeNode
         {
-            public WorldTreeNode(World world, global::GarroVex.GarroVex form) : base(world, form.worldListSortComboBox, form.twoStateButton1) 
+            public WorldTreeNode(World world, global::GarroVex.GarroVex form) : base(world, form.worldListSortComboBox, form.worldSortDirectionButton) 
             {
             }
         }
         public class FleetTreeNode : GenericTreeNode
         { 
-            public FleetTreeNode(Fleet fleet, global::GarroVex.GarroVex form) : base(fleet, form.fleetListSortComboBox, form.twoStateButton2) 
+            public FleetTreeNode(Fleet fleet, global::GarroVex.GarroVex form) : base(fleet, form.fleetListSortComboBox, form.fleetSortDirectionButton) 
             {
             }
         }
         public class ArtifactTreeNode : GenericTreeNode
         {
-            public ArtifactTreeNode(Artifact artifact, global::GarroVex.GarroVex form) : base(artifact, form.artifactListSortComboBox, form.twoStateButton3) 
+            public ArtifactTreeNode(Artifact artifact, global::GarroVex.GarroVex form) : base(artifact, form.artifactListSortComboBox, form.artifactSortDirectionButton) 
             {
             }
             public override string Name { get { return ((Artifact)this.ModelObject).Name; } }
@@ -309,7 +309,7 @@ namespace GarroVex
         }
         public class PlayerTreeNode : GenericTreeNode
         { 
-            public PlayerTreeNode(Player player, global::GarroVex.GarroVex form) : base(player, form.playerListSortComboBox, form.twoStateButton4) 
+            public PlayerTreeNode(Player player, global::GarroVex.GarroVex form) : base(player, form.playerListSortComboBox, form.playerSortDirectionButton) 
             {
             }
         }
@@ -389,12 +389,12 @@ namespace GarroVex
         private System.Collections.ArrayList MovementListNodes;
         public MapView MapView;
 		private System.Windows.Forms.ListBox filterListBox;
-        private System.Windows.Forms.StatusBarPanel infoAreaTextBox;
+        private System.Windows.Forms.StatusBarPanel infoAreaPanel;
 		public MapModel MapModel;
         public System.Windows.Forms.Timer scrollTimer;
         public MapView mapDrawingPanel;
         private System.Windows.Forms.MenuItem zoom100MenuItem;
-        private System.Windows.Forms.MenuItem menuItem27;
+        private System.Windows.Forms.MenuItem zoomMapMenuItem;
         public System.Windows.Forms.Timer animationTimer;
         public System.Windows.Forms.ToolTip toolTip;
         public System.Windows.Forms.ToolTip mapToolTip;
@@ -435,7 +435,7 @@ namespace GarroVex
         private ToolBarButton openOrderFileToolBarButton;
         private ToolBarButton saveOrdersToolBarButton;
         private ToolBarButton emailDraftOrdersToolBarButton;
-        private ToolBarButton emailFinalOrdersToolBarButton;
+        private ToolBarButton submitOrdersToolBarButton;
         private ToolBarButton findToolBarButton;
         private ToolBarButton findNexttoolBarButton;
         private ToolBarButton zoomInToolBarButton;
@@ -459,7 +459,7 @@ namespace GarroVex
         private MyTreeView playersTreeView;
         private MenuItem showStarfieldMenuItem;
         public FontDialog fontDialog;
-        private ToolBar toolBar2;
+        private ToolBar mapToolBar;
         private Panel panel9;
         private ToolBarButton openMapToolBarButton;
         private ToolBarButton mapFontToolBarButton;
@@ -480,17 +480,17 @@ namespace GarroVex
         private ToolBarButton openGameToolBarButton;
         private ToolBarButton colorByTeamToolBarButton;
         private ToolBarButton showOwnersToolBarButton;
-        private MenuItem menuItem3;
+        private MenuItem aboutMenuItem;
         private SaveFileDialog saveFileDialog1;
-        private Panel panel10;
+        private Panel mapToolBarPanel;
         public TextBox FindTextBox;
         private ToolBarButton findOnMapToolBarButton;
         private ToolBarButton toolBarButton4;
         private MenuItem findOnMapMenuItem;
-        private TwoStateButton twoStateButton1;
-        private TwoStateButton twoStateButton3;
-        private TwoStateButton twoStateButton2;
-        private TwoStateButton twoStateButton4;
+        private TwoStateButton worldSortDirectionButton;
+        private TwoStateButton artifactSortDirectionButton;
+        private TwoStateButton fleetSortDirectionButton;
+        private TwoStateButton playerSortDirectionButton;
         private CheckBox currentInformationCheckBox;
         private MenuItem generateOrderTemplateMenuItem;
         private ContextMenu editorContextMenu;
@@ -555,8 +555,8 @@ namespace GarroVex
             this.Left =    Convert.ToInt32(Profile.Current.GlobalRegistryKey.GetValue(screenConfig + "Left", this.Left));
             // The splitters are added here rather than by the designer. Their positions can only
             // be restored after they exist.
-            _verticalSplit = AddSplitter(panel1, panel2, true);
-            _horizontalSplit = AddSplitter(listTabControl, panel3, false);
+            _verticalSplit = AddSplitter(listsPanel, mapPanel, true);
+            _horizontalSplit = AddSplitter(listTabControl, filterEditorPanel, false);
             _verticalSplit.SplitPosition = Convert.ToInt32(Profile.Current.GlobalRegistryKey.GetValue(screenConfig + "VerticalSplit", _verticalSplit.SplitPosition));
             _horizontalSplit.SplitPosition = Convert.ToInt32(Profile.Current.GlobalRegistryKey.GetValue(screenConfig + "HorizontalSplit", _horizontalSplit.SplitPosition));
             
@@ -611,7 +611,7 @@ namespace GarroVex
 		{
             this.components = new System.ComponentModel.Container();
             System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(GarroVex));
-            this.toolBar1 = new System.Windows.Forms.ToolBar();
+            this.mainToolBar = new System.Windows.Forms.ToolBar();
             this.openGameToolBarButton = new System.Windows.Forms.ToolBarButton();
             this.setupWizardToolBarButton = new System.Windows.Forms.ToolBarButton();
             this.toolBarButton3 = new System.Windows.Forms.ToolBarButton();
@@ -625,7 +625,7 @@ namespace GarroVex
             this.pasteToolBarButton = new System.Windows.Forms.ToolBarButton();
             this.toolBarButton6 = new System.Windows.Forms.ToolBarButton();
             this.emailDraftOrdersToolBarButton = new System.Windows.Forms.ToolBarButton();
-            this.emailFinalOrdersToolBarButton = new System.Windows.Forms.ToolBarButton();
+            this.submitOrdersToolBarButton = new System.Windows.Forms.ToolBarButton();
             this.toolBarButton16 = new System.Windows.Forms.ToolBarButton();
             this.findToolBarButton = new System.Windows.Forms.ToolBarButton();
             this.findNexttoolBarButton = new System.Windows.Forms.ToolBarButton();
@@ -636,29 +636,29 @@ namespace GarroVex
             this.toolBarButton24 = new System.Windows.Forms.ToolBarButton();
             this.helpToolBarButton = new System.Windows.Forms.ToolBarButton();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
-            this.panel1 = new System.Windows.Forms.Panel();
+            this.listsPanel = new System.Windows.Forms.Panel();
             this.listTabControl = new System.Windows.Forms.TabControl();
             this.worldListPage = new System.Windows.Forms.TabPage();
             this.worldTreeView = new global::GarroVex.MyTreeView();
             this.panel5 = new System.Windows.Forms.Panel();
-            this.twoStateButton1 = new global::GarroVex.TwoStateButton();
+            this.worldSortDirectionButton = new global::GarroVex.TwoStateButton();
             this.worldListSortComboBox = new System.Windows.Forms.ComboBox();
             this.artListPage = new System.Windows.Forms.TabPage();
             this.artTreeView = new global::GarroVex.MyTreeView();
             this.panel7 = new System.Windows.Forms.Panel();
-            this.twoStateButton3 = new global::GarroVex.TwoStateButton();
+            this.artifactSortDirectionButton = new global::GarroVex.TwoStateButton();
             this.artifactListSortComboBox = new System.Windows.Forms.ComboBox();
             this.fleetListPage = new System.Windows.Forms.TabPage();
             this.fleetTreeView = new global::GarroVex.MyTreeView();
             this.panel6 = new System.Windows.Forms.Panel();
-            this.twoStateButton2 = new global::GarroVex.TwoStateButton();
+            this.fleetSortDirectionButton = new global::GarroVex.TwoStateButton();
             this.fleetListSortComboBox = new System.Windows.Forms.ComboBox();
             this.playerListPage = new System.Windows.Forms.TabPage();
             this.playersTreeView = new global::GarroVex.MyTreeView();
             this.panel8 = new System.Windows.Forms.Panel();
-            this.twoStateButton4 = new global::GarroVex.TwoStateButton();
+            this.playerSortDirectionButton = new global::GarroVex.TwoStateButton();
             this.playerListSortComboBox = new System.Windows.Forms.ComboBox();
-            this.panel3 = new System.Windows.Forms.Panel();
+            this.filterEditorPanel = new System.Windows.Forms.Panel();
             this.filterEditorTabControl = new System.Windows.Forms.TabControl();
             this.filtersTabPage = new System.Windows.Forms.TabPage();
             this.filtersPanel = new System.Windows.Forms.Panel();
@@ -688,10 +688,10 @@ namespace GarroVex
             this.finalRichTextBox = new System.Windows.Forms.RichTextBox();
             this.previousTabPage = new System.Windows.Forms.TabPage();
             this.previousRichTextBox = new System.Windows.Forms.RichTextBox();
-            this.panel2 = new System.Windows.Forms.Panel();
-            this.panel10 = new System.Windows.Forms.Panel();
+            this.mapPanel = new System.Windows.Forms.Panel();
+            this.mapToolBarPanel = new System.Windows.Forms.Panel();
             this.FindTextBox = new System.Windows.Forms.TextBox();
-            this.toolBar2 = new System.Windows.Forms.ToolBar();
+            this.mapToolBar = new System.Windows.Forms.ToolBar();
             this.findOnMapToolBarButton = new System.Windows.Forms.ToolBarButton();
             this.toolBarButton4 = new System.Windows.Forms.ToolBarButton();
             this.openMapToolBarButton = new System.Windows.Forms.ToolBarButton();
@@ -716,7 +716,7 @@ namespace GarroVex
             this.mapContextMenu = new System.Windows.Forms.ContextMenu();
             this.panel4 = new System.Windows.Forms.Panel();
             this.statusBar = new System.Windows.Forms.StatusBar();
-            this.infoAreaTextBox = new System.Windows.Forms.StatusBarPanel();
+            this.infoAreaPanel = new System.Windows.Forms.StatusBarPanel();
             this.zoomPanel = new System.Windows.Forms.StatusBarPanel();
             this.mainMenu1 = new System.Windows.Forms.MainMenu();
             this.menuItem1 = new System.Windows.Forms.MenuItem();
@@ -753,7 +753,7 @@ namespace GarroVex
             this.collapseAllMenuItem = new System.Windows.Forms.MenuItem();
             this.menuItem10 = new System.Windows.Forms.MenuItem();
             this.zoom100MenuItem = new System.Windows.Forms.MenuItem();
-            this.menuItem27 = new System.Windows.Forms.MenuItem();
+            this.zoomMapMenuItem = new System.Windows.Forms.MenuItem();
             this.menuItem28 = new System.Windows.Forms.MenuItem();
             this.showOwnersMenuItem = new System.Windows.Forms.MenuItem();
             this.showByTeamMenuItem = new System.Windows.Forms.MenuItem();
@@ -765,7 +765,7 @@ namespace GarroVex
             this.menuItem5 = new System.Windows.Forms.MenuItem();
             this.generateOrderTemplateMenuItem = new System.Windows.Forms.MenuItem();
             this.menuItem6 = new System.Windows.Forms.MenuItem();
-            this.menuItem3 = new System.Windows.Forms.MenuItem();
+            this.aboutMenuItem = new System.Windows.Forms.MenuItem();
             this.toolTip = new System.Windows.Forms.ToolTip(this.components);
             this.scrollTimer = new System.Windows.Forms.Timer(this.components);
             this.animationTimer = new System.Windows.Forms.Timer(this.components);
@@ -775,7 +775,7 @@ namespace GarroVex
             this.fontDialog = new System.Windows.Forms.FontDialog();
             this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
             this.starConRulesMenuItem = new System.Windows.Forms.MenuItem();
-            this.panel1.SuspendLayout();
+            this.listsPanel.SuspendLayout();
             this.listTabControl.SuspendLayout();
             this.worldListPage.SuspendLayout();
             this.panel5.SuspendLayout();
@@ -785,7 +785,7 @@ namespace GarroVex
             this.panel6.SuspendLayout();
             this.playerListPage.SuspendLayout();
             this.panel8.SuspendLayout();
-            this.panel3.SuspendLayout();
+            this.filterEditorPanel.SuspendLayout();
             this.filterEditorTabControl.SuspendLayout();
             this.filtersTabPage.SuspendLayout();
             this.filtersPanel.SuspendLayout();
@@ -796,16 +796,16 @@ namespace GarroVex
             this.draftTabPage.SuspendLayout();
             this.finalTabPage.SuspendLayout();
             this.previousTabPage.SuspendLayout();
-            this.panel2.SuspendLayout();
-            this.panel10.SuspendLayout();
+            this.mapPanel.SuspendLayout();
+            this.mapToolBarPanel.SuspendLayout();
             this.panel4.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.infoAreaTextBox)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.infoAreaPanel)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.zoomPanel)).BeginInit();
             this.SuspendLayout();
             // 
-            // toolBar1
+            // mainToolBar
             // 
-            this.toolBar1.Buttons.AddRange(new System.Windows.Forms.ToolBarButton[] {
+            this.mainToolBar.Buttons.AddRange(new System.Windows.Forms.ToolBarButton[] {
             this.openGameToolBarButton,
             this.setupWizardToolBarButton,
             this.toolBarButton3,
@@ -819,7 +819,7 @@ namespace GarroVex
             this.pasteToolBarButton,
             this.toolBarButton6,
             this.emailDraftOrdersToolBarButton,
-            this.emailFinalOrdersToolBarButton,
+            this.submitOrdersToolBarButton,
             this.toolBarButton16,
             this.findToolBarButton,
             this.findNexttoolBarButton,
@@ -829,14 +829,14 @@ namespace GarroVex
             this.checkOrdersToolBarButton,
             this.toolBarButton24,
             this.helpToolBarButton});
-            this.toolBar1.DropDownArrows = true;
-            this.toolBar1.ImageList = this.imageList1;
-            this.toolBar1.Location = new System.Drawing.Point(0, 0);
-            this.toolBar1.Name = "toolBar1";
-            this.toolBar1.ShowToolTips = true;
-            this.toolBar1.Size = new System.Drawing.Size(792, 28);
-            this.toolBar1.TabIndex = 0;
-            this.toolBar1.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.toolBar1_ButtonClick);
+            this.mainToolBar.DropDownArrows = true;
+            this.mainToolBar.ImageList = this.imageList1;
+            this.mainToolBar.Location = new System.Drawing.Point(0, 0);
+            this.mainToolBar.Name = "mainToolBar";
+            this.mainToolBar.ShowToolTips = true;
+            this.mainToolBar.Size = new System.Drawing.Size(792, 28);
+            this.mainToolBar.TabIndex = 0;
+            this.mainToolBar.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.mainToolBar_ButtonClick);
             // 
             // openGameToolBarButton
             // 
@@ -902,11 +902,11 @@ namespace GarroVex
             this.emailDraftOrdersToolBarButton.ImageIndex = 24;
             this.emailDraftOrdersToolBarButton.ToolTipText = "Email draft orders";
             // 
-            // emailFinalOrdersToolBarButton
+            // submitOrdersToolBarButton
             // 
-            this.emailFinalOrdersToolBarButton.Enabled = false;
-            this.emailFinalOrdersToolBarButton.ImageIndex = 25;
-            this.emailFinalOrdersToolBarButton.ToolTipText = "Submit final orders";
+            this.submitOrdersToolBarButton.Enabled = false;
+            this.submitOrdersToolBarButton.ImageIndex = 25;
+            this.submitOrdersToolBarButton.ToolTipText = "Submit final orders";
             // 
             // toolBarButton16
             // 
@@ -960,17 +960,17 @@ namespace GarroVex
             this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
             this.imageList1.TransparentColor = System.Drawing.Color.Lime;
             // 
-            // panel1
+            // listsPanel
             // 
-            this.panel1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.listsPanel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)));
-            this.panel1.BackColor = System.Drawing.SystemColors.Control;
-            this.panel1.Controls.Add(this.listTabControl);
-            this.panel1.Controls.Add(this.panel3);
-            this.panel1.Location = new System.Drawing.Point(0, 0);
-            this.panel1.Name = "panel1";
-            this.panel1.Size = new System.Drawing.Size(392, 550);
-            this.panel1.TabIndex = 2;
+            this.listsPanel.BackColor = System.Drawing.SystemColors.Control;
+            this.listsPanel.Controls.Add(this.listTabControl);
+            this.listsPanel.Controls.Add(this.filterEditorPanel);
+            this.listsPanel.Location = new System.Drawing.Point(0, 0);
+            this.listsPanel.Name = "listsPanel";
+            this.listsPanel.Size = new System.Drawing.Size(392, 550);
+            this.listsPanel.TabIndex = 2;
             // 
             // listTabControl
             // 
@@ -1015,7 +1015,7 @@ namespace GarroVex
             // 
             // panel5
             // 
-            this.panel5.Controls.Add(this.twoStateButton1);
+            this.panel5.Controls.Add(this.worldSortDirectionButton);
             this.panel5.Controls.Add(this.worldListSortComboBox);
             this.panel5.Dock = System.Windows.Forms.DockStyle.Top;
             this.panel5.Location = new System.Drawing.Point(0, 0);
@@ -1023,15 +1023,15 @@ namespace GarroVex
             this.panel5.Size = new System.Drawing.Size(384, 24);
             this.panel5.TabIndex = 1;
             // 
-            // twoStateButton1
+            // worldSortDirectionButton
             // 
-            this.twoStateButton1.Location = new System.Drawing.Point(208, 0);
-            this.twoStateButton1.Name = "twoStateButton1";
-            this.twoStateButton1.Size = new System.Drawing.Size(20, 20);
-            this.twoStateButton1.State = false;
-            this.twoStateButton1.TabIndex = 4;
-            this.toolTip.SetToolTip(this.twoStateButton1, "Toggle Ascending/Descending sort");
-            this.twoStateButton1.TwoStateButtonEvent += new global::GarroVex.TwoStateButton.TwoStateButtonEventHandler(this.twoStateButton1_TwoStateButtonEvent);
+            this.worldSortDirectionButton.Location = new System.Drawing.Point(208, 0);
+            this.worldSortDirectionButton.Name = "worldSortDirectionButton";
+            this.worldSortDirectionButton.Size = new System.Drawing.Size(20, 20);
+            this.worldSortDirectionButton.State = false;
+            this.worldSortDirectionButton.TabIndex = 4;
+            this.toolTip.SetToolTip(this.worldSortDirectionButton, "Toggle Ascending/Descending sort");
+            this.worldSortDirectionButton.TwoStateButtonEvent += new global::GarroVex.TwoStateButton.TwoStateButtonEventHandler(this.worldSortDirectionButton_TwoStateButtonEvent);
             // 
             // worldListSortComboBox
             // 
@@ -1070,7 +1070,7 @@ namespace GarroVex
             // 
             // panel7
             // 
-            this.panel7.Controls.Add(this.twoStateButton3);
+            this.panel7.Controls.Add(this.artifactSortDirectionButton);
             this.panel7.Controls.Add(this.artifactListSortComboBox);
             this.panel7.Dock = System.Windows.Forms.DockStyle.Top;
             this.panel7.Location = new System.Drawing.Point(0, 0);
@@ -1078,14 +1078,14 @@ namespace GarroVex
             this.panel7.Size = new System.Drawing.Size(384, 24);
             this.panel7.TabIndex = 2;
             // 
-            // twoStateButton3
+            // artifactSortDirectionButton
             // 
-            this.twoStateButton3.Location = new System.Drawing.Point(208, 0);
-            this.twoStateButton3.Name = "twoStateButton3";
-            this.twoStateButton3.Size = new System.Drawing.Size(20, 20);
-            this.twoStateButton3.State = false;
-            this.twoStateButton3.TabIndex = 8;
-            this.twoStateButton3.TwoStateButtonEvent += new global::GarroVex.TwoStateButton.TwoStateButtonEventHandler(this.twoStateButton3_TwoStateButtonEvent);
+            this.artifactSortDirectionButton.Location = new System.Drawing.Point(208, 0);
+            this.artifactSortDirectionButton.Name = "artifactSortDirectionButton";
+            this.artifactSortDirectionButton.Size = new System.Drawing.Size(20, 20);
+            this.artifactSortDirectionButton.State = false;
+            this.artifactSortDirectionButton.TabIndex = 8;
+            this.artifactSortDirectionButton.TwoStateButtonEvent += new global::GarroVex.TwoStateButton.TwoStateButtonEventHandler(this.artifactSortDirectionButton_TwoStateButtonEvent);
             // 
             // artifactListSortComboBox
             // 
@@ -1123,7 +1123,7 @@ namespace GarroVex
             // 
             // panel6
             // 
-            this.panel6.Controls.Add(this.twoStateButton2);
+            this.panel6.Controls.Add(this.fleetSortDirectionButton);
             this.panel6.Controls.Add(this.fleetListSortComboBox);
             this.panel6.Dock = System.Windows.Forms.DockStyle.Top;
             this.panel6.Location = new System.Drawing.Point(0, 0);
@@ -1131,14 +1131,14 @@ namespace GarroVex
             this.panel6.Size = new System.Drawing.Size(384, 24);
             this.panel6.TabIndex = 7;
             // 
-            // twoStateButton2
+            // fleetSortDirectionButton
             // 
-            this.twoStateButton2.Location = new System.Drawing.Point(208, 0);
-            this.twoStateButton2.Name = "twoStateButton2";
-            this.twoStateButton2.Size = new System.Drawing.Size(20, 20);
-            this.twoStateButton2.State = false;
-            this.twoStateButton2.TabIndex = 6;
-            this.twoStateButton2.TwoStateButtonEvent += new global::GarroVex.TwoStateButton.TwoStateButtonEventHandler(this.twoStateButton2_TwoStateButtonEvent);
+            this.fleetSortDirectionButton.Location = new System.Drawing.Point(208, 0);
+            this.fleetSortDirectionButton.Name = "fleetSortDirectionButton";
+            this.fleetSortDirectionButton.Size = new System.Drawing.Size(20, 20);
+            this.fleetSortDirectionButton.State = false;
+            this.fleetSortDirectionButton.TabIndex = 6;
+            this.fleetSortDirectionButton.TwoStateButtonEvent += new global::GarroVex.TwoStateButton.TwoStateButtonEventHandler(this.fleetSortDirectionButton_TwoStateButtonEvent);
             // 
             // fleetListSortComboBox
             // 
@@ -1175,7 +1175,7 @@ namespace GarroVex
             // 
             // panel8
             // 
-            this.panel8.Controls.Add(this.twoStateButton4);
+            this.panel8.Controls.Add(this.playerSortDirectionButton);
             this.panel8.Controls.Add(this.playerListSortComboBox);
             this.panel8.Dock = System.Windows.Forms.DockStyle.Top;
             this.panel8.Location = new System.Drawing.Point(0, 0);
@@ -1183,14 +1183,14 @@ namespace GarroVex
             this.panel8.Size = new System.Drawing.Size(384, 24);
             this.panel8.TabIndex = 2;
             // 
-            // twoStateButton4
+            // playerSortDirectionButton
             // 
-            this.twoStateButton4.Location = new System.Drawing.Point(208, 0);
-            this.twoStateButton4.Name = "twoStateButton4";
-            this.twoStateButton4.Size = new System.Drawing.Size(20, 20);
-            this.twoStateButton4.State = false;
-            this.twoStateButton4.TabIndex = 6;
-            this.twoStateButton4.TwoStateButtonEvent += new global::GarroVex.TwoStateButton.TwoStateButtonEventHandler(this.twoStateButton4_TwoStateButtonEvent);
+            this.playerSortDirectionButton.Location = new System.Drawing.Point(208, 0);
+            this.playerSortDirectionButton.Name = "playerSortDirectionButton";
+            this.playerSortDirectionButton.Size = new System.Drawing.Size(20, 20);
+            this.playerSortDirectionButton.State = false;
+            this.playerSortDirectionButton.TabIndex = 6;
+            this.playerSortDirectionButton.TwoStateButtonEvent += new global::GarroVex.TwoStateButton.TwoStateButtonEventHandler(this.playerSortDirectionButton_TwoStateButtonEvent);
             // 
             // playerListSortComboBox
             // 
@@ -1201,15 +1201,15 @@ namespace GarroVex
             this.playerListSortComboBox.TabIndex = 1;
             this.playerListSortComboBox.SelectedIndexChanged += new System.EventHandler(this.playerListSortComboBox_SelectedIndexChanged);
             // 
-            // panel3
+            // filterEditorPanel
             // 
-            this.panel3.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.filterEditorPanel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)));
-            this.panel3.Controls.Add(this.filterEditorTabControl);
-            this.panel3.Location = new System.Drawing.Point(0, 208);
-            this.panel3.Name = "panel3";
-            this.panel3.Size = new System.Drawing.Size(424, 342);
-            this.panel3.TabIndex = 5;
+            this.filterEditorPanel.Controls.Add(this.filterEditorTabControl);
+            this.filterEditorPanel.Location = new System.Drawing.Point(0, 208);
+            this.filterEditorPanel.Name = "filterEditorPanel";
+            this.filterEditorPanel.Size = new System.Drawing.Size(424, 342);
+            this.filterEditorPanel.TabIndex = 5;
             // 
             // filterEditorTabControl
             // 
@@ -1520,29 +1520,29 @@ namespace GarroVex
             this.previousRichTextBox.SelectionChanged += new System.EventHandler(this.previousRichTextBox_SelectionChanged);
             this.previousRichTextBox.Enter += new System.EventHandler(this.previousRichTextBox_Enter);
             // 
-            // panel2
+            // mapPanel
             // 
-            this.panel2.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.mapPanel.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left) 
                         | System.Windows.Forms.AnchorStyles.Right)));
-            this.panel2.AutoScroll = true;
-            this.panel2.BackColor = System.Drawing.SystemColors.Control;
-            this.panel2.Controls.Add(this.panel10);
-            this.panel2.Controls.Add(this.panel9);
-            this.panel2.Location = new System.Drawing.Point(400, 0);
-            this.panel2.Name = "panel2";
-            this.panel2.Size = new System.Drawing.Size(392, 550);
-            this.panel2.TabIndex = 4;
+            this.mapPanel.AutoScroll = true;
+            this.mapPanel.BackColor = System.Drawing.SystemColors.Control;
+            this.mapPanel.Controls.Add(this.mapToolBarPanel);
+            this.mapPanel.Controls.Add(this.panel9);
+            this.mapPanel.Location = new System.Drawing.Point(400, 0);
+            this.mapPanel.Name = "mapPanel";
+            this.mapPanel.Size = new System.Drawing.Size(392, 550);
+            this.mapPanel.TabIndex = 4;
             // 
-            // panel10
+            // mapToolBarPanel
             // 
-            this.panel10.Controls.Add(this.FindTextBox);
-            this.panel10.Controls.Add(this.toolBar2);
-            this.panel10.Dock = System.Windows.Forms.DockStyle.Top;
-            this.panel10.Location = new System.Drawing.Point(0, 0);
-            this.panel10.Name = "panel10";
-            this.panel10.Size = new System.Drawing.Size(392, 25);
-            this.panel10.TabIndex = 2;
+            this.mapToolBarPanel.Controls.Add(this.FindTextBox);
+            this.mapToolBarPanel.Controls.Add(this.mapToolBar);
+            this.mapToolBarPanel.Dock = System.Windows.Forms.DockStyle.Top;
+            this.mapToolBarPanel.Location = new System.Drawing.Point(0, 0);
+            this.mapToolBarPanel.Name = "mapToolBarPanel";
+            this.mapToolBarPanel.Size = new System.Drawing.Size(392, 25);
+            this.mapToolBarPanel.TabIndex = 2;
             // 
             // FindTextBox
             // 
@@ -1558,11 +1558,11 @@ namespace GarroVex
             this.FindTextBox.KeyUp += new System.Windows.Forms.KeyEventHandler(this.FindTextBox_KeyUp);
             this.FindTextBox.Enter += new System.EventHandler(this.FindTextBox_Enter);
             // 
-            // toolBar2
+            // mapToolBar
             // 
-            this.toolBar2.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            this.mapToolBar.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.toolBar2.Buttons.AddRange(new System.Windows.Forms.ToolBarButton[] {
+            this.mapToolBar.Buttons.AddRange(new System.Windows.Forms.ToolBarButton[] {
             this.findOnMapToolBarButton,
             this.toolBarButton4,
             this.openMapToolBarButton,
@@ -1575,15 +1575,15 @@ namespace GarroVex
             this.canvasSizeToolBarButton,
             this.colorByTeamToolBarButton,
             this.showOwnersToolBarButton});
-            this.toolBar2.Dock = System.Windows.Forms.DockStyle.None;
-            this.toolBar2.DropDownArrows = true;
-            this.toolBar2.ImageList = this.imageList1;
-            this.toolBar2.Location = new System.Drawing.Point(104, 0);
-            this.toolBar2.Name = "toolBar2";
-            this.toolBar2.ShowToolTips = true;
-            this.toolBar2.Size = new System.Drawing.Size(393, 28);
-            this.toolBar2.TabIndex = 0;
-            this.toolBar2.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.toolBar2_ButtonClick);
+            this.mapToolBar.Dock = System.Windows.Forms.DockStyle.None;
+            this.mapToolBar.DropDownArrows = true;
+            this.mapToolBar.ImageList = this.imageList1;
+            this.mapToolBar.Location = new System.Drawing.Point(104, 0);
+            this.mapToolBar.Name = "mapToolBar";
+            this.mapToolBar.ShowToolTips = true;
+            this.mapToolBar.Size = new System.Drawing.Size(393, 28);
+            this.mapToolBar.TabIndex = 0;
+            this.mapToolBar.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.mapToolBar_ButtonClick);
             // 
             // findOnMapToolBarButton
             // 
@@ -1665,7 +1665,7 @@ namespace GarroVex
             // 
             this.customZoomMenuItem.Index = 6;
             this.customZoomMenuItem.Text = "Custom Zoom...";
-            this.customZoomMenuItem.Click += new System.EventHandler(this.menuItem27_Click);
+            this.customZoomMenuItem.Click += new System.EventHandler(this.zoomMapMenuItem_Click);
             // 
             // zoomOutToolBarButton
             // 
@@ -1720,8 +1720,8 @@ namespace GarroVex
             this.panel4.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.panel4.Controls.Add(this.panel2);
-            this.panel4.Controls.Add(this.panel1);
+            this.panel4.Controls.Add(this.mapPanel);
+            this.panel4.Controls.Add(this.listsPanel);
             this.panel4.Location = new System.Drawing.Point(0, 32);
             this.panel4.Name = "panel4";
             this.panel4.Size = new System.Drawing.Size(792, 550);
@@ -1732,18 +1732,18 @@ namespace GarroVex
             this.statusBar.Location = new System.Drawing.Point(0, 581);
             this.statusBar.Name = "statusBar";
             this.statusBar.Panels.AddRange(new System.Windows.Forms.StatusBarPanel[] {
-            this.infoAreaTextBox,
+            this.infoAreaPanel,
             this.zoomPanel});
             this.statusBar.ShowPanels = true;
             this.statusBar.Size = new System.Drawing.Size(792, 22);
             this.statusBar.TabIndex = 9;
             this.statusBar.DrawItem += new System.Windows.Forms.StatusBarDrawItemEventHandler(this.statusBar_DrawItem);
             // 
-            // infoAreaTextBox
+            // infoAreaPanel
             // 
-            this.infoAreaTextBox.AutoSize = System.Windows.Forms.StatusBarPanelAutoSize.Spring;
-            this.infoAreaTextBox.Style = System.Windows.Forms.StatusBarPanelStyle.OwnerDraw;
-            this.infoAreaTextBox.Width = 766;
+            this.infoAreaPanel.AutoSize = System.Windows.Forms.StatusBarPanelAutoSize.Spring;
+            this.infoAreaPanel.Style = System.Windows.Forms.StatusBarPanelStyle.OwnerDraw;
+            this.infoAreaPanel.Width = 766;
             // 
             // zoomPanel
             // 
@@ -1972,7 +1972,7 @@ namespace GarroVex
             this.collapseAllMenuItem,
             this.menuItem10,
             this.zoom100MenuItem,
-            this.menuItem27,
+            this.zoomMapMenuItem,
             this.menuItem28,
             this.showOwnersMenuItem,
             this.showByTeamMenuItem,
@@ -2007,11 +2007,11 @@ namespace GarroVex
             this.zoom100MenuItem.Text = "Zoom 100%";
             this.zoom100MenuItem.Click += new System.EventHandler(this.zoom100MenuItem_Click);
             // 
-            // menuItem27
+            // zoomMapMenuItem
             // 
-            this.menuItem27.Index = 4;
-            this.menuItem27.Text = "Zoom Map...";
-            this.menuItem27.Click += new System.EventHandler(this.menuItem27_Click);
+            this.zoomMapMenuItem.Index = 4;
+            this.zoomMapMenuItem.Text = "Zoom Map...";
+            this.zoomMapMenuItem.Click += new System.EventHandler(this.zoomMapMenuItem_Click);
             // 
             // menuItem28
             // 
@@ -2077,14 +2077,14 @@ namespace GarroVex
             this.menuItem6.Index = 4;
             this.menuItem6.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
             this.starConRulesMenuItem,
-            this.menuItem3});
+            this.aboutMenuItem});
             this.menuItem6.Text = "&Help";
             // 
-            // menuItem3
+            // aboutMenuItem
             // 
-            this.menuItem3.Index = 1;
-            this.menuItem3.Text = "About...";
-            this.menuItem3.Click += new System.EventHandler(this.menuItem3_Click);
+            this.aboutMenuItem.Index = 1;
+            this.aboutMenuItem.Text = "About...";
+            this.aboutMenuItem.Click += new System.EventHandler(this.aboutMenuItem_Click);
             // 
             // scrollTimer
             // 
@@ -2137,14 +2137,14 @@ namespace GarroVex
             this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
             this.ClientSize = new System.Drawing.Size(792, 603);
             this.Controls.Add(this.statusBar);
-            this.Controls.Add(this.toolBar1);
+            this.Controls.Add(this.mainToolBar);
             this.Controls.Add(this.panel4);
             this.Menu = this.mainMenu1;
             this.Name = "GarroVex";
             this.Text = "GarroVex";
             this.Closing += new System.ComponentModel.CancelEventHandler(this.GarroVex_Closing);
             this.Load += new System.EventHandler(this.GarroVex_Load);
-            this.panel1.ResumeLayout(false);
+            this.listsPanel.ResumeLayout(false);
             this.listTabControl.ResumeLayout(false);
             this.worldListPage.ResumeLayout(false);
             this.panel5.ResumeLayout(false);
@@ -2154,7 +2154,7 @@ namespace GarroVex
             this.panel6.ResumeLayout(false);
             this.playerListPage.ResumeLayout(false);
             this.panel8.ResumeLayout(false);
-            this.panel3.ResumeLayout(false);
+            this.filterEditorPanel.ResumeLayout(false);
             this.filterEditorTabControl.ResumeLayout(false);
             this.filtersTabPage.ResumeLayout(false);
             this.filtersPanel.ResumeLayout(false);
@@ -2165,10 +2165,10 @@ namespace GarroVex
             this.draftTabPage.ResumeLayout(false);
             this.finalTabPage.ResumeLayout(false);
             this.previousTabPage.ResumeLayout(false);
-            this.panel2.ResumeLayout(false);
-            this.panel10.ResumeLayout(false);
+            this.mapPanel.ResumeLayout(false);
+            this.mapToolBarPanel.ResumeLayout(false);
             this.panel4.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.infoAreaTextBox)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.infoAreaPanel)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.zoomPanel)).EndInit();
             this.ResumeLayout(false);
 
@@ -2458,7 +2458,7 @@ namespace GarroVex
             this.exportMapMenuItem.Enabled = GameStore.GameStoreValid;
             this.zoomInToolBarButton.Enabled = GameStore.GameStoreValid;
             this.zoomOutToolBarButton.Enabled = GameStore.GameStoreValid;
-            this.menuItem27.Enabled = GameStore.GameStoreValid;
+            this.zoomMapMenuItem.Enabled = GameStore.GameStoreValid;
             this.zoom100MenuItem.Enabled = GameStore.GameStoreValid;
             this.mapFontToolBarButton.Enabled = GameStore.GameStoreValid;
             this.canvasSizeToolBarButton.Enabled = GameStore.GameStoreValid;
@@ -2479,7 +2479,7 @@ namespace GarroVex
             this.submitOrdersMenuItem.Enabled = filterEditorTabControl.SelectedTab == this.finalTabPage;
             // Submitting is possible only from the Final tab, the menu item and the toolbar button
             // alike.
-            this.emailFinalOrdersToolBarButton.Enabled = this.submitOrdersMenuItem.Enabled;
+            this.submitOrdersToolBarButton.Enabled = this.submitOrdersMenuItem.Enabled;
 
             // Runs last because it depends on which editor tab is selected and whether that box
             // has focus.
@@ -2795,11 +2795,11 @@ namespace GarroVex
 		}
         public void displayWorldFlyOverInfo(World world)
         {
-            this.infoAreaTextBox.Text = (world != null) ? world.format(false) : "";
+            this.infoAreaPanel.Text = (world != null) ? world.format(false) : "";
         }
         public void displayDebugInfo(String text)
         {
-            this.infoAreaTextBox.Text = text;
+            this.infoAreaPanel.Text = text;
         }
 
         public void addWorldToWorldList(World world)
@@ -2916,15 +2916,15 @@ namespace GarroVex
                     Player player = (Player)playerNode.ModelObject;
                     this.PlayerPanel.Player = player;
                     this.PlayerPanel.BringToFront();
-                    this.panel10.Hide();
+                    this.mapToolBarPanel.Hide();
                 }
                 else
                 {
                     this.PlayerPanel.SendToBack();
-                    this.panel10.Show();
+                    this.mapToolBarPanel.Show();
                 }
 
-				World world = this.getWorldFromTreeNode((System.Windows.Forms.TreeNode)node);
+				World world = this.getWorldFromTreeNode(node);
 				if(world != null)
 				{
 					world.select();
@@ -3200,7 +3200,7 @@ namespace GarroVex
             this.MapView.zoom(1.25);
         }
 
-        private void menuItem27_Click(object sender, EventArgs e)
+        private void zoomMapMenuItem_Click(object sender, EventArgs e)
         {
             ZoomDialog dialog = new ZoomDialog(this);
             dialog.Location = mapDrawingPanel.PointToScreen(mapDrawingPanel.Location);
@@ -3324,7 +3324,7 @@ namespace GarroVex
                 this.BeginInvoke(new MethodInvoker(this.Close));
             }
             this.PlayerPanel = new PlayerInfoPanel();
-            this.panel2.Controls.Add(PlayerPanel);
+            this.mapPanel.Controls.Add(PlayerPanel);
             PlayerPanel.Dock = DockStyle.Fill;
             this.PlayerPanel.SendToBack();
         }
@@ -3343,7 +3343,7 @@ namespace GarroVex
             this.MapModel.outputMap();
         }
 
-        private void toolBar1_ButtonClick(object sender, ToolBarButtonClickEventArgs e)
+        private void mainToolBar_ButtonClick(object sender, ToolBarButtonClickEventArgs e)
         {
             if (e.Button == this.clearFiltersToolBarButton)
             {
@@ -3380,7 +3380,7 @@ namespace GarroVex
             {
                 this.pasteMenuItem_Click(sender, e);
             }
-            else if (e.Button == this.emailFinalOrdersToolBarButton)
+            else if (e.Button == this.submitOrdersToolBarButton)
             {
                 this.submitOrdersMenuItem_Click(sender, e);
             }
@@ -3504,15 +3504,15 @@ namespace GarroVex
         {
             Queue queue = new Queue();
             queue.Enqueue(selectedWorld);
-            int highestValue = selectedWorld.Ring;
+            int lowestRing = selectedWorld.Ring;
             while (queue.Count > 0)
             {
                 World cur = (World)queue.Dequeue();
-                // Despite its name, highestValue tracks the lowest ring dequeued so far. Only
+                // lowestRing tracks the lowest ring dequeued so far. Only
                 // neighbours below it are followed, so the walk steps down one ring per level.
                 // Example: from a ring-3 world it follows every ring-2 neighbour, then their
                 // ring-1 neighbours, then ring 0.
-                if (cur.Ring < highestValue) highestValue = cur.Ring;
+                if (cur.Ring < lowestRing) lowestRing = cur.Ring;
                 if (cur.Attributes["B*L*A*C*K H*O*L*E"] == null)
                 {
                     for (int i = 0; i < cur.Connections.Count; i++)
@@ -3522,7 +3522,7 @@ namespace GarroVex
                         // Worlds with ring -1 were never reached from ring zero and are skipped. A
                         // world may be queued more than once when several routes lead to it;
                         // marking it again does nothing new.
-                        if (newWorld.Ring != -1 && newWorld != selectedWorld && newWorld.Ring < highestValue)
+                        if (newWorld.Ring != -1 && newWorld != selectedWorld && newWorld.Ring < lowestRing)
                         {
                             queue.Enqueue(newWorld);
                             conx.IsRingZeroPath = acquired;
@@ -3608,7 +3608,7 @@ namespace GarroVex
             this.MapView.applyMapFont(sender, e);
 		}
 
-        private void toolBar2_ButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
+        private void mapToolBar_ButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
         {
             if (e.Button == this.saveMapToolBarButton)
             {
@@ -3791,8 +3791,8 @@ namespace GarroVex
 			saveFileDialog1.DefaultExt = ".jpg";
 			saveFileDialog1.InitialDirectory = Profile.Current.MapFilePath;
 			FileInfo fileInfo1 = new FileInfo(Profile.Current.MapFileName);
-			int toks = fileInfo1.Name.LastIndexOf(".");
-			saveFileDialog1.FileName = (toks == -1) ? fileInfo1.Name : fileInfo1.Name.Substring(0,toks);
+			int dotIndex = fileInfo1.Name.LastIndexOf(".");
+			saveFileDialog1.FileName = (dotIndex == -1) ? fileInfo1.Name : fileInfo1.Name.Substring(0,dotIndex);
 			saveFileDialog1.Filter = "JPEG Compliant(*.jpg)|*.jpg|Windows or OS/2 Bitmap(*.bmp)|*.bmp|Compuserve Graphics Interchange(*.gif)|*.gif|Portable Network Graphics(*.png)|*.png";
 			saveFileDialog1.FilterIndex = 0;
 			saveFileDialog1.DefaultExt = "jpg";
@@ -3802,10 +3802,9 @@ namespace GarroVex
 			{
                 String fName = saveFileDialog1.FileName;
 				fileInfo1 = new FileInfo(fName);
-                String ext;
                 // The image format follows the extension typed in the file name, not the filter
                 // that was picked. An unsupported extension saves nothing.
-                switch (ext = fileInfo1.Extension.ToUpper())
+                switch (fileInfo1.Extension.ToUpper())
                 {
                     case ".JPG": MapView._drawingCanvas.Save(fName, System.Drawing.Imaging.ImageFormat.Jpeg); break;
                     case ".BMP": MapView._drawingCanvas.Save(fName, System.Drawing.Imaging.ImageFormat.Bmp); break;
@@ -3825,7 +3824,7 @@ namespace GarroVex
 
 		private void statusBar_DrawItem(object sender, System.Windows.Forms.StatusBarDrawItemEventArgs sbdevent)
 		{
-            if (sbdevent.Panel == this.infoAreaTextBox)
+            if (sbdevent.Panel == this.infoAreaPanel)
             {
 			System.Drawing.Graphics g = sbdevent.Graphics;
 			System.Drawing.SolidBrush b = new System.Drawing.SolidBrush(System.Drawing.Color.FromKnownColor(System.Drawing.KnownColor.Control));
@@ -3834,12 +3833,12 @@ namespace GarroVex
 			Rectangle r = sbdevent.Bounds;
 			// The text is drawn 2 pixels lower than the panel bounds.
 			r.Offset(0,2);
-            g.DrawString(this.infoAreaTextBox.Text, this.statusBar.Font, b, r);
+            g.DrawString(this.infoAreaPanel.Text, this.statusBar.Font, b, r);
 			b.Dispose();
             }
 		}
 
-		private void menuItem3_Click(object sender, System.EventArgs e)
+		private void aboutMenuItem_Click(object sender, System.EventArgs e)
 		{
 			About about = new About();
             about.DateTextBox.Text = DriverDate.ToString();
@@ -3972,7 +3971,7 @@ namespace GarroVex
             {
                 PlayerPanel.SendToBack();
                 this.playersTreeView.SelectedNode = null;
-                this.panel10.Show();
+                this.mapToolBarPanel.Show();
             }
         }
 
@@ -3985,22 +3984,22 @@ namespace GarroVex
             }
         }
 
-        private void twoStateButton1_TwoStateButtonEvent(object sender, EventArgs e)
+        private void worldSortDirectionButton_TwoStateButtonEvent(object sender, EventArgs e)
         {
             worldListSortComboBox_SelectedIndexChanged(sender, e);
         }
 
-        private void twoStateButton2_TwoStateButtonEvent(object sender, EventArgs e)
+        private void fleetSortDirectionButton_TwoStateButtonEvent(object sender, EventArgs e)
         {
             fleetListSortComboBox_SelectedIndexChanged(sender, e);
         }
 
-        private void twoStateButton3_TwoStateButtonEvent(object sender, EventArgs e)
+        private void artifactSortDirectionButton_TwoStateButtonEvent(object sender, EventArgs e)
         {
             artifactListSortComboBox_SelectedIndexChanged(sender, e);
         }
 
-        private void twoStateButton4_TwoStateButtonEvent(object sender, EventArgs e)
+        private void playerSortDirectionButton_TwoStateButtonEvent(object sender, EventArgs e)
         {
             playerListSortComboBox_SelectedIndexChanged(sender, e);
         }
@@ -4132,11 +4131,9 @@ namespace GarroVex
             }
             if (rtb != null)
             {
-                DataFormats.Format format;
                 // Only the plain-text format is pasted, so formatting from the clipboard never
                 // reaches the orders. The Previous tab is not handled.
-                format = DataFormats.GetFormat(DataFormats.Text);
-                rtb.Paste(format);
+                rtb.Paste(DataFormats.GetFormat(DataFormats.Text));
             }
         }
 

@@ -15,7 +15,7 @@ namespace StarConTests
 			HelpWindow help = null;
 			foreach (Form f in Application.OpenForms) if (f is HelpWindow) help = (HelpWindow)f;
 			Assert.True(help.Visible);
-			Assert.Equal("http://www.rules.example/starconrulespop.aspx", ((Control)TestSupport.Field(help, "axWebBrowser1")).Text);
+			Assert.Equal("http://www.rules.example/starconrulespop.aspx", ((Control)TestSupport.Field(help, "webBrowser")).Text);
 			help.Close();
 			form.Dispose();
 		}
@@ -32,7 +32,7 @@ namespace StarConTests
 				about.Close();
 			}))
 			{
-				ModalAnswer.Click(form, typeof(MainForm), "menuItem3_Click");
+				ModalAnswer.Click(form, typeof(MainForm), "aboutMenuItem_Click");
 			}
 			Assert.Equal("1.9.0082 " + new System.DateTime(2010, 1, 17).ToString(), shown);
 			form.Dispose();

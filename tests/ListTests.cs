@@ -34,7 +34,7 @@ namespace StarConTests
 		{
 			MainForm form = TestSupport.LoadGame();
 			ComboBox sort = (ComboBox)TestSupport.Field(form, "fleetListSortComboBox");
-			TwoStateButton direction = (TwoStateButton)TestSupport.Field(form, "twoStateButton2");
+			TwoStateButton direction = (TwoStateButton)TestSupport.Field(form, "fleetSortDirectionButton");
 
 			sort.SelectedItem = "Ships";
 			Assert.Equal("2 3 1", Ids(form, "fleetTreeView"));
@@ -47,7 +47,7 @@ namespace StarConTests
 			Assert.Equal("3 1 2", Ids(form, "fleetTreeView"));
 
 			// The next load keeps the order the buttons show.
-			Click((TwoStateButton)TestSupport.Field(form, "twoStateButton1"));
+			Click((TwoStateButton)TestSupport.Field(form, "worldSortDirectionButton"));
 			TestSupport.ProcessTurn(form);
 			Assert.Equal("4 3 2 1", Ids(form, "worldTreeView"));
 			Assert.Equal("3 2 1", Ids(form, "fleetTreeView"));
@@ -131,7 +131,7 @@ namespace StarConTests
 				form.greaterThanRingRadioButton.Checked = true;
 				Assert.Equal("4|3", Ids(form, "worldTreeView") + "|" + Ids(form, "fleetTreeView"));
 
-				typeof(MainForm).GetMethod("toolBar1_ButtonClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, new ToolBarButtonClickEventArgs((ToolBarButton)TestSupport.Field(form, "clearFiltersToolBarButton")) });
+				typeof(MainForm).GetMethod("mainToolBar_ButtonClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, new ToolBarButtonClickEventArgs((ToolBarButton)TestSupport.Field(form, "clearFiltersToolBarButton")) });
 				Assert.Equal("1 2 3 4|1 2 3|1", Ids(form, "worldTreeView") + "|" + Ids(form, "fleetTreeView") + "|" + Ids(form, "artTreeView"));
 				form.lessThanRingRadioButton.Checked = true;
 				Assert.Equal("1 2 3", Ids(form, "worldTreeView"));

@@ -145,7 +145,7 @@ namespace StarConTests
 		{
 			MainForm form = TestSupport.LoadGame();
 			Invoke(form, "zoom100MenuItem_Click", null, EventArgs.Empty);
-			Invoke(form, "toolBar2_ButtonClick", null, new ToolBarButtonClickEventArgs((ToolBarButton)TestSupport.Field(form, "zoomInToolBarButton")));
+			Invoke(form, "mapToolBar_ButtonClick", null, new ToolBarButtonClickEventArgs((ToolBarButton)TestSupport.Field(form, "zoomInToolBarButton")));
 			Assert.Equal(110, Profile.Current.MapZoomFactor);
 			Assert.Equal(1.1, form.MapView.ScaleFactor);
 			Assert.Equal("110%", form.zoomPanel.Text);
@@ -153,7 +153,7 @@ namespace StarConTests
 			PressOk<ZoomDialog>(delegate(ZoomDialog dialog)
 			{
 				((NumericUpDown)TestSupport.Field(dialog, "zoomNumericUpDown")).Value = 20;
-			}, delegate { Invoke(form, "menuItem27_Click", null, EventArgs.Empty); });
+			}, delegate { Invoke(form, "zoomMapMenuItem_Click", null, EventArgs.Empty); });
 			Assert.Equal(20, Profile.Current.MapZoomFactor);
 			Assert.Equal(new Size(MapView.MapGridSize.Width * 2, MapView.MapGridSize.Height * 2), form.MapView.AutoScrollMinSize);
 			// Opening the map again keeps the stored zoom.
@@ -161,7 +161,7 @@ namespace StarConTests
 			Assert.Equal(20, Profile.Current.MapZoomFactor);
 
 			// Zooming out stops at 20 %.
-			Invoke(form, "toolBar2_ButtonClick", null, new ToolBarButtonClickEventArgs((ToolBarButton)TestSupport.Field(form, "zoomOutToolBarButton")));
+			Invoke(form, "mapToolBar_ButtonClick", null, new ToolBarButtonClickEventArgs((ToolBarButton)TestSupport.Field(form, "zoomOutToolBarButton")));
 			Assert.Equal(20, Profile.Current.MapZoomFactor);
 		}
 
