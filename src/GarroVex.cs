@@ -572,7 +572,7 @@ namespace GarroVex
             //
             this.mapDrawingPanel = new global::GarroVex.MapView(this);
             this.mapDrawingPanel.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.mapDrawingPanel.Name = "UserControl1";
+            this.mapDrawingPanel.Name = "mapDrawingPanel";
             this.mapDrawingPanel.TabIndex = 2;
             this.mapDrawingPanel.ContextMenu = this.mapContextMenu;   
             this.panel9.Controls.AddRange(new System.Windows.Forms.Control[] {this.mapDrawingPanel});
