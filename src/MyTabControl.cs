@@ -34,7 +34,7 @@ namespace GarroVex
 		/// <summary>
 		/// Win32 constant for TCN_SELCHANGING notification code.
 		/// </summary>
-		private const int TCL_SELCHANGEING = -552;
+		private const int TCN_SELCHANGING = -552;
 
 		/// <summary>
 		/// Field order and layout must match the native notification header, because lParam is read
@@ -90,7 +90,7 @@ namespace GarroVex
 				
 					switch (nf.code)
 					{
-						case (int)TCL_SELCHANGEING:
+						case (int)TCN_SELCHANGING:
 						{
 							// TargetTabPage is left unset, so handlers receive null.
 							SelectionChangingEventArgs args=new SelectionChangingEventArgs();
