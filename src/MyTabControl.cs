@@ -90,7 +90,7 @@ namespace GarroVex
 				
 					switch (nf.code)
 					{
-						case (int)TCN_SELCHANGING:
+						case TCN_SELCHANGING:
 						{
 							// TargetTabPage is left unset, so handlers receive null.
 							SelectionChangingEventArgs args=new SelectionChangingEventArgs();
