@@ -69,7 +69,7 @@ namespace GarroVex
 		private System.Windows.Forms.ComboBox summaryAccountNumberComboBox;
 		private System.Windows.Forms.TextBox summaryGamePathTextBox;
 		private System.Windows.Forms.TextBox summaryPlayerNameTextBox;
-		private System.Windows.Forms.TextBox summayrGameNameTextBox;
+		private System.Windows.Forms.TextBox summaryGameNameTextBox;
 
 		public SetupWizard (bool welcome)
 		{
@@ -151,7 +151,7 @@ namespace GarroVex
 			this.summaryAccountNumberComboBox = new System.Windows.Forms.ComboBox();
 			this.summaryGamePathTextBox = new System.Windows.Forms.TextBox();
 			this.summaryPlayerNameTextBox = new System.Windows.Forms.TextBox();
-			this.summayrGameNameTextBox = new System.Windows.Forms.TextBox();
+			this.summaryGameNameTextBox = new System.Windows.Forms.TextBox();
 			this.label16 = new System.Windows.Forms.Label();
 			this.label15 = new System.Windows.Forms.Label();
 			this.label14 = new System.Windows.Forms.Label();
@@ -507,7 +507,7 @@ namespace GarroVex
 																						 this.summaryAccountNumberComboBox,
 																						 this.summaryGamePathTextBox,
 																						 this.summaryPlayerNameTextBox,
-																						 this.summayrGameNameTextBox,
+																						 this.summaryGameNameTextBox,
 																						 this.label16,
 																						 this.label15,
 																						 this.label14,
@@ -576,13 +576,13 @@ namespace GarroVex
 			this.summaryPlayerNameTextBox.TabIndex = 5;
 			this.summaryPlayerNameTextBox.Text = "";
 			// 
-			// summayrGameNameTextBox
+			// summaryGameNameTextBox
 			// 
-			this.summayrGameNameTextBox.Location = new System.Drawing.Point(112, 72);
-			this.summayrGameNameTextBox.Name = "summayrGameNameTextBox";
-			this.summayrGameNameTextBox.Size = new System.Drawing.Size(224, 20);
-			this.summayrGameNameTextBox.TabIndex = 4;
-			this.summayrGameNameTextBox.Text = "";
+			this.summaryGameNameTextBox.Location = new System.Drawing.Point(112, 72);
+			this.summaryGameNameTextBox.Name = "summaryGameNameTextBox";
+			this.summaryGameNameTextBox.Size = new System.Drawing.Size(224, 20);
+			this.summaryGameNameTextBox.TabIndex = 4;
+			this.summaryGameNameTextBox.Text = "";
 			// 
 			// label16
 			// 
@@ -939,7 +939,7 @@ namespace GarroVex
 		private bool validateSummaryPage()
 		{
 			if (!validateAccountNumber(summaryAccountNumberComboBox)) return false;
-			if (!validateGameName(summayrGameNameTextBox.Text)) return false;
+			if (!validateGameName(summaryGameNameTextBox.Text)) return false;
 			if (!validatePlayerName(summaryPlayerNameTextBox.Text)) return false;
 			if (!validateGamePath(summaryGamePathTextBox.Text)) return false;
 			return true;
@@ -998,7 +998,7 @@ namespace GarroVex
 
 		private void gameNameTextBox_TextChanged(object sender, System.EventArgs e)
 		{
-			summayrGameNameTextBox.Text = gameNameTextBox.Text;
+			summaryGameNameTextBox.Text = gameNameTextBox.Text;
 
 		}
 
@@ -1034,7 +1034,7 @@ namespace GarroVex
 			{
 				_profile.AccountRegistryKey = Profile.Current.RootRegistryKey.CreateSubKey(summaryAccountNumberComboBox.Text);
 				SortedList gameNamesList = _profile.GameNamesList;
-				string s = summayrGameNameTextBox.Text;
+				string s = summaryGameNameTextBox.Text;
 				s = s.Trim().ToUpper();
 				// SortedList.Add throws on a duplicate key. validateGameName has already rejected
 				// an existing name.
@@ -1054,7 +1054,7 @@ namespace GarroVex
 				// "C:\games\" stays unchanged.
 				s2 += s2.EndsWith(@"\") ? "" : @"\";
 				_profile.TurnSheetPath = s2;
-				MessageBox.Show("The game \"" + summayrGameNameTextBox.Text + "\" has been created successfully. You may change the settings for the game at any time by using \"Edit Game\" button on the Processing Window.", "Setup Wizard", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				MessageBox.Show("The game \"" + summaryGameNameTextBox.Text + "\" has been created successfully. You may change the settings for the game at any time by using \"Edit Game\" button on the Processing Window.", "Setup Wizard", MessageBoxButtons.OK, MessageBoxIcon.Information);
 				_profile.ShowEditGameProfile = showEditGameCheckBox.Checked;
 				_profile.LastUserid = summaryAccountNumberComboBox.Items.Count - 1 - summaryAccountNumberComboBox.Items.IndexOf(summaryAccountNumberComboBox.Text);
 				// The new keys are copied into Profile.Current so the rest of the program works on
