@@ -427,7 +427,7 @@ namespace GarroVex
 			this.okayButton.Name = "okayButton";
 			this.okayButton.TabIndex = 0;
 			this.okayButton.Text = "OK";
-			this.okayButton.Click += new System.EventHandler(this.button1_Click);
+			this.okayButton.Click += new System.EventHandler(this.okayButton_Click);
 			// 
 			// panel2
 			// 
@@ -843,7 +843,7 @@ namespace GarroVex
 			this.pfShowCurrentInformationCheckBox.Size = new System.Drawing.Size(136, 24);
 			this.pfShowCurrentInformationCheckBox.TabIndex = 5;
 			this.pfShowCurrentInformationCheckBox.Text = "Cu&rrent information";
-			this.pfShowCurrentInformationCheckBox.CheckedChanged += new System.EventHandler(this.checkBox8_CheckedChanged);
+			this.pfShowCurrentInformationCheckBox.CheckedChanged += new System.EventHandler(this.pfShowCurrentInformationCheckBox_CheckedChanged);
 			// 
 			// pfShowEnemyFleetsAtNeutralWorldsCheckBox
 			// 
@@ -852,7 +852,7 @@ namespace GarroVex
 			this.pfShowEnemyFleetsAtNeutralWorldsCheckBox.Size = new System.Drawing.Size(184, 24);
 			this.pfShowEnemyFleetsAtNeutralWorldsCheckBox.TabIndex = 4;
 			this.pfShowEnemyFleetsAtNeutralWorldsCheckBox.Text = "&Enemy fleets at neutral worlds";
-			this.pfShowEnemyFleetsAtNeutralWorldsCheckBox.CheckedChanged += new System.EventHandler(this.checkBox7_CheckedChanged);
+			this.pfShowEnemyFleetsAtNeutralWorldsCheckBox.CheckedChanged += new System.EventHandler(this.pfShowEnemyFleetsAtNeutralWorldsCheckBox_CheckedChanged);
 			// 
 			// pfShowInvadingFleetsCheckBox
 			// 
@@ -861,7 +861,7 @@ namespace GarroVex
 			this.pfShowInvadingFleetsCheckBox.Size = new System.Drawing.Size(128, 24);
 			this.pfShowInvadingFleetsCheckBox.TabIndex = 3;
 			this.pfShowInvadingFleetsCheckBox.Text = "&Invading fleets";
-			this.pfShowInvadingFleetsCheckBox.CheckedChanged += new System.EventHandler(this.checkBox6_CheckedChanged);
+			this.pfShowInvadingFleetsCheckBox.CheckedChanged += new System.EventHandler(this.pfShowInvadingFleetsCheckBox_CheckedChanged);
 			// 
 			// pfShowCapturedFleetsCheckBox
 			// 
@@ -870,7 +870,7 @@ namespace GarroVex
 			this.pfShowCapturedFleetsCheckBox.Size = new System.Drawing.Size(128, 24);
 			this.pfShowCapturedFleetsCheckBox.TabIndex = 2;
 			this.pfShowCapturedFleetsCheckBox.Text = "Captured &fleets";
-			this.pfShowCapturedFleetsCheckBox.CheckedChanged += new System.EventHandler(this.checkBox5_CheckedChanged);
+			this.pfShowCapturedFleetsCheckBox.CheckedChanged += new System.EventHandler(this.pfShowCapturedFleetsCheckBox_CheckedChanged);
 			// 
 			// pfShowCapturedWorldsCheckBox
 			// 
@@ -879,7 +879,7 @@ namespace GarroVex
 			this.pfShowCapturedWorldsCheckBox.Size = new System.Drawing.Size(120, 24);
 			this.pfShowCapturedWorldsCheckBox.TabIndex = 1;
 			this.pfShowCapturedWorldsCheckBox.Text = "Captured &worlds";
-			this.pfShowCapturedWorldsCheckBox.CheckedChanged += new System.EventHandler(this.checkBox4_CheckedChanged);
+			this.pfShowCapturedWorldsCheckBox.CheckedChanged += new System.EventHandler(this.pfShowCapturedWorldsCheckBox_CheckedChanged);
 			// 
 			// pfShowAmbushesCheckBox
 			// 
@@ -887,7 +887,7 @@ namespace GarroVex
 			this.pfShowAmbushesCheckBox.Name = "pfShowAmbushesCheckBox";
 			this.pfShowAmbushesCheckBox.TabIndex = 0;
 			this.pfShowAmbushesCheckBox.Text = "&Ambushes";
-			this.pfShowAmbushesCheckBox.CheckedChanged += new System.EventHandler(this.checkBox3_CheckedChanged);
+			this.pfShowAmbushesCheckBox.CheckedChanged += new System.EventHandler(this.pfShowAmbushesCheckBox_CheckedChanged);
 			// 
 			// groupBox6
 			// 
@@ -908,7 +908,7 @@ namespace GarroVex
 			this.byAlliesRadioButton.Size = new System.Drawing.Size(72, 24);
 			this.byAlliesRadioButton.TabIndex = 1;
 			this.byAlliesRadioButton.Text = "By a&llies";
-			this.byAlliesRadioButton.CheckedChanged += new System.EventHandler(this.radioButton2_CheckedChanged);
+			this.byAlliesRadioButton.CheckedChanged += new System.EventHandler(this.byAlliesRadioButton_CheckedChanged);
 			// 
 			// byTeamRadioButton
 			// 
@@ -917,7 +917,7 @@ namespace GarroVex
 			this.byTeamRadioButton.Size = new System.Drawing.Size(72, 24);
 			this.byTeamRadioButton.TabIndex = 0;
 			this.byTeamRadioButton.Text = "By &team";
-			this.byTeamRadioButton.CheckedChanged += new System.EventHandler(this.radioButton1_CheckedChanged);
+			this.byTeamRadioButton.CheckedChanged += new System.EventHandler(this.byTeamRadioButton_CheckedChanged);
 			// 
 			// editorPanel
 			// 
@@ -1303,7 +1303,7 @@ namespace GarroVex
 		/// OK saves through the Apply handler and then closes. Close on a modal dialog with no
 		/// DialogResult set reports Cancel to ShowDialog's caller.
 		/// </summary>
-		private void button1_Click(object sender, System.EventArgs e)
+		private void okayButton_Click(object sender, System.EventArgs e)
 		{
 
 			applyButton_Click(sender, e);
@@ -1465,7 +1465,7 @@ namespace GarroVex
 					playerNameTextBox.Text = _preferencesModel.CurrentGame.PlayerName;
 					gamePathTextBox.Text =  _preferencesModel.CurrentGame.GamePath;
 
-					// Checking byTeam runs radioButton1_CheckedChanged only when the button changes,
+					// Checking byTeam runs byTeamRadioButton_CheckedChanged only when the button changes,
 					// so ByAllies is set to the opposite of ByTeam here too, whatever game was shown
 					// before.
 					byTeamRadioButton.Checked = _preferencesModel.CurrentGame.ByTeam;
@@ -1947,32 +1947,32 @@ namespace GarroVex
 		
 		}
 
-		private void checkBox8_CheckedChanged(object sender, System.EventArgs e)
+		private void pfShowCurrentInformationCheckBox_CheckedChanged(object sender, System.EventArgs e)
 		{
 			_preferencesModel.CurrentGame.PFShowCurrentInformation = pfShowCurrentInformationCheckBox.Checked;
 		}
 
-		private void checkBox7_CheckedChanged(object sender, System.EventArgs e)
+		private void pfShowEnemyFleetsAtNeutralWorldsCheckBox_CheckedChanged(object sender, System.EventArgs e)
 		{
 			_preferencesModel.CurrentGame.PFShowEnemyFleetsAtNeutralWorlds = pfShowEnemyFleetsAtNeutralWorldsCheckBox.Checked;
 		}
 
-		private void checkBox6_CheckedChanged(object sender, System.EventArgs e)
+		private void pfShowInvadingFleetsCheckBox_CheckedChanged(object sender, System.EventArgs e)
 		{
 			_preferencesModel.CurrentGame.PFShowInvadingFleets = pfShowInvadingFleetsCheckBox.Checked;
 		}
 
-		private void checkBox5_CheckedChanged(object sender, System.EventArgs e)
+		private void pfShowCapturedFleetsCheckBox_CheckedChanged(object sender, System.EventArgs e)
 		{
 			_preferencesModel.CurrentGame.PFShowCapturedFleets = pfShowCapturedFleetsCheckBox.Checked;
 		}
 
-		private void checkBox4_CheckedChanged(object sender, System.EventArgs e)
+		private void pfShowCapturedWorldsCheckBox_CheckedChanged(object sender, System.EventArgs e)
 		{
 			_preferencesModel.CurrentGame.PFShowCapturedWorlds = pfShowCapturedWorldsCheckBox.Checked;
 		}
 
-		private void checkBox3_CheckedChanged(object sender, System.EventArgs e)
+		private void pfShowAmbushesCheckBox_CheckedChanged(object sender, System.EventArgs e)
 		{
 			_preferencesModel.CurrentGame.PFShowAmbushes = pfShowAmbushesCheckBox.Checked;
 		}
@@ -1982,7 +1982,7 @@ namespace GarroVex
 		
 		}
 
-		private void radioButton2_CheckedChanged(object sender, System.EventArgs e)
+		private void byAlliesRadioButton_CheckedChanged(object sender, System.EventArgs e)
 		{
 		
 		}
@@ -1991,7 +1991,7 @@ namespace GarroVex
 		/// ByAllies is stored as the inverse of ByTeam. The allies button's own handler does
 		/// nothing, so this handler covers both buttons.
 		/// </summary>
-		private void radioButton1_CheckedChanged(object sender, System.EventArgs e)
+		private void byTeamRadioButton_CheckedChanged(object sender, System.EventArgs e)
 		{
 			_preferencesModel.CurrentGame.ByTeam = byTeamRadioButton.Checked;
 			_preferencesModel.CurrentGame.ByAllies = !_preferencesModel.CurrentGame.ByTeam;

@@ -207,7 +207,7 @@ namespace StarConTests
 				members.TextBox.Text = name;
 				ModalAnswer.Click(members, typeof(ManagedList), "addButton_Click");
 			}
-			ModalAnswer.Click(settings, typeof(Preferences), "button1_Click");
+			ModalAnswer.Click(settings, typeof(Preferences), "okayButton_Click");
 
 			Assert.Equal(Profile.GenerationOrders.WorldOrder, Profile.Current.GenerationOrder);
 			PreferencesModel.Game game = new PreferencesModel().CurrentGame;
@@ -225,7 +225,7 @@ namespace StarConTests
 			p.LastGame = 1;
 			p.UseridList = "6021 6022";
 			p.LastUserid = 0;
-			ModalAnswer.Click(new Preferences(), typeof(Preferences), "button1_Click");
+			ModalAnswer.Click(new Preferences(), typeof(Preferences), "okayButton_Click");
 			Assert.Equal("0 1", account("6021").LastGame + " " + account("6022").LastGame);
 		}
 
@@ -253,7 +253,7 @@ namespace StarConTests
 				foreach (TreeNode n in games.Nodes) if (n.Text == g) n.TreeView.SelectedNode = n;
 				shown += ((RadioButton)control(settings, "byTeamRadioButton")).Checked ? "T" : ((RadioButton)control(settings, "byAlliesRadioButton")).Checked ? "A" : "-";
 			}
-			ModalAnswer.Click(settings, typeof(Preferences), "button1_Click");
+			ModalAnswer.Click(settings, typeof(Preferences), "okayButton_Click");
 			string stored = "";
 			foreach (string g in new string[] { "T10", "B11", "A01", "E11" })
 			{
