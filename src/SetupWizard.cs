@@ -14,7 +14,7 @@ namespace GarroVex
 	/// </summary>
 	public class SetupWizard : System.Windows.Forms.Form
 	{
-		private MyTabControl tabControl1;
+		private MyTabControl wizardTabControl;
 		private Button backButton;
 		private Button nextButton;
 		private Button doneButton;
@@ -80,10 +80,10 @@ namespace GarroVex
 			// Form.CancelButton gives cancelButton DialogResult.Cancel, which under Mono closes the
 			// form before cancelButton_Click asks; the handler alone decides whether Cancel closes.
 			cancelButton.DialogResult = DialogResult.None;
-			tabControl1.SelectionChangingEvent += new MyTabControl.SelectionChangingEventHandler(tabControl1_SelectionChanging);
+			wizardTabControl.SelectionChangingEvent += new MyTabControl.SelectionChangingEventHandler(wizardTabControl_SelectionChanging);
 			// Tab indices follow the AddRange order: 0 Welcome, 1 Getting Started, 2 Account, 3
 			// Game Name, 4 Player Name, 5 Game Path, 6 Summary.
-			if (!welcome) tabControl1.SelectedIndex = Profile.Current.ShowSummaryPageFirst ? 6 : 1;
+			if (!welcome) wizardTabControl.SelectedIndex = Profile.Current.ShowSummaryPageFirst ? 6 : 1;
 			loadAccountList("");
 			showEditGameCheckBox.Checked = _profile.ShowEditGameProfile;
 		}
@@ -110,7 +110,7 @@ namespace GarroVex
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.tabControl1 = new MyTabControl();
+			this.wizardTabControl = new MyTabControl();
 			this.welcomeTabPage = new System.Windows.Forms.TabPage();
 			this.label20 = new System.Windows.Forms.Label();
 			this.label19 = new System.Windows.Forms.Label();
@@ -161,7 +161,7 @@ namespace GarroVex
 			this.doneButton = new System.Windows.Forms.Button();
 			this.cancelButton = new System.Windows.Forms.Button();
 			this.helpButton = new System.Windows.Forms.Button();
-			this.tabControl1.SuspendLayout();
+			this.wizardTabControl.SuspendLayout();
 			this.welcomeTabPage.SuspendLayout();
 			this.gettingStartedTabPage.SuspendLayout();
 			this.AccountTabPage.SuspendLayout();
@@ -171,9 +171,9 @@ namespace GarroVex
 			this.summaryTabPage.SuspendLayout();
 			this.SuspendLayout();
 			// 
-			// tabControl1
+			// wizardTabControl
 			// 
-			this.tabControl1.Controls.AddRange(new System.Windows.Forms.Control[] {
+			this.wizardTabControl.Controls.AddRange(new System.Windows.Forms.Control[] {
 																					   this.welcomeTabPage,
 																					   this.gettingStartedTabPage,
 																					   this.AccountTabPage,
@@ -181,12 +181,12 @@ namespace GarroVex
 																					   this.playerNameTabPage,
 																					   this.gamePathTabPage,
 																					   this.summaryTabPage});
-			this.tabControl1.Location = new System.Drawing.Point(8, 8);
-			this.tabControl1.Name = "tabControl1";
-			this.tabControl1.SelectedIndex = 0;
-			this.tabControl1.Size = new System.Drawing.Size(488, 400);
-			this.tabControl1.TabIndex = 0;
-			this.tabControl1.SelectedIndexChanged += new System.EventHandler(this.tabControl1_SelectedIndexChanged);
+			this.wizardTabControl.Location = new System.Drawing.Point(8, 8);
+			this.wizardTabControl.Name = "wizardTabControl";
+			this.wizardTabControl.SelectedIndex = 0;
+			this.wizardTabControl.Size = new System.Drawing.Size(488, 400);
+			this.wizardTabControl.TabIndex = 0;
+			this.wizardTabControl.SelectedIndexChanged += new System.EventHandler(this.wizardTabControl_SelectedIndexChanged);
 			// 
 			// welcomeTabPage
 			// 
@@ -664,14 +664,14 @@ namespace GarroVex
 			this.Controls.Add(this.doneButton);
 			this.Controls.Add(this.nextButton);
 			this.Controls.Add(this.backButton);
-			this.Controls.Add(this.tabControl1);
+			this.Controls.Add(this.wizardTabControl);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.Name = "SetupWizard";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "Setup Wizard";
-			this.tabControl1.ResumeLayout(false);
+			this.wizardTabControl.ResumeLayout(false);
 			this.welcomeTabPage.ResumeLayout(false);
 			this.gettingStartedTabPage.ResumeLayout(false);
 			this.AccountTabPage.ResumeLayout(false);
@@ -927,11 +927,11 @@ namespace GarroVex
 		/// </summary>
 		private int validate()
 		{
-			if (tabControl1.SelectedIndex > 1 && !validateGettingStartedPage()) return 1;
-			if (tabControl1.SelectedIndex > 2 && !validateAccountPage()) return 2;
-			if (tabControl1.SelectedIndex > 3 && !validateGameNamePage()) return 3;
-			if (tabControl1.SelectedIndex > 4 && !validatePlayerNamePage()) return 4;
-			if (tabControl1.SelectedIndex > 5 && !validateGamePathPage()) return 5;
+			if (wizardTabControl.SelectedIndex > 1 && !validateGettingStartedPage()) return 1;
+			if (wizardTabControl.SelectedIndex > 2 && !validateAccountPage()) return 2;
+			if (wizardTabControl.SelectedIndex > 3 && !validateGameNamePage()) return 3;
+			if (wizardTabControl.SelectedIndex > 4 && !validatePlayerNamePage()) return 4;
+			if (wizardTabControl.SelectedIndex > 5 && !validateGamePathPage()) return 5;
 
 			return -1;
 		}
@@ -947,12 +947,12 @@ namespace GarroVex
 
 		private void backButton_Click(object sender, System.EventArgs e)
 		{
-			tabControl1.SelectedIndex--;
+			wizardTabControl.SelectedIndex--;
 		}
 
 		private void nextButton_Click(object sender, System.EventArgs e)
 		{
-			tabControl1.SelectedIndex++;
+			wizardTabControl.SelectedIndex++;
 		}
 
 		private void browseTurnsheetButton_Click(object sender, System.EventArgs e)
@@ -1076,10 +1076,10 @@ namespace GarroVex
 			}
 		}
 
-		private void tabControl1_SelectionChanging(object sender, SelectionChangingEventArgs e)
+		private void wizardTabControl_SelectionChanging(object sender, SelectionChangingEventArgs e)
 		{
 			// Every tab change is allowed. All checking happens in
-			// tabControl1_SelectedIndexChanged.
+			// wizardTabControl_SelectedIndexChanged.
 			e.AllowSelection = true;
 		}
 
@@ -1088,14 +1088,14 @@ namespace GarroVex
 		/// selection moves back to it. That move fires this handler again, and the block below then
 		/// shows the pending _message on the page the user must fix.
 		/// </summary>
-		private void tabControl1_SelectedIndexChanged(object sender, System.EventArgs e)
+		private void wizardTabControl_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			if (_message != "")
 			{
 				MessageBox.Show(_message, "Setup Wizard", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				_message = "";
 			}
-			if (tabControl1.SelectedTab == summaryTabPage)
+			if (wizardTabControl.SelectedTab == summaryTabPage)
 			{
 				// The result is not used here. A failure leaves _message set, and the next tab
 				// change shows it. Validating the account can also prompt to create one.
@@ -1109,8 +1109,8 @@ namespace GarroVex
 				// Validating the Getting Started page reads the turnsheet and fills the account,
 				// game, player and path fields when the sheet has not been read before.
 				int errorIndex = validate();
-				if (errorIndex != -1 && errorIndex < tabControl1.SelectedIndex)
-					tabControl1.SelectedIndex = errorIndex;
+				if (errorIndex != -1 && errorIndex < wizardTabControl.SelectedIndex)
+					wizardTabControl.SelectedIndex = errorIndex;
 			}
 		}
 

@@ -107,7 +107,7 @@ namespace StarConTests
 			ModalAnswer answer = wizardFromMenu(delegate(Form f)
 			{
 				wizard = f;
-				pages.Add(((TabControl)control(f, "tabControl1")).SelectedIndex);
+				pages.Add(((TabControl)control(f, "wizardTabControl")).SelectedIndex);
 			}, "cancelButton", "cancelButton");
 			Assert.Equal(2, answer.Shown.Count);
 			Assert.Equal(pages[0], pages[1]);
@@ -169,7 +169,7 @@ namespace StarConTests
 			wizardFromMenu(delegate(Form f)
 			{
 				if (step == 0) control(f, "turnSheetTextBox").Text = sheet;
-				if (step == 1 || step == 4) seen += ((TabControl)control(f, "tabControl1")).SelectedIndex + " " + control(f, "gameNameTextBox").Text + " " + control(f, "playerNameTextBox").Text + " " + control(f, "gamePathTextBox").Text + "|";
+				if (step == 1 || step == 4) seen += ((TabControl)control(f, "wizardTabControl")).SelectedIndex + " " + control(f, "gameNameTextBox").Text + " " + control(f, "playerNameTextBox").Text + " " + control(f, "gamePathTextBox").Text + "|";
 				if (step++ == 1)
 				{
 					control(f, "gameNameTextBox").Text = "G7";
