@@ -16,7 +16,7 @@ namespace GarroVex
 		private System.Windows.Forms.Panel panel1;
 		private System.Windows.Forms.Panel panel2;
 		private System.Windows.Forms.Label label1;
-		private System.Windows.Forms.TreeView treeView1;
+		private System.Windows.Forms.TreeView categoryTreeView;
 		private System.Windows.Forms.Panel panel3;
 		private System.Windows.Forms.Panel panel4;
 		private System.Windows.Forms.Panel panel5;
@@ -130,7 +130,7 @@ namespace GarroVex
 			// The tree is sorted, so Nodes[0] is the alphabetically first root ("Accounts and
 			// Games"), not the first one added. Selecting it raises AfterSelect, which loads the
 			// global controls from the model.
-			treeView1.SelectedNode = treeView1.Nodes[0];
+			categoryTreeView.SelectedNode = categoryTreeView.Nodes[0];
 		}
 
 		/// <summary>
@@ -285,7 +285,7 @@ namespace GarroVex
 			this.cancelButton = new System.Windows.Forms.Button();
 			this.okayButton = new System.Windows.Forms.Button();
 			this.panel2 = new System.Windows.Forms.Panel();
-			this.treeView1 = new System.Windows.Forms.TreeView();
+			this.categoryTreeView = new System.Windows.Forms.TreeView();
 			this.preferencesContextMenu = new System.Windows.Forms.ContextMenu();
 			this.deleteMenuItem = new System.Windows.Forms.MenuItem();
 			this.label1 = new System.Windows.Forms.Label();
@@ -431,7 +431,7 @@ namespace GarroVex
 			// 
 			// panel2
 			// 
-			this.panel2.Controls.Add(this.treeView1);
+			this.panel2.Controls.Add(this.categoryTreeView);
 			this.panel2.Controls.Add(this.label1);
 			this.panel2.Dock = System.Windows.Forms.DockStyle.Left;
 			this.panel2.Location = new System.Drawing.Point(0, 0);
@@ -440,19 +440,19 @@ namespace GarroVex
 			this.panel2.TabIndex = 1;
 			this.panel2.Paint += new System.Windows.Forms.PaintEventHandler(this.panel2_Paint);
 			// 
-			// treeView1
+			// categoryTreeView
 			// 
-			this.treeView1.ContextMenu = this.preferencesContextMenu;
-			this.treeView1.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.treeView1.HideSelection = false;
-			this.treeView1.ImageIndex = -1;
-			this.treeView1.Location = new System.Drawing.Point(0, 24);
-			this.treeView1.Name = "treeView1";
-			this.treeView1.SelectedImageIndex = -1;
-			this.treeView1.Size = new System.Drawing.Size(152, 359);
-			this.treeView1.Sorted = true;
-			this.treeView1.TabIndex = 3;
-			this.treeView1.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeView1_AfterSelect);
+			this.categoryTreeView.ContextMenu = this.preferencesContextMenu;
+			this.categoryTreeView.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.categoryTreeView.HideSelection = false;
+			this.categoryTreeView.ImageIndex = -1;
+			this.categoryTreeView.Location = new System.Drawing.Point(0, 24);
+			this.categoryTreeView.Name = "categoryTreeView";
+			this.categoryTreeView.SelectedImageIndex = -1;
+			this.categoryTreeView.Size = new System.Drawing.Size(152, 359);
+			this.categoryTreeView.Sorted = true;
+			this.categoryTreeView.TabIndex = 3;
+			this.categoryTreeView.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.categoryTreeView_AfterSelect);
 			// 
 			// preferencesContextMenu
 			// 
@@ -1317,23 +1317,23 @@ namespace GarroVex
 			#region Appearance
 
 			node = new PageNode("Appearance", appearancePanel, "Appearance", "Change General Appearance");
-			treeView1.Nodes.Add(node);
+			categoryTreeView.Nodes.Add(node);
 				node.Nodes.Add(new PageNode("Analysis Window", analysisWindowPanel, "Analysis Window", "Change Analysis Window Settings"));
 				node.Nodes.Add(new PageNode("Map", mapPanel, "Map", "Change Map Fonts and Styles"));
 			#endregion
 
 			#region Accounts and Games
 			_accountsAndGames = new PageNode("Accounts and Games", accountInformationPanel, "Accounts and Games","Manage Accounts and Games");
-			treeView1.Nodes.Add(_accountsAndGames);
+			categoryTreeView.Nodes.Add(_accountsAndGames);
 			#endregion
 
 			#region Editor
-			treeView1.Nodes.Add (new PageNode("Editor", editorPanel, "Editor","Change Editor Settings"));
+			categoryTreeView.Nodes.Add (new PageNode("Editor", editorPanel, "Editor","Change Editor Settings"));
 			#endregion
 
 			// Nodes are expanded before the account nodes exist, so accounts stay collapsed except
 			// the current one.
-			treeView1.ExpandAll();
+			categoryTreeView.ExpandAll();
 
 			#region Account Information and games
 			_accountsAndGames.Nodes.Clear();
@@ -1405,7 +1405,7 @@ namespace GarroVex
 
 		}
 
-		private void treeView1_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)
+		private void categoryTreeView_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)
 		{
 			// Every node in the tree is a PageNode. AccountNode and GameNode are told apart by
 			// PageType, not by type tests.
@@ -1532,18 +1532,18 @@ namespace GarroVex
 		/// </summary>
 		public void selectPage (string pageName)
 		{
-			if (pageName != treeView1.SelectedNode.Text)
+			if (pageName != categoryTreeView.SelectedNode.Text)
 			{
-				if (findNode(treeView1.SelectedNode, pageName) != null)
+				if (findNode(categoryTreeView.SelectedNode, pageName) != null)
 				{
-					treeView1.SelectedNode = findNode(treeView1.SelectedNode, pageName);
+					categoryTreeView.SelectedNode = findNode(categoryTreeView.SelectedNode, pageName);
 					return;
 				}
-				for (TreeNode node = treeView1.Nodes[0]; node != null; node = node.NextNode)
+				for (TreeNode node = categoryTreeView.Nodes[0]; node != null; node = node.NextNode)
 				{
 					if (node.Text == pageName)
 					{
-						treeView1.SelectedNode = node;
+						categoryTreeView.SelectedNode = node;
 						return;
 					}
 					else
@@ -1554,7 +1554,7 @@ namespace GarroVex
 							{
 								if (node2.Text == pageName)
 								{
-									treeView1.SelectedNode = node2;
+									categoryTreeView.SelectedNode = node2;
 									return;
 								}
 							}
@@ -1611,8 +1611,8 @@ namespace GarroVex
 			// change the selection. Over empty space _contextNode is null and Delete is disabled,
 			// so the click handler only ever sees account or game nodes.
 			Point p = Control.MousePosition;
-			Point p2 = this.treeView1.PointToClient(p);
-			PageNode so = (PageNode) this.treeView1.GetNodeAt(p2);
+			Point p2 = this.categoryTreeView.PointToClient(p);
+			PageNode so = (PageNode) this.categoryTreeView.GetNodeAt(p2);
 			this._contextNode = so;
 			this.deleteMenuItem.Enabled = (so != null && (so.PageType == PageNode.PageTypes.Account || so.PageType == PageNode.PageTypes.Game));
 		}
@@ -1705,7 +1705,7 @@ namespace GarroVex
 					// Setting SelectedNode raises AfterSelect, which makes this game current and
 					// fills the game panel. For a game that already existed, that is the only
 					// place CurrentGame changes here.
-					this.treeView1.SelectedNode = gameNode;
+					this.categoryTreeView.SelectedNode = gameNode;
 					accountNode.Expand();
 				}
 			}

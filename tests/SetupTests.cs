@@ -136,7 +136,7 @@ namespace StarConTests
 				}
 				else
 				{
-					page = ((TreeView)control(f, "treeView1")).SelectedNode;
+					page = ((TreeView)control(f, "categoryTreeView")).SelectedNode;
 					f.Close();
 				}
 			}, "cancelButton", "doneButton");
@@ -192,7 +192,7 @@ namespace StarConTests
 
 			Preferences settings = new Preferences();
 			settings.selectPage("777");
-			TreeView tree = (TreeView)control(settings, "treeView1");
+			TreeView tree = (TreeView)control(settings, "categoryTreeView");
 			tree.SelectedNode = tree.SelectedNode.Nodes[0];
 			((RadioButton)control(settings, "worldOrderRadioButton")).Checked = true;
 			using (new ModalAnswer(delegate(Form f) { ((FolderBrowserDialog)TestSupport.Field(f, "owner")).SelectedPath = folder.TrimEnd('\\'); ((Button)f.AcceptButton).PerformClick(); }))
@@ -246,7 +246,7 @@ namespace StarConTests
 			}
 			Preferences settings = new Preferences();
 			settings.selectPage("6031");
-			TreeNode games = ((TreeView)control(settings, "treeView1")).SelectedNode;
+			TreeNode games = ((TreeView)control(settings, "categoryTreeView")).SelectedNode;
 			string shown = "";
 			foreach (string g in new string[] { "T10", "B11", "A01", "E11" })
 			{
