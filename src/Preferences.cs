@@ -24,7 +24,7 @@ namespace GarroVex
 		private System.Windows.Forms.Panel appearancePanel;
 		private System.Windows.Forms.Panel pagesPanel;
 		private System.Windows.Forms.GroupBox groupBox1;
-		private System.Windows.Forms.CheckBox checkBox1;
+		private System.Windows.Forms.CheckBox showSplashScreenCheckBox;
 		private System.Windows.Forms.Panel analysisWindowPanel;
 		private System.Windows.Forms.Label analysisWindow;
 		private System.Windows.Forms.Button okayButton;
@@ -345,7 +345,7 @@ namespace GarroVex
 			this.groupBox5 = new System.Windows.Forms.GroupBox();
 			this.verboseRadioButton = new System.Windows.Forms.RadioButton();
 			this.classicRadioButton = new System.Windows.Forms.RadioButton();
-			this.checkBox1 = new System.Windows.Forms.CheckBox();
+			this.showSplashScreenCheckBox = new System.Windows.Forms.CheckBox();
 			this.analysisWindowPanel = new System.Windows.Forms.Panel();
 			this.analysisWindow = new System.Windows.Forms.Label();
 			this.accountPanel = new System.Windows.Forms.Panel();
@@ -1021,7 +1021,7 @@ namespace GarroVex
 			// groupBox1
 			// 
 			this.groupBox1.Controls.Add(this.groupBox5);
-			this.groupBox1.Controls.Add(this.checkBox1);
+			this.groupBox1.Controls.Add(this.showSplashScreenCheckBox);
 			this.groupBox1.Dock = System.Windows.Forms.DockStyle.Top;
 			this.groupBox1.Location = new System.Drawing.Point(0, 0);
 			this.groupBox1.Name = "groupBox1";
@@ -1059,14 +1059,14 @@ namespace GarroVex
 			this.classicRadioButton.Text = "Classic";
 			this.classicRadioButton.CheckedChanged += new System.EventHandler(this.classicRadioButton_CheckedChanged);
 			// 
-			// checkBox1
+			// showSplashScreenCheckBox
 			// 
-			this.checkBox1.Location = new System.Drawing.Point(8, 24);
-			this.checkBox1.Name = "checkBox1";
-			this.checkBox1.Size = new System.Drawing.Size(272, 24);
-			this.checkBox1.TabIndex = 0;
-			this.checkBox1.Text = "Show splash screen at startup";
-			this.checkBox1.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+			this.showSplashScreenCheckBox.Location = new System.Drawing.Point(8, 24);
+			this.showSplashScreenCheckBox.Name = "showSplashScreenCheckBox";
+			this.showSplashScreenCheckBox.Size = new System.Drawing.Size(272, 24);
+			this.showSplashScreenCheckBox.TabIndex = 0;
+			this.showSplashScreenCheckBox.Text = "Show splash screen at startup";
+			this.showSplashScreenCheckBox.CheckedChanged += new System.EventHandler(this.showSplashScreenCheckBox_CheckedChanged);
 			// 
 			// analysisWindowPanel
 			// 
@@ -2052,7 +2052,7 @@ namespace GarroVex
 		
 		}
 
-		private void checkBox1_CheckedChanged(object sender, System.EventArgs e)
+		private void showSplashScreenCheckBox_CheckedChanged(object sender, System.EventArgs e)
 		{
 		
 		}

@@ -42,7 +42,7 @@ namespace GarroVex
 		private Label label14;
 		private Label label15;
 		private Label label16;
-		private CheckBox checkBox1;
+		private CheckBox showSummaryPageFirstCheckBox;
 		private Label label17;
 		private TabPage welcomeTabPage;
 		private Label label18;
@@ -146,7 +146,7 @@ namespace GarroVex
 			this.summaryTabPage = new System.Windows.Forms.TabPage();
 			this.label17 = new System.Windows.Forms.Label();
 			this.showEditGameCheckBox = new System.Windows.Forms.CheckBox();
-			this.checkBox1 = new System.Windows.Forms.CheckBox();
+			this.showSummaryPageFirstCheckBox = new System.Windows.Forms.CheckBox();
 			this.summaryBrowseGamePathButton = new System.Windows.Forms.Button();
 			this.summaryAccountNumberComboBox = new System.Windows.Forms.ComboBox();
 			this.summaryGamePathTextBox = new System.Windows.Forms.TextBox();
@@ -502,7 +502,7 @@ namespace GarroVex
 			this.summaryTabPage.Controls.AddRange(new System.Windows.Forms.Control[] {
 																						 this.label17,
 																						 this.showEditGameCheckBox,
-																						 this.checkBox1,
+																						 this.showSummaryPageFirstCheckBox,
 																						 this.summaryBrowseGamePathButton,
 																						 this.summaryAccountNumberComboBox,
 																						 this.summaryGamePathTextBox,
@@ -534,15 +534,15 @@ namespace GarroVex
 			this.showEditGameCheckBox.TabIndex = 10;
 			this.showEditGameCheckBox.Text = "Show Edit Game Profile dialog when done";
 			// 
-			// checkBox1
+			// showSummaryPageFirstCheckBox
 			// 
-			this.checkBox1.Enabled = false;
-			this.checkBox1.Location = new System.Drawing.Point(8, 320);
-			this.checkBox1.Name = "checkBox1";
-			this.checkBox1.Size = new System.Drawing.Size(272, 24);
-			this.checkBox1.TabIndex = 9;
-			this.checkBox1.Text = "Next time show Summary Page first";
-			this.checkBox1.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+			this.showSummaryPageFirstCheckBox.Enabled = false;
+			this.showSummaryPageFirstCheckBox.Location = new System.Drawing.Point(8, 320);
+			this.showSummaryPageFirstCheckBox.Name = "showSummaryPageFirstCheckBox";
+			this.showSummaryPageFirstCheckBox.Size = new System.Drawing.Size(272, 24);
+			this.showSummaryPageFirstCheckBox.TabIndex = 9;
+			this.showSummaryPageFirstCheckBox.Text = "Next time show Summary Page first";
+			this.showSummaryPageFirstCheckBox.CheckedChanged += new System.EventHandler(this.showSummaryPageFirstCheckBox_CheckedChanged);
 			// 
 			// summaryBrowseGamePathButton
 			// 
@@ -712,7 +712,7 @@ namespace GarroVex
 		
 		}
 
-		private void checkBox1_CheckedChanged(object sender, System.EventArgs e)
+		private void showSummaryPageFirstCheckBox_CheckedChanged(object sender, System.EventArgs e)
 		{
 		
 		}
