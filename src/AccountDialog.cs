@@ -11,10 +11,10 @@ namespace GarroVex
 	/// </summary>
 	public class AccountDialog : System.Windows.Forms.Form
 	{
-		private System.Windows.Forms.Label label1;
-		private System.Windows.Forms.Label label2;
-		private System.Windows.Forms.Label label3;
-		private System.Windows.Forms.Label label4;
+		private System.Windows.Forms.Label accountNumberLabel;
+		private System.Windows.Forms.Label realNameLabel;
+		private System.Windows.Forms.Label userIdLabel;
+		private System.Windows.Forms.Label securityCodeLabel;
 		private System.Windows.Forms.TextBox accountNumberTextBox;
 		private System.Windows.Forms.TextBox realNameTextBox;
 		private System.Windows.Forms.TextBox userIdTextBox;
@@ -68,10 +68,10 @@ namespace GarroVex
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.label1 = new System.Windows.Forms.Label();
-			this.label2 = new System.Windows.Forms.Label();
-			this.label3 = new System.Windows.Forms.Label();
-			this.label4 = new System.Windows.Forms.Label();
+			this.accountNumberLabel = new System.Windows.Forms.Label();
+			this.realNameLabel = new System.Windows.Forms.Label();
+			this.userIdLabel = new System.Windows.Forms.Label();
+			this.securityCodeLabel = new System.Windows.Forms.Label();
 			this.accountNumberTextBox = new System.Windows.Forms.TextBox();
 			this.realNameTextBox = new System.Windows.Forms.TextBox();
 			this.userIdTextBox = new System.Windows.Forms.TextBox();
@@ -80,13 +80,13 @@ namespace GarroVex
 			this.cancelButton = new System.Windows.Forms.Button();
 			this.SuspendLayout();
 			// 
-			// label1
+			// accountNumberLabel
 			// 
-			this.label1.Location = new System.Drawing.Point(16, 16);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(136, 16);
-			this.label1.TabIndex = 0;
-			this.label1.Text = "Account #";
+			this.accountNumberLabel.Location = new System.Drawing.Point(16, 16);
+			this.accountNumberLabel.Name = "accountNumberLabel";
+			this.accountNumberLabel.Size = new System.Drawing.Size(136, 16);
+			this.accountNumberLabel.TabIndex = 0;
+			this.accountNumberLabel.Text = "Account #";
 			// 
 			// accountNumberTextBox
 			// 
@@ -97,13 +97,13 @@ namespace GarroVex
 			this.accountNumberTextBox.TabIndex = 1;
 			this.accountNumberTextBox.Text = "";
 			// 
-			// label2
+			// realNameLabel
 			// 
-			this.label2.Location = new System.Drawing.Point(16, 40);
-			this.label2.Name = "label2";
-			this.label2.Size = new System.Drawing.Size(136, 16);
-			this.label2.TabIndex = 2;
-			this.label2.Text = "Real Name";
+			this.realNameLabel.Location = new System.Drawing.Point(16, 40);
+			this.realNameLabel.Name = "realNameLabel";
+			this.realNameLabel.Size = new System.Drawing.Size(136, 16);
+			this.realNameLabel.TabIndex = 2;
+			this.realNameLabel.Text = "Real Name";
 			// 
 			// realNameTextBox
 			// 
@@ -113,13 +113,13 @@ namespace GarroVex
 			this.realNameTextBox.TabIndex = 3;
 			this.realNameTextBox.Text = "";
 			// 
-			// label3
+			// userIdLabel
 			// 
-			this.label3.Location = new System.Drawing.Point(16, 64);
-			this.label3.Name = "label3";
-			this.label3.Size = new System.Drawing.Size(136, 16);
-			this.label3.TabIndex = 4;
-			this.label3.Text = "User Id or email address:";
+			this.userIdLabel.Location = new System.Drawing.Point(16, 64);
+			this.userIdLabel.Name = "userIdLabel";
+			this.userIdLabel.Size = new System.Drawing.Size(136, 16);
+			this.userIdLabel.TabIndex = 4;
+			this.userIdLabel.Text = "User Id or email address:";
 			// 
 			// userIdTextBox
 			// 
@@ -129,13 +129,13 @@ namespace GarroVex
 			this.userIdTextBox.TabIndex = 5;
 			this.userIdTextBox.Text = "";
 			// 
-			// label4
+			// securityCodeLabel
 			// 
-			this.label4.Location = new System.Drawing.Point(16, 88);
-			this.label4.Name = "label4";
-			this.label4.Size = new System.Drawing.Size(136, 16);
-			this.label4.TabIndex = 6;
-			this.label4.Text = "Security Code";
+			this.securityCodeLabel.Location = new System.Drawing.Point(16, 88);
+			this.securityCodeLabel.Name = "securityCodeLabel";
+			this.securityCodeLabel.Size = new System.Drawing.Size(136, 16);
+			this.securityCodeLabel.TabIndex = 6;
+			this.securityCodeLabel.Text = "Security Code";
 			// 
 			// securityCodeTextBox
 			// 
@@ -172,13 +172,13 @@ namespace GarroVex
 																		  this.cancelButton,
 																		  this.okButton,
 																		  this.securityCodeTextBox,
-																		  this.label4,
+																		  this.securityCodeLabel,
 																		  this.userIdTextBox,
-																		  this.label3,
+																		  this.userIdLabel,
 																		  this.realNameTextBox,
-																		  this.label2,
+																		  this.realNameLabel,
 																		  this.accountNumberTextBox,
-																		  this.label1});
+																		  this.accountNumberLabel});
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
