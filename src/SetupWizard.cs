@@ -31,17 +31,17 @@ namespace GarroVex
 		private Label label3;
 		private Label label4;
 		private Label label5;
-		private Label label6;
+		private Label accountNumberLabel;
 		private Label label7;
-		private Label label8;
+		private Label gameNameLabel;
 		private Label label9;
-		private Label label10;
+		private Label playerNameLabel;
 		private Label label11;
-		private Label label12;
-		private Label label13;
-		private Label label14;
-		private Label label15;
-		private Label label16;
+		private Label gamePathLabel;
+		private Label summaryAccountNumberLabel;
+		private Label summaryGameNameLabel;
+		private Label summaryPlayerNameLabel;
+		private Label summaryGamePathLabel;
 		private CheckBox showSummaryPageFirstCheckBox;
 		private Label label17;
 		private TabPage welcomeTabPage;
@@ -128,20 +128,20 @@ namespace GarroVex
 			this.label1 = new System.Windows.Forms.Label();
 			this.AccountTabPage = new System.Windows.Forms.TabPage();
 			this.accountComboBox = new System.Windows.Forms.ComboBox();
-			this.label6 = new System.Windows.Forms.Label();
+			this.accountNumberLabel = new System.Windows.Forms.Label();
 			this.label5 = new System.Windows.Forms.Label();
 			this.gameNameTabPage = new System.Windows.Forms.TabPage();
 			this.gameNameTextBox = new System.Windows.Forms.TextBox();
-			this.label8 = new System.Windows.Forms.Label();
+			this.gameNameLabel = new System.Windows.Forms.Label();
 			this.label7 = new System.Windows.Forms.Label();
 			this.playerNameTabPage = new System.Windows.Forms.TabPage();
 			this.playerNameTextBox = new System.Windows.Forms.TextBox();
-			this.label10 = new System.Windows.Forms.Label();
+			this.playerNameLabel = new System.Windows.Forms.Label();
 			this.label9 = new System.Windows.Forms.Label();
 			this.gamePathTabPage = new System.Windows.Forms.TabPage();
 			this.browseGamePathButton = new System.Windows.Forms.Button();
 			this.gamePathTextBox = new System.Windows.Forms.TextBox();
-			this.label12 = new System.Windows.Forms.Label();
+			this.gamePathLabel = new System.Windows.Forms.Label();
 			this.label11 = new System.Windows.Forms.Label();
 			this.summaryTabPage = new System.Windows.Forms.TabPage();
 			this.label17 = new System.Windows.Forms.Label();
@@ -152,10 +152,10 @@ namespace GarroVex
 			this.summaryGamePathTextBox = new System.Windows.Forms.TextBox();
 			this.summaryPlayerNameTextBox = new System.Windows.Forms.TextBox();
 			this.summaryGameNameTextBox = new System.Windows.Forms.TextBox();
-			this.label16 = new System.Windows.Forms.Label();
-			this.label15 = new System.Windows.Forms.Label();
-			this.label14 = new System.Windows.Forms.Label();
-			this.label13 = new System.Windows.Forms.Label();
+			this.summaryGamePathLabel = new System.Windows.Forms.Label();
+			this.summaryPlayerNameLabel = new System.Windows.Forms.Label();
+			this.summaryGameNameLabel = new System.Windows.Forms.Label();
+			this.summaryAccountNumberLabel = new System.Windows.Forms.Label();
 			this.backButton = new System.Windows.Forms.Button();
 			this.nextButton = new System.Windows.Forms.Button();
 			this.doneButton = new System.Windows.Forms.Button();
@@ -335,7 +335,7 @@ namespace GarroVex
 			// 
 			this.AccountTabPage.Controls.AddRange(new System.Windows.Forms.Control[] {
 																						  this.accountComboBox,
-																						  this.label6,
+																						  this.accountNumberLabel,
 																						  this.label5});
 			this.AccountTabPage.Location = new System.Drawing.Point(4, 22);
 			this.AccountTabPage.Name = "AccountTabPage";
@@ -354,13 +354,13 @@ namespace GarroVex
 			this.accountComboBox.TextChanged += new System.EventHandler(this.accountComboBox_TextChanged);
 			this.accountComboBox.SelectedIndexChanged += new System.EventHandler(this.accountComboBox_SelectedIndexChanged);
 			// 
-			// label6
+			// accountNumberLabel
 			// 
-			this.label6.Location = new System.Drawing.Point(8, 72);
-			this.label6.Name = "label6";
-			this.label6.Size = new System.Drawing.Size(72, 23);
-			this.label6.TabIndex = 1;
-			this.label6.Text = "Account #:";
+			this.accountNumberLabel.Location = new System.Drawing.Point(8, 72);
+			this.accountNumberLabel.Name = "accountNumberLabel";
+			this.accountNumberLabel.Size = new System.Drawing.Size(72, 23);
+			this.accountNumberLabel.TabIndex = 1;
+			this.accountNumberLabel.Text = "Account #:";
 			// 
 			// label5
 			// 
@@ -377,7 +377,7 @@ namespace GarroVex
 			// 
 			this.gameNameTabPage.Controls.AddRange(new System.Windows.Forms.Control[] {
 																						  this.gameNameTextBox,
-																						  this.label8,
+																						  this.gameNameLabel,
 																						  this.label7});
 			this.gameNameTabPage.Location = new System.Drawing.Point(4, 22);
 			this.gameNameTabPage.Name = "gameNameTabPage";
@@ -394,13 +394,13 @@ namespace GarroVex
 			this.gameNameTextBox.Text = "";
 			this.gameNameTextBox.TextChanged += new System.EventHandler(this.gameNameTextBox_TextChanged);
 			// 
-			// label8
+			// gameNameLabel
 			// 
-			this.label8.Location = new System.Drawing.Point(8, 59);
-			this.label8.Name = "label8";
-			this.label8.Size = new System.Drawing.Size(72, 16);
-			this.label8.TabIndex = 1;
-			this.label8.Text = "Game Name:";
+			this.gameNameLabel.Location = new System.Drawing.Point(8, 59);
+			this.gameNameLabel.Name = "gameNameLabel";
+			this.gameNameLabel.Size = new System.Drawing.Size(72, 16);
+			this.gameNameLabel.TabIndex = 1;
+			this.gameNameLabel.Text = "Game Name:";
 			// 
 			// label7
 			// 
@@ -415,7 +415,7 @@ namespace GarroVex
 			// 
 			this.playerNameTabPage.Controls.AddRange(new System.Windows.Forms.Control[] {
 																							this.playerNameTextBox,
-																							this.label10,
+																							this.playerNameLabel,
 																							this.label9});
 			this.playerNameTabPage.Location = new System.Drawing.Point(4, 22);
 			this.playerNameTabPage.Name = "playerNameTabPage";
@@ -433,13 +433,13 @@ namespace GarroVex
 			this.playerNameTextBox.Text = "";
 			this.playerNameTextBox.TextChanged += new System.EventHandler(this.playerNameTextBox_TextChanged);
 			// 
-			// label10
+			// playerNameLabel
 			// 
-			this.label10.Location = new System.Drawing.Point(8, 48);
-			this.label10.Name = "label10";
-			this.label10.Size = new System.Drawing.Size(80, 16);
-			this.label10.TabIndex = 1;
-			this.label10.Text = "Player Name:";
+			this.playerNameLabel.Location = new System.Drawing.Point(8, 48);
+			this.playerNameLabel.Name = "playerNameLabel";
+			this.playerNameLabel.Size = new System.Drawing.Size(80, 16);
+			this.playerNameLabel.TabIndex = 1;
+			this.playerNameLabel.Text = "Player Name:";
 			// 
 			// label9
 			// 
@@ -454,7 +454,7 @@ namespace GarroVex
 			this.gamePathTabPage.Controls.AddRange(new System.Windows.Forms.Control[] {
 																						   this.browseGamePathButton,
 																						   this.gamePathTextBox,
-																						   this.label12,
+																						   this.gamePathLabel,
 																						   this.label11});
 			this.gamePathTabPage.Location = new System.Drawing.Point(4, 22);
 			this.gamePathTabPage.Name = "gamePathTabPage";
@@ -479,13 +479,13 @@ namespace GarroVex
 			this.gamePathTextBox.Text = "";
 			this.gamePathTextBox.TextChanged += new System.EventHandler(this.gamePathTextBox_TextChanged);
 			// 
-			// label12
+			// gamePathLabel
 			// 
-			this.label12.Location = new System.Drawing.Point(8, 56);
-			this.label12.Name = "label12";
-			this.label12.Size = new System.Drawing.Size(72, 23);
-			this.label12.TabIndex = 1;
-			this.label12.Text = "Game Path:";
+			this.gamePathLabel.Location = new System.Drawing.Point(8, 56);
+			this.gamePathLabel.Name = "gamePathLabel";
+			this.gamePathLabel.Size = new System.Drawing.Size(72, 23);
+			this.gamePathLabel.TabIndex = 1;
+			this.gamePathLabel.Text = "Game Path:";
 			// 
 			// label11
 			// 
@@ -508,10 +508,10 @@ namespace GarroVex
 																						 this.summaryGamePathTextBox,
 																						 this.summaryPlayerNameTextBox,
 																						 this.summaryGameNameTextBox,
-																						 this.label16,
-																						 this.label15,
-																						 this.label14,
-																						 this.label13});
+																						 this.summaryGamePathLabel,
+																						 this.summaryPlayerNameLabel,
+																						 this.summaryGameNameLabel,
+																						 this.summaryAccountNumberLabel});
 			this.summaryTabPage.Location = new System.Drawing.Point(4, 22);
 			this.summaryTabPage.Name = "summaryTabPage";
 			this.summaryTabPage.Size = new System.Drawing.Size(480, 374);
@@ -584,33 +584,33 @@ namespace GarroVex
 			this.summaryGameNameTextBox.TabIndex = 4;
 			this.summaryGameNameTextBox.Text = "";
 			// 
-			// label16
+			// summaryGamePathLabel
 			// 
-			this.label16.Location = new System.Drawing.Point(8, 120);
-			this.label16.Name = "label16";
-			this.label16.TabIndex = 3;
-			this.label16.Text = "Game Path:";
+			this.summaryGamePathLabel.Location = new System.Drawing.Point(8, 120);
+			this.summaryGamePathLabel.Name = "summaryGamePathLabel";
+			this.summaryGamePathLabel.TabIndex = 3;
+			this.summaryGamePathLabel.Text = "Game Path:";
 			// 
-			// label15
+			// summaryPlayerNameLabel
 			// 
-			this.label15.Location = new System.Drawing.Point(8, 96);
-			this.label15.Name = "label15";
-			this.label15.TabIndex = 2;
-			this.label15.Text = "Your Player Name:";
+			this.summaryPlayerNameLabel.Location = new System.Drawing.Point(8, 96);
+			this.summaryPlayerNameLabel.Name = "summaryPlayerNameLabel";
+			this.summaryPlayerNameLabel.TabIndex = 2;
+			this.summaryPlayerNameLabel.Text = "Your Player Name:";
 			// 
-			// label14
+			// summaryGameNameLabel
 			// 
-			this.label14.Location = new System.Drawing.Point(8, 72);
-			this.label14.Name = "label14";
-			this.label14.TabIndex = 1;
-			this.label14.Text = "Game Name:";
+			this.summaryGameNameLabel.Location = new System.Drawing.Point(8, 72);
+			this.summaryGameNameLabel.Name = "summaryGameNameLabel";
+			this.summaryGameNameLabel.TabIndex = 1;
+			this.summaryGameNameLabel.Text = "Game Name:";
 			// 
-			// label13
+			// summaryAccountNumberLabel
 			// 
-			this.label13.Location = new System.Drawing.Point(8, 40);
-			this.label13.Name = "label13";
-			this.label13.TabIndex = 0;
-			this.label13.Text = "Account #:";
+			this.summaryAccountNumberLabel.Location = new System.Drawing.Point(8, 40);
+			this.summaryAccountNumberLabel.Name = "summaryAccountNumberLabel";
+			this.summaryAccountNumberLabel.TabIndex = 0;
+			this.summaryAccountNumberLabel.Text = "Account #:";
 			// 
 			// backButton
 			// 
