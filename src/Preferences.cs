@@ -15,7 +15,7 @@ namespace GarroVex
 	{
 		private System.Windows.Forms.Panel panel1;
 		private System.Windows.Forms.Panel panel2;
-		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.Label categoryLabel;
 		private System.Windows.Forms.TreeView categoryTreeView;
 		private System.Windows.Forms.Panel panel3;
 		private System.Windows.Forms.Panel panel4;
@@ -40,8 +40,8 @@ namespace GarroVex
 		private System.Windows.Forms.Panel editorPanel;
 		private System.Windows.Forms.Panel emailPanel;
 		private System.Windows.Forms.Panel accountInformationPanel;
-		private System.Windows.Forms.Label label3;
-		private System.Windows.Forms.Label label4;
+		private System.Windows.Forms.Label playerNameLabel;
+		private System.Windows.Forms.Label gamePathLabel;
 		private System.Windows.Forms.Button browseGamePathButton;
 		private System.Windows.Forms.TextBox gamePathTextBox;
 		private System.Windows.Forms.TextBox playerNameTextBox;
@@ -54,8 +54,8 @@ namespace GarroVex
 		private ManagedList teamMembersList;
 		private PreferencesModel _preferencesModel;
 		private System.Windows.Forms.Panel accountPanel;
-		private System.Windows.Forms.Label label8;
-		private System.Windows.Forms.Label label9;
+		private System.Windows.Forms.Label realNameLabel;
+		private System.Windows.Forms.Label securityCodeLabel;
 		public System.Windows.Forms.TextBox realNameTextBox;
 		public System.Windows.Forms.TextBox securityCodeTextBox;
 		private Profile _profile = new Profile();
@@ -83,9 +83,9 @@ namespace GarroVex
 		private System.Windows.Forms.GroupBox groupBox5;
 		private System.Windows.Forms.RadioButton classicRadioButton;
 		private System.Windows.Forms.RadioButton verboseRadioButton;
-		private System.Windows.Forms.Label label12;
+		private System.Windows.Forms.Label userIdLabel;
 		public System.Windows.Forms.TextBox userIdTextBox;
-		private System.Windows.Forms.Label label13;
+		private System.Windows.Forms.Label unloadThresholdLabel;
 		private System.Windows.Forms.NumericUpDown generateUnloadThreshold;
 		private System.Windows.Forms.GroupBox groupBox6;
 		private System.Windows.Forms.GroupBox groupBox7;
@@ -288,7 +288,7 @@ namespace GarroVex
 			this.categoryTreeView = new System.Windows.Forms.TreeView();
 			this.preferencesContextMenu = new System.Windows.Forms.ContextMenu();
 			this.deleteMenuItem = new System.Windows.Forms.MenuItem();
-			this.label1 = new System.Windows.Forms.Label();
+			this.categoryLabel = new System.Windows.Forms.Label();
 			this.panel3 = new System.Windows.Forms.Panel();
 			this.panel4 = new System.Windows.Forms.Panel();
 			this.panel5 = new System.Windows.Forms.Panel();
@@ -299,16 +299,16 @@ namespace GarroVex
 			this.gamePanel = new System.Windows.Forms.Panel();
 			this.gameTabControl = new System.Windows.Forms.TabControl();
 			this.gameTabPage = new System.Windows.Forms.TabPage();
-			this.label3 = new System.Windows.Forms.Label();
+			this.playerNameLabel = new System.Windows.Forms.Label();
 			this.playerNameTextBox = new System.Windows.Forms.TextBox();
 			this.playerList = new ManagedList();
 			this.browseGamePathButton = new System.Windows.Forms.Button();
 			this.gamePathTextBox = new System.Windows.Forms.TextBox();
-			this.label4 = new System.Windows.Forms.Label();
+			this.gamePathLabel = new System.Windows.Forms.Label();
 			this.editorTabPage = new System.Windows.Forms.TabPage();
 			this.groupBox4 = new System.Windows.Forms.GroupBox();
 			this.generateUnloadThreshold = new System.Windows.Forms.NumericUpDown();
-			this.label13 = new System.Windows.Forms.Label();
+			this.unloadThresholdLabel = new System.Windows.Forms.Label();
 			this.includePlunderOrdersCheckbox = new System.Windows.Forms.CheckBox();
 			this.includeArtOrdersCheckBox = new System.Windows.Forms.CheckBox();
 			this.teamsTabPage = new System.Windows.Forms.TabPage();
@@ -350,10 +350,10 @@ namespace GarroVex
 			this.analysisWindow = new System.Windows.Forms.Label();
 			this.accountPanel = new System.Windows.Forms.Panel();
 			this.userIdTextBox = new System.Windows.Forms.TextBox();
-			this.label12 = new System.Windows.Forms.Label();
+			this.userIdLabel = new System.Windows.Forms.Label();
 			this.realNameTextBox = new System.Windows.Forms.TextBox();
-			this.label9 = new System.Windows.Forms.Label();
-			this.label8 = new System.Windows.Forms.Label();
+			this.securityCodeLabel = new System.Windows.Forms.Label();
+			this.realNameLabel = new System.Windows.Forms.Label();
 			this.securityCodeTextBox = new System.Windows.Forms.TextBox();
 			this.accountInformationPanel = new System.Windows.Forms.Panel();
 			this.label11 = new System.Windows.Forms.Label();
@@ -432,7 +432,7 @@ namespace GarroVex
 			// panel2
 			// 
 			this.panel2.Controls.Add(this.categoryTreeView);
-			this.panel2.Controls.Add(this.label1);
+			this.panel2.Controls.Add(this.categoryLabel);
 			this.panel2.Dock = System.Windows.Forms.DockStyle.Left;
 			this.panel2.Location = new System.Drawing.Point(0, 0);
 			this.panel2.Name = "panel2";
@@ -466,16 +466,16 @@ namespace GarroVex
 			this.deleteMenuItem.Text = "Delete";
 			this.deleteMenuItem.Click += new System.EventHandler(this.deleteMenuItem_Click);
 			// 
-			// label1
+			// categoryLabel
 			// 
-			this.label1.Dock = System.Windows.Forms.DockStyle.Top;
-			this.label1.Location = new System.Drawing.Point(0, 0);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(152, 24);
-			this.label1.TabIndex = 2;
-			this.label1.Text = "Category:";
-			this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			this.label1.Click += new System.EventHandler(this.label1_Click);
+			this.categoryLabel.Dock = System.Windows.Forms.DockStyle.Top;
+			this.categoryLabel.Location = new System.Drawing.Point(0, 0);
+			this.categoryLabel.Name = "categoryLabel";
+			this.categoryLabel.Size = new System.Drawing.Size(152, 24);
+			this.categoryLabel.TabIndex = 2;
+			this.categoryLabel.Text = "Category:";
+			this.categoryLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			this.categoryLabel.Click += new System.EventHandler(this.categoryLabel_Click);
 			// 
 			// panel3
 			// 
@@ -587,12 +587,12 @@ namespace GarroVex
 			// 
 			// gameTabPage
 			// 
-			this.gameTabPage.Controls.Add(this.label3);
+			this.gameTabPage.Controls.Add(this.playerNameLabel);
 			this.gameTabPage.Controls.Add(this.playerNameTextBox);
 			this.gameTabPage.Controls.Add(this.playerList);
 			this.gameTabPage.Controls.Add(this.browseGamePathButton);
 			this.gameTabPage.Controls.Add(this.gamePathTextBox);
-			this.gameTabPage.Controls.Add(this.label4);
+			this.gameTabPage.Controls.Add(this.gamePathLabel);
 			this.gameTabPage.Location = new System.Drawing.Point(4, 4);
 			this.gameTabPage.Name = "gameTabPage";
 			this.gameTabPage.Size = new System.Drawing.Size(432, 301);
@@ -600,14 +600,14 @@ namespace GarroVex
 			this.gameTabPage.Text = "Processing Options";
 			this.gameTabPage.Click += new System.EventHandler(this.gameTabPage_Click);
 			// 
-			// label3
+			// playerNameLabel
 			// 
-			this.label3.Location = new System.Drawing.Point(8, 10);
-			this.label3.Name = "label3";
-			this.label3.Size = new System.Drawing.Size(100, 16);
-			this.label3.TabIndex = 1;
-			this.label3.Text = "Your Player Name:";
-			this.label3.Click += new System.EventHandler(this.label3_Click);
+			this.playerNameLabel.Location = new System.Drawing.Point(8, 10);
+			this.playerNameLabel.Name = "playerNameLabel";
+			this.playerNameLabel.Size = new System.Drawing.Size(100, 16);
+			this.playerNameLabel.TabIndex = 1;
+			this.playerNameLabel.Text = "Your Player Name:";
+			this.playerNameLabel.Click += new System.EventHandler(this.playerNameLabel_Click);
 			// 
 			// playerNameTextBox
 			// 
@@ -643,14 +643,14 @@ namespace GarroVex
 			this.gamePathTextBox.Text = "textBox3";
 			this.gamePathTextBox.TextChanged += new System.EventHandler(this.gamePathTextBox_TextChanged);
 			// 
-			// label4
+			// gamePathLabel
 			// 
-			this.label4.Location = new System.Drawing.Point(8, 35);
-			this.label4.Name = "label4";
-			this.label4.Size = new System.Drawing.Size(100, 16);
-			this.label4.TabIndex = 2;
-			this.label4.Text = "Game Path:";
-			this.label4.Click += new System.EventHandler(this.label4_Click);
+			this.gamePathLabel.Location = new System.Drawing.Point(8, 35);
+			this.gamePathLabel.Name = "gamePathLabel";
+			this.gamePathLabel.Size = new System.Drawing.Size(100, 16);
+			this.gamePathLabel.TabIndex = 2;
+			this.gamePathLabel.Text = "Game Path:";
+			this.gamePathLabel.Click += new System.EventHandler(this.gamePathLabel_Click);
 			// 
 			// editorTabPage
 			// 
@@ -665,7 +665,7 @@ namespace GarroVex
 			// groupBox4
 			// 
 			this.groupBox4.Controls.Add(this.generateUnloadThreshold);
-			this.groupBox4.Controls.Add(this.label13);
+			this.groupBox4.Controls.Add(this.unloadThresholdLabel);
 			this.groupBox4.Controls.Add(this.includePlunderOrdersCheckbox);
 			this.groupBox4.Controls.Add(this.includeArtOrdersCheckBox);
 			this.groupBox4.Location = new System.Drawing.Point(8, 8);
@@ -694,14 +694,14 @@ namespace GarroVex
 																				   0});
 			this.generateUnloadThreshold.ValueChanged += new System.EventHandler(this.generateUnloadThreshold_ValueChanged);
 			// 
-			// label13
+			// unloadThresholdLabel
 			// 
-			this.label13.Location = new System.Drawing.Point(8, 72);
-			this.label13.Name = "label13";
-			this.label13.Size = new System.Drawing.Size(248, 23);
-			this.label13.TabIndex = 2;
-			this.label13.Text = "Generate Unload Order Technology Threshold:";
-			this.label13.Click += new System.EventHandler(this.label13_Click);
+			this.unloadThresholdLabel.Location = new System.Drawing.Point(8, 72);
+			this.unloadThresholdLabel.Name = "unloadThresholdLabel";
+			this.unloadThresholdLabel.Size = new System.Drawing.Size(248, 23);
+			this.unloadThresholdLabel.TabIndex = 2;
+			this.unloadThresholdLabel.Text = "Generate Unload Order Technology Threshold:";
+			this.unloadThresholdLabel.Click += new System.EventHandler(this.unloadThresholdLabel_Click);
 			// 
 			// includePlunderOrdersCheckbox
 			// 
@@ -1087,10 +1087,10 @@ namespace GarroVex
 			// accountPanel
 			// 
 			this.accountPanel.Controls.Add(this.userIdTextBox);
-			this.accountPanel.Controls.Add(this.label12);
+			this.accountPanel.Controls.Add(this.userIdLabel);
 			this.accountPanel.Controls.Add(this.realNameTextBox);
-			this.accountPanel.Controls.Add(this.label9);
-			this.accountPanel.Controls.Add(this.label8);
+			this.accountPanel.Controls.Add(this.securityCodeLabel);
+			this.accountPanel.Controls.Add(this.realNameLabel);
 			this.accountPanel.Controls.Add(this.securityCodeTextBox);
 			this.accountPanel.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.accountPanel.Location = new System.Drawing.Point(0, 0);
@@ -1108,14 +1108,14 @@ namespace GarroVex
 			this.userIdTextBox.Text = "";
 			this.userIdTextBox.TextChanged += new System.EventHandler(this.userIdTextBox_TextChanged);
 			// 
-			// label12
+			// userIdLabel
 			// 
-			this.label12.Location = new System.Drawing.Point(16, 40);
-			this.label12.Name = "label12";
-			this.label12.Size = new System.Drawing.Size(136, 23);
-			this.label12.TabIndex = 4;
-			this.label12.Text = "User Id or email address:";
-			this.label12.Click += new System.EventHandler(this.label12_Click);
+			this.userIdLabel.Location = new System.Drawing.Point(16, 40);
+			this.userIdLabel.Name = "userIdLabel";
+			this.userIdLabel.Size = new System.Drawing.Size(136, 23);
+			this.userIdLabel.TabIndex = 4;
+			this.userIdLabel.Text = "User Id or email address:";
+			this.userIdLabel.Click += new System.EventHandler(this.userIdLabel_Click);
 			// 
 			// realNameTextBox
 			// 
@@ -1126,23 +1126,23 @@ namespace GarroVex
 			this.realNameTextBox.Text = "";
 			this.realNameTextBox.TextChanged += new System.EventHandler(this.realNameTextBox_TextChanged);
 			// 
-			// label9
+			// securityCodeLabel
 			// 
-			this.label9.Location = new System.Drawing.Point(16, 64);
-			this.label9.Name = "label9";
-			this.label9.Size = new System.Drawing.Size(80, 16);
-			this.label9.TabIndex = 1;
-			this.label9.Text = "Security Code";
-			this.label9.Click += new System.EventHandler(this.label9_Click);
+			this.securityCodeLabel.Location = new System.Drawing.Point(16, 64);
+			this.securityCodeLabel.Name = "securityCodeLabel";
+			this.securityCodeLabel.Size = new System.Drawing.Size(80, 16);
+			this.securityCodeLabel.TabIndex = 1;
+			this.securityCodeLabel.Text = "Security Code";
+			this.securityCodeLabel.Click += new System.EventHandler(this.securityCodeLabel_Click);
 			// 
-			// label8
+			// realNameLabel
 			// 
-			this.label8.Location = new System.Drawing.Point(16, 16);
-			this.label8.Name = "label8";
-			this.label8.Size = new System.Drawing.Size(80, 16);
-			this.label8.TabIndex = 0;
-			this.label8.Text = "Real Name";
-			this.label8.Click += new System.EventHandler(this.label8_Click);
+			this.realNameLabel.Location = new System.Drawing.Point(16, 16);
+			this.realNameLabel.Name = "realNameLabel";
+			this.realNameLabel.Size = new System.Drawing.Size(80, 16);
+			this.realNameLabel.TabIndex = 0;
+			this.realNameLabel.Text = "Real Name";
+			this.realNameLabel.Click += new System.EventHandler(this.realNameLabel_Click);
 			// 
 			// securityCodeTextBox
 			// 
@@ -1827,7 +1827,7 @@ namespace GarroVex
 			_preferencesModel.CurrentGame.UnloadOrderThreshold = (int)generateUnloadThreshold.Value;
 		}
 
-		private void label13_Click(object sender, System.EventArgs e)
+		private void unloadThresholdLabel_Click(object sender, System.EventArgs e)
 		{
 		
 		}
@@ -1857,7 +1857,7 @@ namespace GarroVex
 		
 		}
 
-		private void label4_Click(object sender, System.EventArgs e)
+		private void gamePathLabel_Click(object sender, System.EventArgs e)
 		{
 		
 		}
@@ -1867,7 +1867,7 @@ namespace GarroVex
 		
 		}
 
-		private void label3_Click(object sender, System.EventArgs e)
+		private void playerNameLabel_Click(object sender, System.EventArgs e)
 		{
 		
 		}
@@ -1922,7 +1922,7 @@ namespace GarroVex
 		
 		}
 
-		private void label1_Click(object sender, System.EventArgs e)
+		private void categoryLabel_Click(object sender, System.EventArgs e)
 		{
 		
 		}
@@ -2072,17 +2072,17 @@ namespace GarroVex
 		
 		}
 
-		private void label12_Click(object sender, System.EventArgs e)
+		private void userIdLabel_Click(object sender, System.EventArgs e)
 		{
 		
 		}
 
-		private void label9_Click(object sender, System.EventArgs e)
+		private void securityCodeLabel_Click(object sender, System.EventArgs e)
 		{
 		
 		}
 
-		private void label8_Click(object sender, System.EventArgs e)
+		private void realNameLabel_Click(object sender, System.EventArgs e)
 		{
 		
 		}
