@@ -19,7 +19,7 @@ namespace GarroVex
 
     #region Form Designer Fields
 
-		private System.Windows.Forms.GroupBox groupBox1;
+		private System.Windows.Forms.GroupBox titleGroupBox;
 		public System.Windows.Forms.TextBox TextBox;
 		public System.Windows.Forms.ListBox ListBox;
     private System.Windows.Forms.Button addButton;
@@ -47,7 +47,7 @@ namespace GarroVex
     public void initializeManagedList(System.Windows.Forms.Form form, string title)
     {
       _form = form;
-      groupBox1.Text = title;
+      titleGroupBox.Text = title;
       updateControls();
     }
 
@@ -95,29 +95,29 @@ namespace GarroVex
     #region Form Designer
     private void InitializeComponent()
 		{
-			this.groupBox1 = new System.Windows.Forms.GroupBox();
+			this.titleGroupBox = new System.Windows.Forms.GroupBox();
 			this.TextBox = new System.Windows.Forms.TextBox();
 			this.addButton = new System.Windows.Forms.Button();
 			this.ListBox = new System.Windows.Forms.ListBox();
 			this.editButton = new System.Windows.Forms.Button();
 			this.removeButton = new System.Windows.Forms.Button();
-			this.groupBox1.SuspendLayout();
+			this.titleGroupBox.SuspendLayout();
 			this.SuspendLayout();
 			// 
-			// groupBox1
+			// titleGroupBox
 			// 
-			this.groupBox1.Controls.AddRange(new System.Windows.Forms.Control[] {
+			this.titleGroupBox.Controls.AddRange(new System.Windows.Forms.Control[] {
 																					this.removeButton,
 																					this.editButton,
 																					this.addButton,
 																					this.ListBox,
 																					this.TextBox});
-			this.groupBox1.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.groupBox1.Name = "groupBox1";
-			this.groupBox1.Size = new System.Drawing.Size(264, 152);
-			this.groupBox1.TabIndex = 0;
-			this.groupBox1.TabStop = false;
-			this.groupBox1.Text = "groupBox1";
+			this.titleGroupBox.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.titleGroupBox.Name = "titleGroupBox";
+			this.titleGroupBox.Size = new System.Drawing.Size(264, 152);
+			this.titleGroupBox.TabIndex = 0;
+			this.titleGroupBox.TabStop = false;
+			this.titleGroupBox.Text = "groupBox1";
 			// 
 			// TextBox
 			// 
@@ -166,10 +166,10 @@ namespace GarroVex
 			// ManagedList
 			// 
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {
-																		  this.groupBox1});
+																		  this.titleGroupBox});
 			this.Name = "ManagedList";
 			this.Size = new System.Drawing.Size(264, 152);
-			this.groupBox1.ResumeLayout(false);
+			this.titleGroupBox.ResumeLayout(false);
 			this.ResumeLayout(false);
 
 		}
