@@ -1122,8 +1122,8 @@ namespace GarroVex
 		private bool processTurnSheet(StreamReader file)
 		{
 			Regex regex;
-			Regex regex2 = new Regex(@"^\((?<realname>[^\)]*).*");
-			Regex regex3 = new Regex(@"^Sub(ject)?\:[^\#]*\#(?<accountnumber>\S*).*");
+			Regex realNameRegex = new Regex(@"^\((?<realname>[^\)]*).*");
+			Regex accountNumberRegex = new Regex(@"^Sub(ject)?\:[^\#]*\#(?<accountnumber>\S*).*");
 
 			_phase = Phase.Start;
 			_inStream = file;
@@ -1132,9 +1132,9 @@ namespace GarroVex
 
 			while (_phase != Phase.EOF && _phase != Phase.Game)
 			{
-				Match regexMatch = regex2.Match(_inBuffer);
+				Match regexMatch = realNameRegex.Match(_inBuffer);
 				if (regexMatch.Success) _realName = regexMatch.Groups["realname"].Value;
-				regexMatch = regex3.Match(_inBuffer);
+				regexMatch = accountNumberRegex.Match(_inBuffer);
 				if (regexMatch.Success) accountComboBox.Text = regexMatch.Groups["accountnumber"].Value;
 				_inBuffer = getLine();
 			}
