@@ -15,8 +15,8 @@ namespace GarroVex
 	{
 		private System.Windows.Forms.Panel panel1;
 		private System.Windows.Forms.Panel panel2;
-		private System.Windows.Forms.Label label1;
-		private System.Windows.Forms.TreeView treeView1;
+		private System.Windows.Forms.Label categoryLabel;
+		private System.Windows.Forms.TreeView categoryTreeView;
 		private System.Windows.Forms.Panel panel3;
 		private System.Windows.Forms.Panel panel4;
 		private System.Windows.Forms.Panel panel5;
@@ -24,7 +24,7 @@ namespace GarroVex
 		private System.Windows.Forms.Panel appearancePanel;
 		private System.Windows.Forms.Panel pagesPanel;
 		private System.Windows.Forms.GroupBox groupBox1;
-		private System.Windows.Forms.CheckBox checkBox1;
+		private System.Windows.Forms.CheckBox showSplashScreenCheckBox;
 		private System.Windows.Forms.Panel analysisWindowPanel;
 		private System.Windows.Forms.Label analysisWindow;
 		private System.Windows.Forms.Button okayButton;
@@ -40,8 +40,8 @@ namespace GarroVex
 		private System.Windows.Forms.Panel editorPanel;
 		private System.Windows.Forms.Panel emailPanel;
 		private System.Windows.Forms.Panel accountInformationPanel;
-		private System.Windows.Forms.Label label3;
-		private System.Windows.Forms.Label label4;
+		private System.Windows.Forms.Label playerNameLabel;
+		private System.Windows.Forms.Label gamePathLabel;
 		private System.Windows.Forms.Button browseGamePathButton;
 		private System.Windows.Forms.TextBox gamePathTextBox;
 		private System.Windows.Forms.TextBox playerNameTextBox;
@@ -54,8 +54,8 @@ namespace GarroVex
 		private ManagedList teamMembersList;
 		private PreferencesModel _preferencesModel;
 		private System.Windows.Forms.Panel accountPanel;
-		private System.Windows.Forms.Label label8;
-		private System.Windows.Forms.Label label9;
+		private System.Windows.Forms.Label realNameLabel;
+		private System.Windows.Forms.Label securityCodeLabel;
 		public System.Windows.Forms.TextBox realNameTextBox;
 		public System.Windows.Forms.TextBox securityCodeTextBox;
 		private Profile _profile = new Profile();
@@ -83,9 +83,9 @@ namespace GarroVex
 		private System.Windows.Forms.GroupBox groupBox5;
 		private System.Windows.Forms.RadioButton classicRadioButton;
 		private System.Windows.Forms.RadioButton verboseRadioButton;
-		private System.Windows.Forms.Label label12;
+		private System.Windows.Forms.Label userIdLabel;
 		public System.Windows.Forms.TextBox userIdTextBox;
-		private System.Windows.Forms.Label label13;
+		private System.Windows.Forms.Label unloadThresholdLabel;
 		private System.Windows.Forms.NumericUpDown generateUnloadThreshold;
 		private System.Windows.Forms.GroupBox groupBox6;
 		private System.Windows.Forms.GroupBox groupBox7;
@@ -130,7 +130,7 @@ namespace GarroVex
 			// The tree is sorted, so Nodes[0] is the alphabetically first root ("Accounts and
 			// Games"), not the first one added. Selecting it raises AfterSelect, which loads the
 			// global controls from the model.
-			treeView1.SelectedNode = treeView1.Nodes[0];
+			categoryTreeView.SelectedNode = categoryTreeView.Nodes[0];
 		}
 
 		/// <summary>
@@ -285,10 +285,10 @@ namespace GarroVex
 			this.cancelButton = new System.Windows.Forms.Button();
 			this.okayButton = new System.Windows.Forms.Button();
 			this.panel2 = new System.Windows.Forms.Panel();
-			this.treeView1 = new System.Windows.Forms.TreeView();
+			this.categoryTreeView = new System.Windows.Forms.TreeView();
 			this.preferencesContextMenu = new System.Windows.Forms.ContextMenu();
 			this.deleteMenuItem = new System.Windows.Forms.MenuItem();
-			this.label1 = new System.Windows.Forms.Label();
+			this.categoryLabel = new System.Windows.Forms.Label();
 			this.panel3 = new System.Windows.Forms.Panel();
 			this.panel4 = new System.Windows.Forms.Panel();
 			this.panel5 = new System.Windows.Forms.Panel();
@@ -299,16 +299,16 @@ namespace GarroVex
 			this.gamePanel = new System.Windows.Forms.Panel();
 			this.gameTabControl = new System.Windows.Forms.TabControl();
 			this.gameTabPage = new System.Windows.Forms.TabPage();
-			this.label3 = new System.Windows.Forms.Label();
+			this.playerNameLabel = new System.Windows.Forms.Label();
 			this.playerNameTextBox = new System.Windows.Forms.TextBox();
 			this.playerList = new ManagedList();
 			this.browseGamePathButton = new System.Windows.Forms.Button();
 			this.gamePathTextBox = new System.Windows.Forms.TextBox();
-			this.label4 = new System.Windows.Forms.Label();
+			this.gamePathLabel = new System.Windows.Forms.Label();
 			this.editorTabPage = new System.Windows.Forms.TabPage();
 			this.groupBox4 = new System.Windows.Forms.GroupBox();
 			this.generateUnloadThreshold = new System.Windows.Forms.NumericUpDown();
-			this.label13 = new System.Windows.Forms.Label();
+			this.unloadThresholdLabel = new System.Windows.Forms.Label();
 			this.includePlunderOrdersCheckbox = new System.Windows.Forms.CheckBox();
 			this.includeArtOrdersCheckBox = new System.Windows.Forms.CheckBox();
 			this.teamsTabPage = new System.Windows.Forms.TabPage();
@@ -345,15 +345,15 @@ namespace GarroVex
 			this.groupBox5 = new System.Windows.Forms.GroupBox();
 			this.verboseRadioButton = new System.Windows.Forms.RadioButton();
 			this.classicRadioButton = new System.Windows.Forms.RadioButton();
-			this.checkBox1 = new System.Windows.Forms.CheckBox();
+			this.showSplashScreenCheckBox = new System.Windows.Forms.CheckBox();
 			this.analysisWindowPanel = new System.Windows.Forms.Panel();
 			this.analysisWindow = new System.Windows.Forms.Label();
 			this.accountPanel = new System.Windows.Forms.Panel();
 			this.userIdTextBox = new System.Windows.Forms.TextBox();
-			this.label12 = new System.Windows.Forms.Label();
+			this.userIdLabel = new System.Windows.Forms.Label();
 			this.realNameTextBox = new System.Windows.Forms.TextBox();
-			this.label9 = new System.Windows.Forms.Label();
-			this.label8 = new System.Windows.Forms.Label();
+			this.securityCodeLabel = new System.Windows.Forms.Label();
+			this.realNameLabel = new System.Windows.Forms.Label();
 			this.securityCodeTextBox = new System.Windows.Forms.TextBox();
 			this.accountInformationPanel = new System.Windows.Forms.Panel();
 			this.label11 = new System.Windows.Forms.Label();
@@ -427,12 +427,12 @@ namespace GarroVex
 			this.okayButton.Name = "okayButton";
 			this.okayButton.TabIndex = 0;
 			this.okayButton.Text = "OK";
-			this.okayButton.Click += new System.EventHandler(this.button1_Click);
+			this.okayButton.Click += new System.EventHandler(this.okayButton_Click);
 			// 
 			// panel2
 			// 
-			this.panel2.Controls.Add(this.treeView1);
-			this.panel2.Controls.Add(this.label1);
+			this.panel2.Controls.Add(this.categoryTreeView);
+			this.panel2.Controls.Add(this.categoryLabel);
 			this.panel2.Dock = System.Windows.Forms.DockStyle.Left;
 			this.panel2.Location = new System.Drawing.Point(0, 0);
 			this.panel2.Name = "panel2";
@@ -440,19 +440,19 @@ namespace GarroVex
 			this.panel2.TabIndex = 1;
 			this.panel2.Paint += new System.Windows.Forms.PaintEventHandler(this.panel2_Paint);
 			// 
-			// treeView1
+			// categoryTreeView
 			// 
-			this.treeView1.ContextMenu = this.preferencesContextMenu;
-			this.treeView1.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.treeView1.HideSelection = false;
-			this.treeView1.ImageIndex = -1;
-			this.treeView1.Location = new System.Drawing.Point(0, 24);
-			this.treeView1.Name = "treeView1";
-			this.treeView1.SelectedImageIndex = -1;
-			this.treeView1.Size = new System.Drawing.Size(152, 359);
-			this.treeView1.Sorted = true;
-			this.treeView1.TabIndex = 3;
-			this.treeView1.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeView1_AfterSelect);
+			this.categoryTreeView.ContextMenu = this.preferencesContextMenu;
+			this.categoryTreeView.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.categoryTreeView.HideSelection = false;
+			this.categoryTreeView.ImageIndex = -1;
+			this.categoryTreeView.Location = new System.Drawing.Point(0, 24);
+			this.categoryTreeView.Name = "categoryTreeView";
+			this.categoryTreeView.SelectedImageIndex = -1;
+			this.categoryTreeView.Size = new System.Drawing.Size(152, 359);
+			this.categoryTreeView.Sorted = true;
+			this.categoryTreeView.TabIndex = 3;
+			this.categoryTreeView.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.categoryTreeView_AfterSelect);
 			// 
 			// preferencesContextMenu
 			// 
@@ -466,16 +466,16 @@ namespace GarroVex
 			this.deleteMenuItem.Text = "Delete";
 			this.deleteMenuItem.Click += new System.EventHandler(this.deleteMenuItem_Click);
 			// 
-			// label1
+			// categoryLabel
 			// 
-			this.label1.Dock = System.Windows.Forms.DockStyle.Top;
-			this.label1.Location = new System.Drawing.Point(0, 0);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(152, 24);
-			this.label1.TabIndex = 2;
-			this.label1.Text = "Category:";
-			this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			this.label1.Click += new System.EventHandler(this.label1_Click);
+			this.categoryLabel.Dock = System.Windows.Forms.DockStyle.Top;
+			this.categoryLabel.Location = new System.Drawing.Point(0, 0);
+			this.categoryLabel.Name = "categoryLabel";
+			this.categoryLabel.Size = new System.Drawing.Size(152, 24);
+			this.categoryLabel.TabIndex = 2;
+			this.categoryLabel.Text = "Category:";
+			this.categoryLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			this.categoryLabel.Click += new System.EventHandler(this.categoryLabel_Click);
 			// 
 			// panel3
 			// 
@@ -587,12 +587,12 @@ namespace GarroVex
 			// 
 			// gameTabPage
 			// 
-			this.gameTabPage.Controls.Add(this.label3);
+			this.gameTabPage.Controls.Add(this.playerNameLabel);
 			this.gameTabPage.Controls.Add(this.playerNameTextBox);
 			this.gameTabPage.Controls.Add(this.playerList);
 			this.gameTabPage.Controls.Add(this.browseGamePathButton);
 			this.gameTabPage.Controls.Add(this.gamePathTextBox);
-			this.gameTabPage.Controls.Add(this.label4);
+			this.gameTabPage.Controls.Add(this.gamePathLabel);
 			this.gameTabPage.Location = new System.Drawing.Point(4, 4);
 			this.gameTabPage.Name = "gameTabPage";
 			this.gameTabPage.Size = new System.Drawing.Size(432, 301);
@@ -600,14 +600,14 @@ namespace GarroVex
 			this.gameTabPage.Text = "Processing Options";
 			this.gameTabPage.Click += new System.EventHandler(this.gameTabPage_Click);
 			// 
-			// label3
+			// playerNameLabel
 			// 
-			this.label3.Location = new System.Drawing.Point(8, 10);
-			this.label3.Name = "label3";
-			this.label3.Size = new System.Drawing.Size(100, 16);
-			this.label3.TabIndex = 1;
-			this.label3.Text = "Your Player Name:";
-			this.label3.Click += new System.EventHandler(this.label3_Click);
+			this.playerNameLabel.Location = new System.Drawing.Point(8, 10);
+			this.playerNameLabel.Name = "playerNameLabel";
+			this.playerNameLabel.Size = new System.Drawing.Size(100, 16);
+			this.playerNameLabel.TabIndex = 1;
+			this.playerNameLabel.Text = "Your Player Name:";
+			this.playerNameLabel.Click += new System.EventHandler(this.playerNameLabel_Click);
 			// 
 			// playerNameTextBox
 			// 
@@ -643,14 +643,14 @@ namespace GarroVex
 			this.gamePathTextBox.Text = "textBox3";
 			this.gamePathTextBox.TextChanged += new System.EventHandler(this.gamePathTextBox_TextChanged);
 			// 
-			// label4
+			// gamePathLabel
 			// 
-			this.label4.Location = new System.Drawing.Point(8, 35);
-			this.label4.Name = "label4";
-			this.label4.Size = new System.Drawing.Size(100, 16);
-			this.label4.TabIndex = 2;
-			this.label4.Text = "Game Path:";
-			this.label4.Click += new System.EventHandler(this.label4_Click);
+			this.gamePathLabel.Location = new System.Drawing.Point(8, 35);
+			this.gamePathLabel.Name = "gamePathLabel";
+			this.gamePathLabel.Size = new System.Drawing.Size(100, 16);
+			this.gamePathLabel.TabIndex = 2;
+			this.gamePathLabel.Text = "Game Path:";
+			this.gamePathLabel.Click += new System.EventHandler(this.gamePathLabel_Click);
 			// 
 			// editorTabPage
 			// 
@@ -665,7 +665,7 @@ namespace GarroVex
 			// groupBox4
 			// 
 			this.groupBox4.Controls.Add(this.generateUnloadThreshold);
-			this.groupBox4.Controls.Add(this.label13);
+			this.groupBox4.Controls.Add(this.unloadThresholdLabel);
 			this.groupBox4.Controls.Add(this.includePlunderOrdersCheckbox);
 			this.groupBox4.Controls.Add(this.includeArtOrdersCheckBox);
 			this.groupBox4.Location = new System.Drawing.Point(8, 8);
@@ -694,14 +694,14 @@ namespace GarroVex
 																				   0});
 			this.generateUnloadThreshold.ValueChanged += new System.EventHandler(this.generateUnloadThreshold_ValueChanged);
 			// 
-			// label13
+			// unloadThresholdLabel
 			// 
-			this.label13.Location = new System.Drawing.Point(8, 72);
-			this.label13.Name = "label13";
-			this.label13.Size = new System.Drawing.Size(248, 23);
-			this.label13.TabIndex = 2;
-			this.label13.Text = "Generate Unload Order Technology Threshold:";
-			this.label13.Click += new System.EventHandler(this.label13_Click);
+			this.unloadThresholdLabel.Location = new System.Drawing.Point(8, 72);
+			this.unloadThresholdLabel.Name = "unloadThresholdLabel";
+			this.unloadThresholdLabel.Size = new System.Drawing.Size(248, 23);
+			this.unloadThresholdLabel.TabIndex = 2;
+			this.unloadThresholdLabel.Text = "Generate Unload Order Technology Threshold:";
+			this.unloadThresholdLabel.Click += new System.EventHandler(this.unloadThresholdLabel_Click);
 			// 
 			// includePlunderOrdersCheckbox
 			// 
@@ -843,7 +843,7 @@ namespace GarroVex
 			this.pfShowCurrentInformationCheckBox.Size = new System.Drawing.Size(136, 24);
 			this.pfShowCurrentInformationCheckBox.TabIndex = 5;
 			this.pfShowCurrentInformationCheckBox.Text = "Cu&rrent information";
-			this.pfShowCurrentInformationCheckBox.CheckedChanged += new System.EventHandler(this.checkBox8_CheckedChanged);
+			this.pfShowCurrentInformationCheckBox.CheckedChanged += new System.EventHandler(this.pfShowCurrentInformationCheckBox_CheckedChanged);
 			// 
 			// pfShowEnemyFleetsAtNeutralWorldsCheckBox
 			// 
@@ -852,7 +852,7 @@ namespace GarroVex
 			this.pfShowEnemyFleetsAtNeutralWorldsCheckBox.Size = new System.Drawing.Size(184, 24);
 			this.pfShowEnemyFleetsAtNeutralWorldsCheckBox.TabIndex = 4;
 			this.pfShowEnemyFleetsAtNeutralWorldsCheckBox.Text = "&Enemy fleets at neutral worlds";
-			this.pfShowEnemyFleetsAtNeutralWorldsCheckBox.CheckedChanged += new System.EventHandler(this.checkBox7_CheckedChanged);
+			this.pfShowEnemyFleetsAtNeutralWorldsCheckBox.CheckedChanged += new System.EventHandler(this.pfShowEnemyFleetsAtNeutralWorldsCheckBox_CheckedChanged);
 			// 
 			// pfShowInvadingFleetsCheckBox
 			// 
@@ -861,7 +861,7 @@ namespace GarroVex
 			this.pfShowInvadingFleetsCheckBox.Size = new System.Drawing.Size(128, 24);
 			this.pfShowInvadingFleetsCheckBox.TabIndex = 3;
 			this.pfShowInvadingFleetsCheckBox.Text = "&Invading fleets";
-			this.pfShowInvadingFleetsCheckBox.CheckedChanged += new System.EventHandler(this.checkBox6_CheckedChanged);
+			this.pfShowInvadingFleetsCheckBox.CheckedChanged += new System.EventHandler(this.pfShowInvadingFleetsCheckBox_CheckedChanged);
 			// 
 			// pfShowCapturedFleetsCheckBox
 			// 
@@ -870,7 +870,7 @@ namespace GarroVex
 			this.pfShowCapturedFleetsCheckBox.Size = new System.Drawing.Size(128, 24);
 			this.pfShowCapturedFleetsCheckBox.TabIndex = 2;
 			this.pfShowCapturedFleetsCheckBox.Text = "Captured &fleets";
-			this.pfShowCapturedFleetsCheckBox.CheckedChanged += new System.EventHandler(this.checkBox5_CheckedChanged);
+			this.pfShowCapturedFleetsCheckBox.CheckedChanged += new System.EventHandler(this.pfShowCapturedFleetsCheckBox_CheckedChanged);
 			// 
 			// pfShowCapturedWorldsCheckBox
 			// 
@@ -879,7 +879,7 @@ namespace GarroVex
 			this.pfShowCapturedWorldsCheckBox.Size = new System.Drawing.Size(120, 24);
 			this.pfShowCapturedWorldsCheckBox.TabIndex = 1;
 			this.pfShowCapturedWorldsCheckBox.Text = "Captured &worlds";
-			this.pfShowCapturedWorldsCheckBox.CheckedChanged += new System.EventHandler(this.checkBox4_CheckedChanged);
+			this.pfShowCapturedWorldsCheckBox.CheckedChanged += new System.EventHandler(this.pfShowCapturedWorldsCheckBox_CheckedChanged);
 			// 
 			// pfShowAmbushesCheckBox
 			// 
@@ -887,7 +887,7 @@ namespace GarroVex
 			this.pfShowAmbushesCheckBox.Name = "pfShowAmbushesCheckBox";
 			this.pfShowAmbushesCheckBox.TabIndex = 0;
 			this.pfShowAmbushesCheckBox.Text = "&Ambushes";
-			this.pfShowAmbushesCheckBox.CheckedChanged += new System.EventHandler(this.checkBox3_CheckedChanged);
+			this.pfShowAmbushesCheckBox.CheckedChanged += new System.EventHandler(this.pfShowAmbushesCheckBox_CheckedChanged);
 			// 
 			// groupBox6
 			// 
@@ -908,7 +908,7 @@ namespace GarroVex
 			this.byAlliesRadioButton.Size = new System.Drawing.Size(72, 24);
 			this.byAlliesRadioButton.TabIndex = 1;
 			this.byAlliesRadioButton.Text = "By a&llies";
-			this.byAlliesRadioButton.CheckedChanged += new System.EventHandler(this.radioButton2_CheckedChanged);
+			this.byAlliesRadioButton.CheckedChanged += new System.EventHandler(this.byAlliesRadioButton_CheckedChanged);
 			// 
 			// byTeamRadioButton
 			// 
@@ -917,7 +917,7 @@ namespace GarroVex
 			this.byTeamRadioButton.Size = new System.Drawing.Size(72, 24);
 			this.byTeamRadioButton.TabIndex = 0;
 			this.byTeamRadioButton.Text = "By &team";
-			this.byTeamRadioButton.CheckedChanged += new System.EventHandler(this.radioButton1_CheckedChanged);
+			this.byTeamRadioButton.CheckedChanged += new System.EventHandler(this.byTeamRadioButton_CheckedChanged);
 			// 
 			// editorPanel
 			// 
@@ -1021,7 +1021,7 @@ namespace GarroVex
 			// groupBox1
 			// 
 			this.groupBox1.Controls.Add(this.groupBox5);
-			this.groupBox1.Controls.Add(this.checkBox1);
+			this.groupBox1.Controls.Add(this.showSplashScreenCheckBox);
 			this.groupBox1.Dock = System.Windows.Forms.DockStyle.Top;
 			this.groupBox1.Location = new System.Drawing.Point(0, 0);
 			this.groupBox1.Name = "groupBox1";
@@ -1059,14 +1059,14 @@ namespace GarroVex
 			this.classicRadioButton.Text = "Classic";
 			this.classicRadioButton.CheckedChanged += new System.EventHandler(this.classicRadioButton_CheckedChanged);
 			// 
-			// checkBox1
+			// showSplashScreenCheckBox
 			// 
-			this.checkBox1.Location = new System.Drawing.Point(8, 24);
-			this.checkBox1.Name = "checkBox1";
-			this.checkBox1.Size = new System.Drawing.Size(272, 24);
-			this.checkBox1.TabIndex = 0;
-			this.checkBox1.Text = "Show splash screen at startup";
-			this.checkBox1.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+			this.showSplashScreenCheckBox.Location = new System.Drawing.Point(8, 24);
+			this.showSplashScreenCheckBox.Name = "showSplashScreenCheckBox";
+			this.showSplashScreenCheckBox.Size = new System.Drawing.Size(272, 24);
+			this.showSplashScreenCheckBox.TabIndex = 0;
+			this.showSplashScreenCheckBox.Text = "Show splash screen at startup";
+			this.showSplashScreenCheckBox.CheckedChanged += new System.EventHandler(this.showSplashScreenCheckBox_CheckedChanged);
 			// 
 			// analysisWindowPanel
 			// 
@@ -1087,10 +1087,10 @@ namespace GarroVex
 			// accountPanel
 			// 
 			this.accountPanel.Controls.Add(this.userIdTextBox);
-			this.accountPanel.Controls.Add(this.label12);
+			this.accountPanel.Controls.Add(this.userIdLabel);
 			this.accountPanel.Controls.Add(this.realNameTextBox);
-			this.accountPanel.Controls.Add(this.label9);
-			this.accountPanel.Controls.Add(this.label8);
+			this.accountPanel.Controls.Add(this.securityCodeLabel);
+			this.accountPanel.Controls.Add(this.realNameLabel);
 			this.accountPanel.Controls.Add(this.securityCodeTextBox);
 			this.accountPanel.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.accountPanel.Location = new System.Drawing.Point(0, 0);
@@ -1108,14 +1108,14 @@ namespace GarroVex
 			this.userIdTextBox.Text = "";
 			this.userIdTextBox.TextChanged += new System.EventHandler(this.userIdTextBox_TextChanged);
 			// 
-			// label12
+			// userIdLabel
 			// 
-			this.label12.Location = new System.Drawing.Point(16, 40);
-			this.label12.Name = "label12";
-			this.label12.Size = new System.Drawing.Size(136, 23);
-			this.label12.TabIndex = 4;
-			this.label12.Text = "User Id or email address:";
-			this.label12.Click += new System.EventHandler(this.label12_Click);
+			this.userIdLabel.Location = new System.Drawing.Point(16, 40);
+			this.userIdLabel.Name = "userIdLabel";
+			this.userIdLabel.Size = new System.Drawing.Size(136, 23);
+			this.userIdLabel.TabIndex = 4;
+			this.userIdLabel.Text = "User Id or email address:";
+			this.userIdLabel.Click += new System.EventHandler(this.userIdLabel_Click);
 			// 
 			// realNameTextBox
 			// 
@@ -1126,23 +1126,23 @@ namespace GarroVex
 			this.realNameTextBox.Text = "";
 			this.realNameTextBox.TextChanged += new System.EventHandler(this.realNameTextBox_TextChanged);
 			// 
-			// label9
+			// securityCodeLabel
 			// 
-			this.label9.Location = new System.Drawing.Point(16, 64);
-			this.label9.Name = "label9";
-			this.label9.Size = new System.Drawing.Size(80, 16);
-			this.label9.TabIndex = 1;
-			this.label9.Text = "Security Code";
-			this.label9.Click += new System.EventHandler(this.label9_Click);
+			this.securityCodeLabel.Location = new System.Drawing.Point(16, 64);
+			this.securityCodeLabel.Name = "securityCodeLabel";
+			this.securityCodeLabel.Size = new System.Drawing.Size(80, 16);
+			this.securityCodeLabel.TabIndex = 1;
+			this.securityCodeLabel.Text = "Security Code";
+			this.securityCodeLabel.Click += new System.EventHandler(this.securityCodeLabel_Click);
 			// 
-			// label8
+			// realNameLabel
 			// 
-			this.label8.Location = new System.Drawing.Point(16, 16);
-			this.label8.Name = "label8";
-			this.label8.Size = new System.Drawing.Size(80, 16);
-			this.label8.TabIndex = 0;
-			this.label8.Text = "Real Name";
-			this.label8.Click += new System.EventHandler(this.label8_Click);
+			this.realNameLabel.Location = new System.Drawing.Point(16, 16);
+			this.realNameLabel.Name = "realNameLabel";
+			this.realNameLabel.Size = new System.Drawing.Size(80, 16);
+			this.realNameLabel.TabIndex = 0;
+			this.realNameLabel.Text = "Real Name";
+			this.realNameLabel.Click += new System.EventHandler(this.realNameLabel_Click);
 			// 
 			// securityCodeTextBox
 			// 
@@ -1303,7 +1303,7 @@ namespace GarroVex
 		/// OK saves through the Apply handler and then closes. Close on a modal dialog with no
 		/// DialogResult set reports Cancel to ShowDialog's caller.
 		/// </summary>
-		private void button1_Click(object sender, System.EventArgs e)
+		private void okayButton_Click(object sender, System.EventArgs e)
 		{
 
 			applyButton_Click(sender, e);
@@ -1317,23 +1317,23 @@ namespace GarroVex
 			#region Appearance
 
 			node = new PageNode("Appearance", appearancePanel, "Appearance", "Change General Appearance");
-			treeView1.Nodes.Add(node);
+			categoryTreeView.Nodes.Add(node);
 				node.Nodes.Add(new PageNode("Analysis Window", analysisWindowPanel, "Analysis Window", "Change Analysis Window Settings"));
 				node.Nodes.Add(new PageNode("Map", mapPanel, "Map", "Change Map Fonts and Styles"));
 			#endregion
 
 			#region Accounts and Games
 			_accountsAndGames = new PageNode("Accounts and Games", accountInformationPanel, "Accounts and Games","Manage Accounts and Games");
-			treeView1.Nodes.Add(_accountsAndGames);
+			categoryTreeView.Nodes.Add(_accountsAndGames);
 			#endregion
 
 			#region Editor
-			treeView1.Nodes.Add (new PageNode("Editor", editorPanel, "Editor","Change Editor Settings"));
+			categoryTreeView.Nodes.Add (new PageNode("Editor", editorPanel, "Editor","Change Editor Settings"));
 			#endregion
 
 			// Nodes are expanded before the account nodes exist, so accounts stay collapsed except
 			// the current one.
-			treeView1.ExpandAll();
+			categoryTreeView.ExpandAll();
 
 			#region Account Information and games
 			_accountsAndGames.Nodes.Clear();
@@ -1405,7 +1405,7 @@ namespace GarroVex
 
 		}
 
-		private void treeView1_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)
+		private void categoryTreeView_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)
 		{
 			// Every node in the tree is a PageNode. AccountNode and GameNode are told apart by
 			// PageType, not by type tests.
@@ -1465,7 +1465,7 @@ namespace GarroVex
 					playerNameTextBox.Text = _preferencesModel.CurrentGame.PlayerName;
 					gamePathTextBox.Text =  _preferencesModel.CurrentGame.GamePath;
 
-					// Checking byTeam runs radioButton1_CheckedChanged only when the button changes,
+					// Checking byTeam runs byTeamRadioButton_CheckedChanged only when the button changes,
 					// so ByAllies is set to the opposite of ByTeam here too, whatever game was shown
 					// before.
 					byTeamRadioButton.Checked = _preferencesModel.CurrentGame.ByTeam;
@@ -1532,18 +1532,18 @@ namespace GarroVex
 		/// </summary>
 		public void selectPage (string pageName)
 		{
-			if (pageName != treeView1.SelectedNode.Text)
+			if (pageName != categoryTreeView.SelectedNode.Text)
 			{
-				if (findNode(treeView1.SelectedNode, pageName) != null)
+				if (findNode(categoryTreeView.SelectedNode, pageName) != null)
 				{
-					treeView1.SelectedNode = findNode(treeView1.SelectedNode, pageName);
+					categoryTreeView.SelectedNode = findNode(categoryTreeView.SelectedNode, pageName);
 					return;
 				}
-				for (TreeNode node = treeView1.Nodes[0]; node != null; node = node.NextNode)
+				for (TreeNode node = categoryTreeView.Nodes[0]; node != null; node = node.NextNode)
 				{
 					if (node.Text == pageName)
 					{
-						treeView1.SelectedNode = node;
+						categoryTreeView.SelectedNode = node;
 						return;
 					}
 					else
@@ -1554,7 +1554,7 @@ namespace GarroVex
 							{
 								if (node2.Text == pageName)
 								{
-									treeView1.SelectedNode = node2;
+									categoryTreeView.SelectedNode = node2;
 									return;
 								}
 							}
@@ -1611,8 +1611,8 @@ namespace GarroVex
 			// change the selection. Over empty space _contextNode is null and Delete is disabled,
 			// so the click handler only ever sees account or game nodes.
 			Point p = Control.MousePosition;
-			Point p2 = this.treeView1.PointToClient(p);
-			PageNode so = (PageNode) this.treeView1.GetNodeAt(p2);
+			Point p2 = this.categoryTreeView.PointToClient(p);
+			PageNode so = (PageNode) this.categoryTreeView.GetNodeAt(p2);
 			this._contextNode = so;
 			this.deleteMenuItem.Enabled = (so != null && (so.PageType == PageNode.PageTypes.Account || so.PageType == PageNode.PageTypes.Game));
 		}
@@ -1705,7 +1705,7 @@ namespace GarroVex
 					// Setting SelectedNode raises AfterSelect, which makes this game current and
 					// fills the game panel. For a game that already existed, that is the only
 					// place CurrentGame changes here.
-					this.treeView1.SelectedNode = gameNode;
+					this.categoryTreeView.SelectedNode = gameNode;
 					accountNode.Expand();
 				}
 			}
@@ -1827,7 +1827,7 @@ namespace GarroVex
 			_preferencesModel.CurrentGame.UnloadOrderThreshold = (int)generateUnloadThreshold.Value;
 		}
 
-		private void label13_Click(object sender, System.EventArgs e)
+		private void unloadThresholdLabel_Click(object sender, System.EventArgs e)
 		{
 		
 		}
@@ -1857,7 +1857,7 @@ namespace GarroVex
 		
 		}
 
-		private void label4_Click(object sender, System.EventArgs e)
+		private void gamePathLabel_Click(object sender, System.EventArgs e)
 		{
 		
 		}
@@ -1867,7 +1867,7 @@ namespace GarroVex
 		
 		}
 
-		private void label3_Click(object sender, System.EventArgs e)
+		private void playerNameLabel_Click(object sender, System.EventArgs e)
 		{
 		
 		}
@@ -1922,7 +1922,7 @@ namespace GarroVex
 		
 		}
 
-		private void label1_Click(object sender, System.EventArgs e)
+		private void categoryLabel_Click(object sender, System.EventArgs e)
 		{
 		
 		}
@@ -1947,32 +1947,32 @@ namespace GarroVex
 		
 		}
 
-		private void checkBox8_CheckedChanged(object sender, System.EventArgs e)
+		private void pfShowCurrentInformationCheckBox_CheckedChanged(object sender, System.EventArgs e)
 		{
 			_preferencesModel.CurrentGame.PFShowCurrentInformation = pfShowCurrentInformationCheckBox.Checked;
 		}
 
-		private void checkBox7_CheckedChanged(object sender, System.EventArgs e)
+		private void pfShowEnemyFleetsAtNeutralWorldsCheckBox_CheckedChanged(object sender, System.EventArgs e)
 		{
 			_preferencesModel.CurrentGame.PFShowEnemyFleetsAtNeutralWorlds = pfShowEnemyFleetsAtNeutralWorldsCheckBox.Checked;
 		}
 
-		private void checkBox6_CheckedChanged(object sender, System.EventArgs e)
+		private void pfShowInvadingFleetsCheckBox_CheckedChanged(object sender, System.EventArgs e)
 		{
 			_preferencesModel.CurrentGame.PFShowInvadingFleets = pfShowInvadingFleetsCheckBox.Checked;
 		}
 
-		private void checkBox5_CheckedChanged(object sender, System.EventArgs e)
+		private void pfShowCapturedFleetsCheckBox_CheckedChanged(object sender, System.EventArgs e)
 		{
 			_preferencesModel.CurrentGame.PFShowCapturedFleets = pfShowCapturedFleetsCheckBox.Checked;
 		}
 
-		private void checkBox4_CheckedChanged(object sender, System.EventArgs e)
+		private void pfShowCapturedWorldsCheckBox_CheckedChanged(object sender, System.EventArgs e)
 		{
 			_preferencesModel.CurrentGame.PFShowCapturedWorlds = pfShowCapturedWorldsCheckBox.Checked;
 		}
 
-		private void checkBox3_CheckedChanged(object sender, System.EventArgs e)
+		private void pfShowAmbushesCheckBox_CheckedChanged(object sender, System.EventArgs e)
 		{
 			_preferencesModel.CurrentGame.PFShowAmbushes = pfShowAmbushesCheckBox.Checked;
 		}
@@ -1982,7 +1982,7 @@ namespace GarroVex
 		
 		}
 
-		private void radioButton2_CheckedChanged(object sender, System.EventArgs e)
+		private void byAlliesRadioButton_CheckedChanged(object sender, System.EventArgs e)
 		{
 		
 		}
@@ -1991,7 +1991,7 @@ namespace GarroVex
 		/// ByAllies is stored as the inverse of ByTeam. The allies button's own handler does
 		/// nothing, so this handler covers both buttons.
 		/// </summary>
-		private void radioButton1_CheckedChanged(object sender, System.EventArgs e)
+		private void byTeamRadioButton_CheckedChanged(object sender, System.EventArgs e)
 		{
 			_preferencesModel.CurrentGame.ByTeam = byTeamRadioButton.Checked;
 			_preferencesModel.CurrentGame.ByAllies = !_preferencesModel.CurrentGame.ByTeam;
@@ -2052,7 +2052,7 @@ namespace GarroVex
 		
 		}
 
-		private void checkBox1_CheckedChanged(object sender, System.EventArgs e)
+		private void showSplashScreenCheckBox_CheckedChanged(object sender, System.EventArgs e)
 		{
 		
 		}
@@ -2072,17 +2072,17 @@ namespace GarroVex
 		
 		}
 
-		private void label12_Click(object sender, System.EventArgs e)
+		private void userIdLabel_Click(object sender, System.EventArgs e)
 		{
 		
 		}
 
-		private void label9_Click(object sender, System.EventArgs e)
+		private void securityCodeLabel_Click(object sender, System.EventArgs e)
 		{
 		
 		}
 
-		private void label8_Click(object sender, System.EventArgs e)
+		private void realNameLabel_Click(object sender, System.EventArgs e)
 		{
 		
 		}

@@ -14,7 +14,7 @@ namespace GarroVex
 	/// </summary>
 	public class SetupWizard : System.Windows.Forms.Form
 	{
-		private MyTabControl tabControl1;
+		private MyTabControl wizardTabControl;
 		private Button backButton;
 		private Button nextButton;
 		private Button doneButton;
@@ -31,18 +31,18 @@ namespace GarroVex
 		private Label label3;
 		private Label label4;
 		private Label label5;
-		private Label label6;
+		private Label accountNumberLabel;
 		private Label label7;
-		private Label label8;
+		private Label gameNameLabel;
 		private Label label9;
-		private Label label10;
+		private Label playerNameLabel;
 		private Label label11;
-		private Label label12;
-		private Label label13;
-		private Label label14;
-		private Label label15;
-		private Label label16;
-		private CheckBox checkBox1;
+		private Label gamePathLabel;
+		private Label summaryAccountNumberLabel;
+		private Label summaryGameNameLabel;
+		private Label summaryPlayerNameLabel;
+		private Label summaryGamePathLabel;
+		private CheckBox showSummaryPageFirstCheckBox;
 		private Label label17;
 		private TabPage welcomeTabPage;
 		private Label label18;
@@ -69,7 +69,7 @@ namespace GarroVex
 		private System.Windows.Forms.ComboBox summaryAccountNumberComboBox;
 		private System.Windows.Forms.TextBox summaryGamePathTextBox;
 		private System.Windows.Forms.TextBox summaryPlayerNameTextBox;
-		private System.Windows.Forms.TextBox summayrGameNameTextBox;
+		private System.Windows.Forms.TextBox summaryGameNameTextBox;
 
 		public SetupWizard (bool welcome)
 		{
@@ -80,10 +80,10 @@ namespace GarroVex
 			// Form.CancelButton gives cancelButton DialogResult.Cancel, which under Mono closes the
 			// form before cancelButton_Click asks; the handler alone decides whether Cancel closes.
 			cancelButton.DialogResult = DialogResult.None;
-			tabControl1.SelectionChangingEvent += new MyTabControl.SelectionChangingEventHandler(tabControl1_SelectionChanging);
+			wizardTabControl.SelectionChangingEvent += new MyTabControl.SelectionChangingEventHandler(wizardTabControl_SelectionChanging);
 			// Tab indices follow the AddRange order: 0 Welcome, 1 Getting Started, 2 Account, 3
 			// Game Name, 4 Player Name, 5 Game Path, 6 Summary.
-			if (!welcome) tabControl1.SelectedIndex = Profile.Current.ShowSummaryPageFirst ? 6 : 1;
+			if (!welcome) wizardTabControl.SelectedIndex = Profile.Current.ShowSummaryPageFirst ? 6 : 1;
 			loadAccountList("");
 			showEditGameCheckBox.Checked = _profile.ShowEditGameProfile;
 		}
@@ -110,7 +110,7 @@ namespace GarroVex
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.tabControl1 = new MyTabControl();
+			this.wizardTabControl = new MyTabControl();
 			this.welcomeTabPage = new System.Windows.Forms.TabPage();
 			this.label20 = new System.Windows.Forms.Label();
 			this.label19 = new System.Windows.Forms.Label();
@@ -128,40 +128,40 @@ namespace GarroVex
 			this.label1 = new System.Windows.Forms.Label();
 			this.AccountTabPage = new System.Windows.Forms.TabPage();
 			this.accountComboBox = new System.Windows.Forms.ComboBox();
-			this.label6 = new System.Windows.Forms.Label();
+			this.accountNumberLabel = new System.Windows.Forms.Label();
 			this.label5 = new System.Windows.Forms.Label();
 			this.gameNameTabPage = new System.Windows.Forms.TabPage();
 			this.gameNameTextBox = new System.Windows.Forms.TextBox();
-			this.label8 = new System.Windows.Forms.Label();
+			this.gameNameLabel = new System.Windows.Forms.Label();
 			this.label7 = new System.Windows.Forms.Label();
 			this.playerNameTabPage = new System.Windows.Forms.TabPage();
 			this.playerNameTextBox = new System.Windows.Forms.TextBox();
-			this.label10 = new System.Windows.Forms.Label();
+			this.playerNameLabel = new System.Windows.Forms.Label();
 			this.label9 = new System.Windows.Forms.Label();
 			this.gamePathTabPage = new System.Windows.Forms.TabPage();
 			this.browseGamePathButton = new System.Windows.Forms.Button();
 			this.gamePathTextBox = new System.Windows.Forms.TextBox();
-			this.label12 = new System.Windows.Forms.Label();
+			this.gamePathLabel = new System.Windows.Forms.Label();
 			this.label11 = new System.Windows.Forms.Label();
 			this.summaryTabPage = new System.Windows.Forms.TabPage();
 			this.label17 = new System.Windows.Forms.Label();
 			this.showEditGameCheckBox = new System.Windows.Forms.CheckBox();
-			this.checkBox1 = new System.Windows.Forms.CheckBox();
+			this.showSummaryPageFirstCheckBox = new System.Windows.Forms.CheckBox();
 			this.summaryBrowseGamePathButton = new System.Windows.Forms.Button();
 			this.summaryAccountNumberComboBox = new System.Windows.Forms.ComboBox();
 			this.summaryGamePathTextBox = new System.Windows.Forms.TextBox();
 			this.summaryPlayerNameTextBox = new System.Windows.Forms.TextBox();
-			this.summayrGameNameTextBox = new System.Windows.Forms.TextBox();
-			this.label16 = new System.Windows.Forms.Label();
-			this.label15 = new System.Windows.Forms.Label();
-			this.label14 = new System.Windows.Forms.Label();
-			this.label13 = new System.Windows.Forms.Label();
+			this.summaryGameNameTextBox = new System.Windows.Forms.TextBox();
+			this.summaryGamePathLabel = new System.Windows.Forms.Label();
+			this.summaryPlayerNameLabel = new System.Windows.Forms.Label();
+			this.summaryGameNameLabel = new System.Windows.Forms.Label();
+			this.summaryAccountNumberLabel = new System.Windows.Forms.Label();
 			this.backButton = new System.Windows.Forms.Button();
 			this.nextButton = new System.Windows.Forms.Button();
 			this.doneButton = new System.Windows.Forms.Button();
 			this.cancelButton = new System.Windows.Forms.Button();
 			this.helpButton = new System.Windows.Forms.Button();
-			this.tabControl1.SuspendLayout();
+			this.wizardTabControl.SuspendLayout();
 			this.welcomeTabPage.SuspendLayout();
 			this.gettingStartedTabPage.SuspendLayout();
 			this.AccountTabPage.SuspendLayout();
@@ -171,9 +171,9 @@ namespace GarroVex
 			this.summaryTabPage.SuspendLayout();
 			this.SuspendLayout();
 			// 
-			// tabControl1
+			// wizardTabControl
 			// 
-			this.tabControl1.Controls.AddRange(new System.Windows.Forms.Control[] {
+			this.wizardTabControl.Controls.AddRange(new System.Windows.Forms.Control[] {
 																					   this.welcomeTabPage,
 																					   this.gettingStartedTabPage,
 																					   this.AccountTabPage,
@@ -181,12 +181,12 @@ namespace GarroVex
 																					   this.playerNameTabPage,
 																					   this.gamePathTabPage,
 																					   this.summaryTabPage});
-			this.tabControl1.Location = new System.Drawing.Point(8, 8);
-			this.tabControl1.Name = "tabControl1";
-			this.tabControl1.SelectedIndex = 0;
-			this.tabControl1.Size = new System.Drawing.Size(488, 400);
-			this.tabControl1.TabIndex = 0;
-			this.tabControl1.SelectedIndexChanged += new System.EventHandler(this.tabControl1_SelectedIndexChanged);
+			this.wizardTabControl.Location = new System.Drawing.Point(8, 8);
+			this.wizardTabControl.Name = "wizardTabControl";
+			this.wizardTabControl.SelectedIndex = 0;
+			this.wizardTabControl.Size = new System.Drawing.Size(488, 400);
+			this.wizardTabControl.TabIndex = 0;
+			this.wizardTabControl.SelectedIndexChanged += new System.EventHandler(this.wizardTabControl_SelectedIndexChanged);
 			// 
 			// welcomeTabPage
 			// 
@@ -335,7 +335,7 @@ namespace GarroVex
 			// 
 			this.AccountTabPage.Controls.AddRange(new System.Windows.Forms.Control[] {
 																						  this.accountComboBox,
-																						  this.label6,
+																						  this.accountNumberLabel,
 																						  this.label5});
 			this.AccountTabPage.Location = new System.Drawing.Point(4, 22);
 			this.AccountTabPage.Name = "AccountTabPage";
@@ -354,13 +354,13 @@ namespace GarroVex
 			this.accountComboBox.TextChanged += new System.EventHandler(this.accountComboBox_TextChanged);
 			this.accountComboBox.SelectedIndexChanged += new System.EventHandler(this.accountComboBox_SelectedIndexChanged);
 			// 
-			// label6
+			// accountNumberLabel
 			// 
-			this.label6.Location = new System.Drawing.Point(8, 72);
-			this.label6.Name = "label6";
-			this.label6.Size = new System.Drawing.Size(72, 23);
-			this.label6.TabIndex = 1;
-			this.label6.Text = "Account #:";
+			this.accountNumberLabel.Location = new System.Drawing.Point(8, 72);
+			this.accountNumberLabel.Name = "accountNumberLabel";
+			this.accountNumberLabel.Size = new System.Drawing.Size(72, 23);
+			this.accountNumberLabel.TabIndex = 1;
+			this.accountNumberLabel.Text = "Account #:";
 			// 
 			// label5
 			// 
@@ -377,7 +377,7 @@ namespace GarroVex
 			// 
 			this.gameNameTabPage.Controls.AddRange(new System.Windows.Forms.Control[] {
 																						  this.gameNameTextBox,
-																						  this.label8,
+																						  this.gameNameLabel,
 																						  this.label7});
 			this.gameNameTabPage.Location = new System.Drawing.Point(4, 22);
 			this.gameNameTabPage.Name = "gameNameTabPage";
@@ -394,13 +394,13 @@ namespace GarroVex
 			this.gameNameTextBox.Text = "";
 			this.gameNameTextBox.TextChanged += new System.EventHandler(this.gameNameTextBox_TextChanged);
 			// 
-			// label8
+			// gameNameLabel
 			// 
-			this.label8.Location = new System.Drawing.Point(8, 59);
-			this.label8.Name = "label8";
-			this.label8.Size = new System.Drawing.Size(72, 16);
-			this.label8.TabIndex = 1;
-			this.label8.Text = "Game Name:";
+			this.gameNameLabel.Location = new System.Drawing.Point(8, 59);
+			this.gameNameLabel.Name = "gameNameLabel";
+			this.gameNameLabel.Size = new System.Drawing.Size(72, 16);
+			this.gameNameLabel.TabIndex = 1;
+			this.gameNameLabel.Text = "Game Name:";
 			// 
 			// label7
 			// 
@@ -415,7 +415,7 @@ namespace GarroVex
 			// 
 			this.playerNameTabPage.Controls.AddRange(new System.Windows.Forms.Control[] {
 																							this.playerNameTextBox,
-																							this.label10,
+																							this.playerNameLabel,
 																							this.label9});
 			this.playerNameTabPage.Location = new System.Drawing.Point(4, 22);
 			this.playerNameTabPage.Name = "playerNameTabPage";
@@ -433,13 +433,13 @@ namespace GarroVex
 			this.playerNameTextBox.Text = "";
 			this.playerNameTextBox.TextChanged += new System.EventHandler(this.playerNameTextBox_TextChanged);
 			// 
-			// label10
+			// playerNameLabel
 			// 
-			this.label10.Location = new System.Drawing.Point(8, 48);
-			this.label10.Name = "label10";
-			this.label10.Size = new System.Drawing.Size(80, 16);
-			this.label10.TabIndex = 1;
-			this.label10.Text = "Player Name:";
+			this.playerNameLabel.Location = new System.Drawing.Point(8, 48);
+			this.playerNameLabel.Name = "playerNameLabel";
+			this.playerNameLabel.Size = new System.Drawing.Size(80, 16);
+			this.playerNameLabel.TabIndex = 1;
+			this.playerNameLabel.Text = "Player Name:";
 			// 
 			// label9
 			// 
@@ -454,7 +454,7 @@ namespace GarroVex
 			this.gamePathTabPage.Controls.AddRange(new System.Windows.Forms.Control[] {
 																						   this.browseGamePathButton,
 																						   this.gamePathTextBox,
-																						   this.label12,
+																						   this.gamePathLabel,
 																						   this.label11});
 			this.gamePathTabPage.Location = new System.Drawing.Point(4, 22);
 			this.gamePathTabPage.Name = "gamePathTabPage";
@@ -479,13 +479,13 @@ namespace GarroVex
 			this.gamePathTextBox.Text = "";
 			this.gamePathTextBox.TextChanged += new System.EventHandler(this.gamePathTextBox_TextChanged);
 			// 
-			// label12
+			// gamePathLabel
 			// 
-			this.label12.Location = new System.Drawing.Point(8, 56);
-			this.label12.Name = "label12";
-			this.label12.Size = new System.Drawing.Size(72, 23);
-			this.label12.TabIndex = 1;
-			this.label12.Text = "Game Path:";
+			this.gamePathLabel.Location = new System.Drawing.Point(8, 56);
+			this.gamePathLabel.Name = "gamePathLabel";
+			this.gamePathLabel.Size = new System.Drawing.Size(72, 23);
+			this.gamePathLabel.TabIndex = 1;
+			this.gamePathLabel.Text = "Game Path:";
 			// 
 			// label11
 			// 
@@ -502,16 +502,16 @@ namespace GarroVex
 			this.summaryTabPage.Controls.AddRange(new System.Windows.Forms.Control[] {
 																						 this.label17,
 																						 this.showEditGameCheckBox,
-																						 this.checkBox1,
+																						 this.showSummaryPageFirstCheckBox,
 																						 this.summaryBrowseGamePathButton,
 																						 this.summaryAccountNumberComboBox,
 																						 this.summaryGamePathTextBox,
 																						 this.summaryPlayerNameTextBox,
-																						 this.summayrGameNameTextBox,
-																						 this.label16,
-																						 this.label15,
-																						 this.label14,
-																						 this.label13});
+																						 this.summaryGameNameTextBox,
+																						 this.summaryGamePathLabel,
+																						 this.summaryPlayerNameLabel,
+																						 this.summaryGameNameLabel,
+																						 this.summaryAccountNumberLabel});
 			this.summaryTabPage.Location = new System.Drawing.Point(4, 22);
 			this.summaryTabPage.Name = "summaryTabPage";
 			this.summaryTabPage.Size = new System.Drawing.Size(480, 374);
@@ -534,15 +534,15 @@ namespace GarroVex
 			this.showEditGameCheckBox.TabIndex = 10;
 			this.showEditGameCheckBox.Text = "Show Edit Game Profile dialog when done";
 			// 
-			// checkBox1
+			// showSummaryPageFirstCheckBox
 			// 
-			this.checkBox1.Enabled = false;
-			this.checkBox1.Location = new System.Drawing.Point(8, 320);
-			this.checkBox1.Name = "checkBox1";
-			this.checkBox1.Size = new System.Drawing.Size(272, 24);
-			this.checkBox1.TabIndex = 9;
-			this.checkBox1.Text = "Next time show Summary Page first";
-			this.checkBox1.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+			this.showSummaryPageFirstCheckBox.Enabled = false;
+			this.showSummaryPageFirstCheckBox.Location = new System.Drawing.Point(8, 320);
+			this.showSummaryPageFirstCheckBox.Name = "showSummaryPageFirstCheckBox";
+			this.showSummaryPageFirstCheckBox.Size = new System.Drawing.Size(272, 24);
+			this.showSummaryPageFirstCheckBox.TabIndex = 9;
+			this.showSummaryPageFirstCheckBox.Text = "Next time show Summary Page first";
+			this.showSummaryPageFirstCheckBox.CheckedChanged += new System.EventHandler(this.showSummaryPageFirstCheckBox_CheckedChanged);
 			// 
 			// summaryBrowseGamePathButton
 			// 
@@ -576,41 +576,41 @@ namespace GarroVex
 			this.summaryPlayerNameTextBox.TabIndex = 5;
 			this.summaryPlayerNameTextBox.Text = "";
 			// 
-			// summayrGameNameTextBox
+			// summaryGameNameTextBox
 			// 
-			this.summayrGameNameTextBox.Location = new System.Drawing.Point(112, 72);
-			this.summayrGameNameTextBox.Name = "summayrGameNameTextBox";
-			this.summayrGameNameTextBox.Size = new System.Drawing.Size(224, 20);
-			this.summayrGameNameTextBox.TabIndex = 4;
-			this.summayrGameNameTextBox.Text = "";
+			this.summaryGameNameTextBox.Location = new System.Drawing.Point(112, 72);
+			this.summaryGameNameTextBox.Name = "summaryGameNameTextBox";
+			this.summaryGameNameTextBox.Size = new System.Drawing.Size(224, 20);
+			this.summaryGameNameTextBox.TabIndex = 4;
+			this.summaryGameNameTextBox.Text = "";
 			// 
-			// label16
+			// summaryGamePathLabel
 			// 
-			this.label16.Location = new System.Drawing.Point(8, 120);
-			this.label16.Name = "label16";
-			this.label16.TabIndex = 3;
-			this.label16.Text = "Game Path:";
+			this.summaryGamePathLabel.Location = new System.Drawing.Point(8, 120);
+			this.summaryGamePathLabel.Name = "summaryGamePathLabel";
+			this.summaryGamePathLabel.TabIndex = 3;
+			this.summaryGamePathLabel.Text = "Game Path:";
 			// 
-			// label15
+			// summaryPlayerNameLabel
 			// 
-			this.label15.Location = new System.Drawing.Point(8, 96);
-			this.label15.Name = "label15";
-			this.label15.TabIndex = 2;
-			this.label15.Text = "Your Player Name:";
+			this.summaryPlayerNameLabel.Location = new System.Drawing.Point(8, 96);
+			this.summaryPlayerNameLabel.Name = "summaryPlayerNameLabel";
+			this.summaryPlayerNameLabel.TabIndex = 2;
+			this.summaryPlayerNameLabel.Text = "Your Player Name:";
 			// 
-			// label14
+			// summaryGameNameLabel
 			// 
-			this.label14.Location = new System.Drawing.Point(8, 72);
-			this.label14.Name = "label14";
-			this.label14.TabIndex = 1;
-			this.label14.Text = "Game Name:";
+			this.summaryGameNameLabel.Location = new System.Drawing.Point(8, 72);
+			this.summaryGameNameLabel.Name = "summaryGameNameLabel";
+			this.summaryGameNameLabel.TabIndex = 1;
+			this.summaryGameNameLabel.Text = "Game Name:";
 			// 
-			// label13
+			// summaryAccountNumberLabel
 			// 
-			this.label13.Location = new System.Drawing.Point(8, 40);
-			this.label13.Name = "label13";
-			this.label13.TabIndex = 0;
-			this.label13.Text = "Account #:";
+			this.summaryAccountNumberLabel.Location = new System.Drawing.Point(8, 40);
+			this.summaryAccountNumberLabel.Name = "summaryAccountNumberLabel";
+			this.summaryAccountNumberLabel.TabIndex = 0;
+			this.summaryAccountNumberLabel.Text = "Account #:";
 			// 
 			// backButton
 			// 
@@ -664,14 +664,14 @@ namespace GarroVex
 			this.Controls.Add(this.doneButton);
 			this.Controls.Add(this.nextButton);
 			this.Controls.Add(this.backButton);
-			this.Controls.Add(this.tabControl1);
+			this.Controls.Add(this.wizardTabControl);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.Name = "SetupWizard";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "Setup Wizard";
-			this.tabControl1.ResumeLayout(false);
+			this.wizardTabControl.ResumeLayout(false);
 			this.welcomeTabPage.ResumeLayout(false);
 			this.gettingStartedTabPage.ResumeLayout(false);
 			this.AccountTabPage.ResumeLayout(false);
@@ -712,7 +712,7 @@ namespace GarroVex
 		
 		}
 
-		private void checkBox1_CheckedChanged(object sender, System.EventArgs e)
+		private void showSummaryPageFirstCheckBox_CheckedChanged(object sender, System.EventArgs e)
 		{
 		
 		}
@@ -927,11 +927,11 @@ namespace GarroVex
 		/// </summary>
 		private int validate()
 		{
-			if (tabControl1.SelectedIndex > 1 && !validateGettingStartedPage()) return 1;
-			if (tabControl1.SelectedIndex > 2 && !validateAccountPage()) return 2;
-			if (tabControl1.SelectedIndex > 3 && !validateGameNamePage()) return 3;
-			if (tabControl1.SelectedIndex > 4 && !validatePlayerNamePage()) return 4;
-			if (tabControl1.SelectedIndex > 5 && !validateGamePathPage()) return 5;
+			if (wizardTabControl.SelectedIndex > 1 && !validateGettingStartedPage()) return 1;
+			if (wizardTabControl.SelectedIndex > 2 && !validateAccountPage()) return 2;
+			if (wizardTabControl.SelectedIndex > 3 && !validateGameNamePage()) return 3;
+			if (wizardTabControl.SelectedIndex > 4 && !validatePlayerNamePage()) return 4;
+			if (wizardTabControl.SelectedIndex > 5 && !validateGamePathPage()) return 5;
 
 			return -1;
 		}
@@ -939,7 +939,7 @@ namespace GarroVex
 		private bool validateSummaryPage()
 		{
 			if (!validateAccountNumber(summaryAccountNumberComboBox)) return false;
-			if (!validateGameName(summayrGameNameTextBox.Text)) return false;
+			if (!validateGameName(summaryGameNameTextBox.Text)) return false;
 			if (!validatePlayerName(summaryPlayerNameTextBox.Text)) return false;
 			if (!validateGamePath(summaryGamePathTextBox.Text)) return false;
 			return true;
@@ -947,12 +947,12 @@ namespace GarroVex
 
 		private void backButton_Click(object sender, System.EventArgs e)
 		{
-			tabControl1.SelectedIndex--;
+			wizardTabControl.SelectedIndex--;
 		}
 
 		private void nextButton_Click(object sender, System.EventArgs e)
 		{
-			tabControl1.SelectedIndex++;
+			wizardTabControl.SelectedIndex++;
 		}
 
 		private void browseTurnsheetButton_Click(object sender, System.EventArgs e)
@@ -998,7 +998,7 @@ namespace GarroVex
 
 		private void gameNameTextBox_TextChanged(object sender, System.EventArgs e)
 		{
-			summayrGameNameTextBox.Text = gameNameTextBox.Text;
+			summaryGameNameTextBox.Text = gameNameTextBox.Text;
 
 		}
 
@@ -1034,7 +1034,7 @@ namespace GarroVex
 			{
 				_profile.AccountRegistryKey = Profile.Current.RootRegistryKey.CreateSubKey(summaryAccountNumberComboBox.Text);
 				SortedList gameNamesList = _profile.GameNamesList;
-				string s = summayrGameNameTextBox.Text;
+				string s = summaryGameNameTextBox.Text;
 				s = s.Trim().ToUpper();
 				// SortedList.Add throws on a duplicate key. validateGameName has already rejected
 				// an existing name.
@@ -1054,7 +1054,7 @@ namespace GarroVex
 				// "C:\games\" stays unchanged.
 				s2 += s2.EndsWith(@"\") ? "" : @"\";
 				_profile.TurnSheetPath = s2;
-				MessageBox.Show("The game \"" + summayrGameNameTextBox.Text + "\" has been created successfully. You may change the settings for the game at any time by using \"Edit Game\" button on the Processing Window.", "Setup Wizard", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				MessageBox.Show("The game \"" + summaryGameNameTextBox.Text + "\" has been created successfully. You may change the settings for the game at any time by using \"Edit Game\" button on the Processing Window.", "Setup Wizard", MessageBoxButtons.OK, MessageBoxIcon.Information);
 				_profile.ShowEditGameProfile = showEditGameCheckBox.Checked;
 				_profile.LastUserid = summaryAccountNumberComboBox.Items.Count - 1 - summaryAccountNumberComboBox.Items.IndexOf(summaryAccountNumberComboBox.Text);
 				// The new keys are copied into Profile.Current so the rest of the program works on
@@ -1076,10 +1076,10 @@ namespace GarroVex
 			}
 		}
 
-		private void tabControl1_SelectionChanging(object sender, SelectionChangingEventArgs e)
+		private void wizardTabControl_SelectionChanging(object sender, SelectionChangingEventArgs e)
 		{
 			// Every tab change is allowed. All checking happens in
-			// tabControl1_SelectedIndexChanged.
+			// wizardTabControl_SelectedIndexChanged.
 			e.AllowSelection = true;
 		}
 
@@ -1088,14 +1088,14 @@ namespace GarroVex
 		/// selection moves back to it. That move fires this handler again, and the block below then
 		/// shows the pending _message on the page the user must fix.
 		/// </summary>
-		private void tabControl1_SelectedIndexChanged(object sender, System.EventArgs e)
+		private void wizardTabControl_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			if (_message != "")
 			{
 				MessageBox.Show(_message, "Setup Wizard", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				_message = "";
 			}
-			if (tabControl1.SelectedTab == summaryTabPage)
+			if (wizardTabControl.SelectedTab == summaryTabPage)
 			{
 				// The result is not used here. A failure leaves _message set, and the next tab
 				// change shows it. Validating the account can also prompt to create one.
@@ -1109,8 +1109,8 @@ namespace GarroVex
 				// Validating the Getting Started page reads the turnsheet and fills the account,
 				// game, player and path fields when the sheet has not been read before.
 				int errorIndex = validate();
-				if (errorIndex != -1 && errorIndex < tabControl1.SelectedIndex)
-					tabControl1.SelectedIndex = errorIndex;
+				if (errorIndex != -1 && errorIndex < wizardTabControl.SelectedIndex)
+					wizardTabControl.SelectedIndex = errorIndex;
 			}
 		}
 
@@ -1122,8 +1122,8 @@ namespace GarroVex
 		private bool processTurnSheet(StreamReader file)
 		{
 			Regex regex;
-			Regex regex2 = new Regex(@"^\((?<realname>[^\)]*).*");
-			Regex regex3 = new Regex(@"^Sub(ject)?\:[^\#]*\#(?<accountnumber>\S*).*");
+			Regex realNameRegex = new Regex(@"^\((?<realname>[^\)]*).*");
+			Regex accountNumberRegex = new Regex(@"^Sub(ject)?\:[^\#]*\#(?<accountnumber>\S*).*");
 
 			_phase = Phase.Start;
 			_inStream = file;
@@ -1132,9 +1132,9 @@ namespace GarroVex
 
 			while (_phase != Phase.EOF && _phase != Phase.Game)
 			{
-				Match regexMatch = regex2.Match(_inBuffer);
+				Match regexMatch = realNameRegex.Match(_inBuffer);
 				if (regexMatch.Success) _realName = regexMatch.Groups["realname"].Value;
-				regexMatch = regex3.Match(_inBuffer);
+				regexMatch = accountNumberRegex.Match(_inBuffer);
 				if (regexMatch.Success) accountComboBox.Text = regexMatch.Groups["accountnumber"].Value;
 				_inBuffer = getLine();
 			}

@@ -107,7 +107,7 @@ namespace StarConTests
 			ModalAnswer answer = wizardFromMenu(delegate(Form f)
 			{
 				wizard = f;
-				pages.Add(((TabControl)control(f, "tabControl1")).SelectedIndex);
+				pages.Add(((TabControl)control(f, "wizardTabControl")).SelectedIndex);
 			}, "cancelButton", "cancelButton");
 			Assert.Equal(2, answer.Shown.Count);
 			Assert.Equal(pages[0], pages[1]);
@@ -136,7 +136,7 @@ namespace StarConTests
 				}
 				else
 				{
-					page = ((TreeView)control(f, "treeView1")).SelectedNode;
+					page = ((TreeView)control(f, "categoryTreeView")).SelectedNode;
 					f.Close();
 				}
 			}, "cancelButton", "doneButton");
@@ -169,7 +169,7 @@ namespace StarConTests
 			wizardFromMenu(delegate(Form f)
 			{
 				if (step == 0) control(f, "turnSheetTextBox").Text = sheet;
-				if (step == 1 || step == 4) seen += ((TabControl)control(f, "tabControl1")).SelectedIndex + " " + control(f, "gameNameTextBox").Text + " " + control(f, "playerNameTextBox").Text + " " + control(f, "gamePathTextBox").Text + "|";
+				if (step == 1 || step == 4) seen += ((TabControl)control(f, "wizardTabControl")).SelectedIndex + " " + control(f, "gameNameTextBox").Text + " " + control(f, "playerNameTextBox").Text + " " + control(f, "gamePathTextBox").Text + "|";
 				if (step++ == 1)
 				{
 					control(f, "gameNameTextBox").Text = "G7";
@@ -192,7 +192,7 @@ namespace StarConTests
 
 			Preferences settings = new Preferences();
 			settings.selectPage("777");
-			TreeView tree = (TreeView)control(settings, "treeView1");
+			TreeView tree = (TreeView)control(settings, "categoryTreeView");
 			tree.SelectedNode = tree.SelectedNode.Nodes[0];
 			((RadioButton)control(settings, "worldOrderRadioButton")).Checked = true;
 			using (new ModalAnswer(delegate(Form f) { ((FolderBrowserDialog)TestSupport.Field(f, "owner")).SelectedPath = folder.TrimEnd('\\'); ((Button)f.AcceptButton).PerformClick(); }))
@@ -207,7 +207,7 @@ namespace StarConTests
 				members.TextBox.Text = name;
 				ModalAnswer.Click(members, typeof(ManagedList), "addButton_Click");
 			}
-			ModalAnswer.Click(settings, typeof(Preferences), "button1_Click");
+			ModalAnswer.Click(settings, typeof(Preferences), "okayButton_Click");
 
 			Assert.Equal(Profile.GenerationOrders.WorldOrder, Profile.Current.GenerationOrder);
 			PreferencesModel.Game game = new PreferencesModel().CurrentGame;
@@ -225,7 +225,7 @@ namespace StarConTests
 			p.LastGame = 1;
 			p.UseridList = "6021 6022";
 			p.LastUserid = 0;
-			ModalAnswer.Click(new Preferences(), typeof(Preferences), "button1_Click");
+			ModalAnswer.Click(new Preferences(), typeof(Preferences), "okayButton_Click");
 			Assert.Equal("0 1", account("6021").LastGame + " " + account("6022").LastGame);
 		}
 
@@ -246,14 +246,14 @@ namespace StarConTests
 			}
 			Preferences settings = new Preferences();
 			settings.selectPage("6031");
-			TreeNode games = ((TreeView)control(settings, "treeView1")).SelectedNode;
+			TreeNode games = ((TreeView)control(settings, "categoryTreeView")).SelectedNode;
 			string shown = "";
 			foreach (string g in new string[] { "T10", "B11", "A01", "E11" })
 			{
 				foreach (TreeNode n in games.Nodes) if (n.Text == g) n.TreeView.SelectedNode = n;
 				shown += ((RadioButton)control(settings, "byTeamRadioButton")).Checked ? "T" : ((RadioButton)control(settings, "byAlliesRadioButton")).Checked ? "A" : "-";
 			}
-			ModalAnswer.Click(settings, typeof(Preferences), "button1_Click");
+			ModalAnswer.Click(settings, typeof(Preferences), "okayButton_Click");
 			string stored = "";
 			foreach (string g in new string[] { "T10", "B11", "A01", "E11" })
 			{
