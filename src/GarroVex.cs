@@ -81,10 +81,10 @@ namespace GarroVex
 		// Global value so other objects can access it.
 		public static GarroVex Form = null;
 		internal System.Windows.Forms.ComboBox worldListSortComboBox;
-		private System.Windows.Forms.Panel panel5;
-        private System.Windows.Forms.Panel panel6;
-        private System.Windows.Forms.Panel panel7;
-        private System.Windows.Forms.Panel panel8;
+		private System.Windows.Forms.Panel worldSortPanel;
+        private System.Windows.Forms.Panel fleetSortPanel;
+        private System.Windows.Forms.Panel artifactSortPanel;
+        private System.Windows.Forms.Panel playerSortPanel;
 		private System.Windows.Forms.ComboBox fleetListSortComboBox;
         private System.Windows.Forms.ComboBox playerListSortComboBox;
         private System.Windows.Forms.ComboBox artifactListSortComboBox;
@@ -640,22 +640,22 @@ namespace GarroVex
             this.listTabControl = new System.Windows.Forms.TabControl();
             this.worldListPage = new System.Windows.Forms.TabPage();
             this.worldTreeView = new global::GarroVex.MyTreeView();
-            this.panel5 = new System.Windows.Forms.Panel();
+            this.worldSortPanel = new System.Windows.Forms.Panel();
             this.worldSortDirectionButton = new global::GarroVex.TwoStateButton();
             this.worldListSortComboBox = new System.Windows.Forms.ComboBox();
             this.artListPage = new System.Windows.Forms.TabPage();
             this.artTreeView = new global::GarroVex.MyTreeView();
-            this.panel7 = new System.Windows.Forms.Panel();
+            this.artifactSortPanel = new System.Windows.Forms.Panel();
             this.artifactSortDirectionButton = new global::GarroVex.TwoStateButton();
             this.artifactListSortComboBox = new System.Windows.Forms.ComboBox();
             this.fleetListPage = new System.Windows.Forms.TabPage();
             this.fleetTreeView = new global::GarroVex.MyTreeView();
-            this.panel6 = new System.Windows.Forms.Panel();
+            this.fleetSortPanel = new System.Windows.Forms.Panel();
             this.fleetSortDirectionButton = new global::GarroVex.TwoStateButton();
             this.fleetListSortComboBox = new System.Windows.Forms.ComboBox();
             this.playerListPage = new System.Windows.Forms.TabPage();
             this.playersTreeView = new global::GarroVex.MyTreeView();
-            this.panel8 = new System.Windows.Forms.Panel();
+            this.playerSortPanel = new System.Windows.Forms.Panel();
             this.playerSortDirectionButton = new global::GarroVex.TwoStateButton();
             this.playerListSortComboBox = new System.Windows.Forms.ComboBox();
             this.filterEditorPanel = new System.Windows.Forms.Panel();
@@ -778,13 +778,13 @@ namespace GarroVex
             this.listsPanel.SuspendLayout();
             this.listTabControl.SuspendLayout();
             this.worldListPage.SuspendLayout();
-            this.panel5.SuspendLayout();
+            this.worldSortPanel.SuspendLayout();
             this.artListPage.SuspendLayout();
-            this.panel7.SuspendLayout();
+            this.artifactSortPanel.SuspendLayout();
             this.fleetListPage.SuspendLayout();
-            this.panel6.SuspendLayout();
+            this.fleetSortPanel.SuspendLayout();
             this.playerListPage.SuspendLayout();
-            this.panel8.SuspendLayout();
+            this.playerSortPanel.SuspendLayout();
             this.filterEditorPanel.SuspendLayout();
             this.filterEditorTabControl.SuspendLayout();
             this.filtersTabPage.SuspendLayout();
@@ -991,7 +991,7 @@ namespace GarroVex
             // worldListPage
             // 
             this.worldListPage.Controls.Add(this.worldTreeView);
-            this.worldListPage.Controls.Add(this.panel5);
+            this.worldListPage.Controls.Add(this.worldSortPanel);
             this.worldListPage.Location = new System.Drawing.Point(4, 22);
             this.worldListPage.Name = "worldListPage";
             this.worldListPage.Size = new System.Drawing.Size(384, 178);
@@ -1013,15 +1013,15 @@ namespace GarroVex
             this.worldTreeView.TabIndex = 2;
             this.worldTreeView.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeView_AfterSelect);
             // 
-            // panel5
+            // worldSortPanel
             // 
-            this.panel5.Controls.Add(this.worldSortDirectionButton);
-            this.panel5.Controls.Add(this.worldListSortComboBox);
-            this.panel5.Dock = System.Windows.Forms.DockStyle.Top;
-            this.panel5.Location = new System.Drawing.Point(0, 0);
-            this.panel5.Name = "panel5";
-            this.panel5.Size = new System.Drawing.Size(384, 24);
-            this.panel5.TabIndex = 1;
+            this.worldSortPanel.Controls.Add(this.worldSortDirectionButton);
+            this.worldSortPanel.Controls.Add(this.worldListSortComboBox);
+            this.worldSortPanel.Dock = System.Windows.Forms.DockStyle.Top;
+            this.worldSortPanel.Location = new System.Drawing.Point(0, 0);
+            this.worldSortPanel.Name = "worldSortPanel";
+            this.worldSortPanel.Size = new System.Drawing.Size(384, 24);
+            this.worldSortPanel.TabIndex = 1;
             // 
             // worldSortDirectionButton
             // 
@@ -1046,7 +1046,7 @@ namespace GarroVex
             // artListPage
             // 
             this.artListPage.Controls.Add(this.artTreeView);
-            this.artListPage.Controls.Add(this.panel7);
+            this.artListPage.Controls.Add(this.artifactSortPanel);
             this.artListPage.Location = new System.Drawing.Point(4, 22);
             this.artListPage.Name = "artListPage";
             this.artListPage.Size = new System.Drawing.Size(384, 178);
@@ -1068,15 +1068,15 @@ namespace GarroVex
             this.artTreeView.TabIndex = 9;
             this.artTreeView.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeView_AfterSelect);
             // 
-            // panel7
+            // artifactSortPanel
             // 
-            this.panel7.Controls.Add(this.artifactSortDirectionButton);
-            this.panel7.Controls.Add(this.artifactListSortComboBox);
-            this.panel7.Dock = System.Windows.Forms.DockStyle.Top;
-            this.panel7.Location = new System.Drawing.Point(0, 0);
-            this.panel7.Name = "panel7";
-            this.panel7.Size = new System.Drawing.Size(384, 24);
-            this.panel7.TabIndex = 2;
+            this.artifactSortPanel.Controls.Add(this.artifactSortDirectionButton);
+            this.artifactSortPanel.Controls.Add(this.artifactListSortComboBox);
+            this.artifactSortPanel.Dock = System.Windows.Forms.DockStyle.Top;
+            this.artifactSortPanel.Location = new System.Drawing.Point(0, 0);
+            this.artifactSortPanel.Name = "artifactSortPanel";
+            this.artifactSortPanel.Size = new System.Drawing.Size(384, 24);
+            this.artifactSortPanel.TabIndex = 2;
             // 
             // artifactSortDirectionButton
             // 
@@ -1099,7 +1099,7 @@ namespace GarroVex
             // fleetListPage
             // 
             this.fleetListPage.Controls.Add(this.fleetTreeView);
-            this.fleetListPage.Controls.Add(this.panel6);
+            this.fleetListPage.Controls.Add(this.fleetSortPanel);
             this.fleetListPage.Location = new System.Drawing.Point(4, 22);
             this.fleetListPage.Name = "fleetListPage";
             this.fleetListPage.Size = new System.Drawing.Size(384, 178);
@@ -1121,15 +1121,15 @@ namespace GarroVex
             this.fleetTreeView.TabIndex = 8;
             this.fleetTreeView.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeView_AfterSelect);
             // 
-            // panel6
+            // fleetSortPanel
             // 
-            this.panel6.Controls.Add(this.fleetSortDirectionButton);
-            this.panel6.Controls.Add(this.fleetListSortComboBox);
-            this.panel6.Dock = System.Windows.Forms.DockStyle.Top;
-            this.panel6.Location = new System.Drawing.Point(0, 0);
-            this.panel6.Name = "panel6";
-            this.panel6.Size = new System.Drawing.Size(384, 24);
-            this.panel6.TabIndex = 7;
+            this.fleetSortPanel.Controls.Add(this.fleetSortDirectionButton);
+            this.fleetSortPanel.Controls.Add(this.fleetListSortComboBox);
+            this.fleetSortPanel.Dock = System.Windows.Forms.DockStyle.Top;
+            this.fleetSortPanel.Location = new System.Drawing.Point(0, 0);
+            this.fleetSortPanel.Name = "fleetSortPanel";
+            this.fleetSortPanel.Size = new System.Drawing.Size(384, 24);
+            this.fleetSortPanel.TabIndex = 7;
             // 
             // fleetSortDirectionButton
             // 
@@ -1152,7 +1152,7 @@ namespace GarroVex
             // playerListPage
             // 
             this.playerListPage.Controls.Add(this.playersTreeView);
-            this.playerListPage.Controls.Add(this.panel8);
+            this.playerListPage.Controls.Add(this.playerSortPanel);
             this.playerListPage.Location = new System.Drawing.Point(4, 22);
             this.playerListPage.Name = "playerListPage";
             this.playerListPage.Size = new System.Drawing.Size(384, 178);
@@ -1173,15 +1173,15 @@ namespace GarroVex
             this.playersTreeView.TabIndex = 9;
             this.playersTreeView.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeView_AfterSelect);
             // 
-            // panel8
+            // playerSortPanel
             // 
-            this.panel8.Controls.Add(this.playerSortDirectionButton);
-            this.panel8.Controls.Add(this.playerListSortComboBox);
-            this.panel8.Dock = System.Windows.Forms.DockStyle.Top;
-            this.panel8.Location = new System.Drawing.Point(0, 0);
-            this.panel8.Name = "panel8";
-            this.panel8.Size = new System.Drawing.Size(384, 24);
-            this.panel8.TabIndex = 2;
+            this.playerSortPanel.Controls.Add(this.playerSortDirectionButton);
+            this.playerSortPanel.Controls.Add(this.playerListSortComboBox);
+            this.playerSortPanel.Dock = System.Windows.Forms.DockStyle.Top;
+            this.playerSortPanel.Location = new System.Drawing.Point(0, 0);
+            this.playerSortPanel.Name = "playerSortPanel";
+            this.playerSortPanel.Size = new System.Drawing.Size(384, 24);
+            this.playerSortPanel.TabIndex = 2;
             // 
             // playerSortDirectionButton
             // 
@@ -2147,13 +2147,13 @@ namespace GarroVex
             this.listsPanel.ResumeLayout(false);
             this.listTabControl.ResumeLayout(false);
             this.worldListPage.ResumeLayout(false);
-            this.panel5.ResumeLayout(false);
+            this.worldSortPanel.ResumeLayout(false);
             this.artListPage.ResumeLayout(false);
-            this.panel7.ResumeLayout(false);
+            this.artifactSortPanel.ResumeLayout(false);
             this.fleetListPage.ResumeLayout(false);
-            this.panel6.ResumeLayout(false);
+            this.fleetSortPanel.ResumeLayout(false);
             this.playerListPage.ResumeLayout(false);
-            this.panel8.ResumeLayout(false);
+            this.playerSortPanel.ResumeLayout(false);
             this.filterEditorPanel.ResumeLayout(false);
             this.filterEditorTabControl.ResumeLayout(false);
             this.filtersTabPage.ResumeLayout(false);
