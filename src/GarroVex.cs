@@ -27,7 +27,7 @@ namespace GarroVex
 		private System.Windows.Forms.Panel listsPanel;
 		private System.Windows.Forms.Panel mapPanel;
 		private System.Windows.Forms.Panel filterEditorPanel;
-		private System.Windows.Forms.Panel panel4;
+		private System.Windows.Forms.Panel mainPanel;
 		private System.Windows.Forms.ImageList imageList1;
 		private System.Windows.Forms.TabControl listTabControl;
 		private System.Windows.Forms.TabPage worldListPage;
@@ -460,7 +460,7 @@ namespace GarroVex
         private MenuItem showStarfieldMenuItem;
         public FontDialog fontDialog;
         private ToolBar mapToolBar;
-        private Panel panel9;
+        private Panel mapHostPanel;
         private ToolBarButton openMapToolBarButton;
         private ToolBarButton mapFontToolBarButton;
         private ToolBarButton canvasSizeToolBarButton;
@@ -575,7 +575,7 @@ namespace GarroVex
             this.mapDrawingPanel.Name = "mapDrawingPanel";
             this.mapDrawingPanel.TabIndex = 2;
             this.mapDrawingPanel.ContextMenu = this.mapContextMenu;   
-            this.panel9.Controls.AddRange(new System.Windows.Forms.Control[] {this.mapDrawingPanel});
+            this.mapHostPanel.Controls.AddRange(new System.Windows.Forms.Control[] {this.mapDrawingPanel});
             this.MapView = this.mapDrawingPanel;
             
             // The editor is built after the map view. updateControls reads the editor's state, so
@@ -712,9 +712,9 @@ namespace GarroVex
             this.canvasSizeToolBarButton = new System.Windows.Forms.ToolBarButton();
             this.colorByTeamToolBarButton = new System.Windows.Forms.ToolBarButton();
             this.showOwnersToolBarButton = new System.Windows.Forms.ToolBarButton();
-            this.panel9 = new System.Windows.Forms.Panel();
+            this.mapHostPanel = new System.Windows.Forms.Panel();
             this.mapContextMenu = new System.Windows.Forms.ContextMenu();
-            this.panel4 = new System.Windows.Forms.Panel();
+            this.mainPanel = new System.Windows.Forms.Panel();
             this.statusBar = new System.Windows.Forms.StatusBar();
             this.infoAreaPanel = new System.Windows.Forms.StatusBarPanel();
             this.zoomPanel = new System.Windows.Forms.StatusBarPanel();
@@ -798,7 +798,7 @@ namespace GarroVex
             this.previousTabPage.SuspendLayout();
             this.mapPanel.SuspendLayout();
             this.mapToolBarPanel.SuspendLayout();
-            this.panel4.SuspendLayout();
+            this.mainPanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.infoAreaPanel)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.zoomPanel)).BeginInit();
             this.SuspendLayout();
@@ -1528,7 +1528,7 @@ namespace GarroVex
             this.mapPanel.AutoScroll = true;
             this.mapPanel.BackColor = System.Drawing.SystemColors.Control;
             this.mapPanel.Controls.Add(this.mapToolBarPanel);
-            this.mapPanel.Controls.Add(this.panel9);
+            this.mapPanel.Controls.Add(this.mapHostPanel);
             this.mapPanel.Location = new System.Drawing.Point(400, 0);
             this.mapPanel.Name = "mapPanel";
             this.mapPanel.Size = new System.Drawing.Size(392, 550);
@@ -1700,32 +1700,32 @@ namespace GarroVex
             this.showOwnersToolBarButton.Style = System.Windows.Forms.ToolBarButtonStyle.ToggleButton;
             this.showOwnersToolBarButton.ToolTipText = "Show owners";
             // 
-            // panel9
+            // mapHostPanel
             // 
-            this.panel9.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.mapHostPanel.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left) 
                         | System.Windows.Forms.AnchorStyles.Right)));
-            this.panel9.BackColor = System.Drawing.Color.Black;
-            this.panel9.Location = new System.Drawing.Point(0, 24);
-            this.panel9.Name = "panel9";
-            this.panel9.Size = new System.Drawing.Size(392, 525);
-            this.panel9.TabIndex = 1;
+            this.mapHostPanel.BackColor = System.Drawing.Color.Black;
+            this.mapHostPanel.Location = new System.Drawing.Point(0, 24);
+            this.mapHostPanel.Name = "mapHostPanel";
+            this.mapHostPanel.Size = new System.Drawing.Size(392, 525);
+            this.mapHostPanel.TabIndex = 1;
             // 
             // mapContextMenu
             // 
             this.mapContextMenu.Popup += new System.EventHandler(this.mapContextMenu_Popup);
             // 
-            // panel4
+            // mainPanel
             // 
-            this.panel4.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            this.mainPanel.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.panel4.Controls.Add(this.mapPanel);
-            this.panel4.Controls.Add(this.listsPanel);
-            this.panel4.Location = new System.Drawing.Point(0, 32);
-            this.panel4.Name = "panel4";
-            this.panel4.Size = new System.Drawing.Size(792, 550);
-            this.panel4.TabIndex = 7;
+            this.mainPanel.Controls.Add(this.mapPanel);
+            this.mainPanel.Controls.Add(this.listsPanel);
+            this.mainPanel.Location = new System.Drawing.Point(0, 32);
+            this.mainPanel.Name = "mainPanel";
+            this.mainPanel.Size = new System.Drawing.Size(792, 550);
+            this.mainPanel.TabIndex = 7;
             // 
             // statusBar
             // 
@@ -2138,7 +2138,7 @@ namespace GarroVex
             this.ClientSize = new System.Drawing.Size(792, 603);
             this.Controls.Add(this.statusBar);
             this.Controls.Add(this.mainToolBar);
-            this.Controls.Add(this.panel4);
+            this.Controls.Add(this.mainPanel);
             this.Menu = this.mainMenu1;
             this.Name = "GarroVex";
             this.Text = "GarroVex";
@@ -2167,7 +2167,7 @@ namespace GarroVex
             this.previousTabPage.ResumeLayout(false);
             this.mapPanel.ResumeLayout(false);
             this.mapToolBarPanel.ResumeLayout(false);
-            this.panel4.ResumeLayout(false);
+            this.mainPanel.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.infoAreaPanel)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.zoomPanel)).EndInit();
             this.ResumeLayout(false);
