@@ -47,9 +47,9 @@ namespace GarroVex
 		private System.Windows.Forms.RichTextBox draftRichTextBox;
 		private System.Windows.Forms.RichTextBox finalRichTextBox;
         private System.Windows.Forms.RichTextBox previousRichTextBox;
-		private System.Windows.Forms.GroupBox groupBox2;
-		private System.Windows.Forms.GroupBox groupBox3;
-		private System.Windows.Forms.GroupBox groupBox4;
+		private System.Windows.Forms.GroupBox ringSettingsGroupBox;
+		private System.Windows.Forms.GroupBox byOwnerFiltersGroupBox;
+		private System.Windows.Forms.GroupBox filtersGroupBox;
 		private System.Windows.Forms.StatusBar statusBar;
 		private System.Windows.Forms.MainMenu mainMenu1;
 		private System.Windows.Forms.MenuItem menuItem1;
@@ -663,12 +663,12 @@ namespace GarroVex
             this.filtersTabPage = new System.Windows.Forms.TabPage();
             this.filtersPanel = new System.Windows.Forms.Panel();
             this.currentInformationCheckBox = new System.Windows.Forms.CheckBox();
-            this.groupBox4 = new System.Windows.Forms.GroupBox();
+            this.filtersGroupBox = new System.Windows.Forms.GroupBox();
             this.filterListBox = new System.Windows.Forms.ListBox();
-            this.groupBox3 = new System.Windows.Forms.GroupBox();
+            this.byOwnerFiltersGroupBox = new System.Windows.Forms.GroupBox();
             this.ownerListBox = new System.Windows.Forms.ListBox();
             this.byOwnerFiltersListBox = new System.Windows.Forms.ListBox();
-            this.groupBox2 = new System.Windows.Forms.GroupBox();
+            this.ringSettingsGroupBox = new System.Windows.Forms.GroupBox();
             this.ringZeroComboBox = new System.Windows.Forms.ComboBox();
             this.greaterThanRingRadioButton = new System.Windows.Forms.RadioButton();
             this.lessThanRingRadioButton = new System.Windows.Forms.RadioButton();
@@ -789,9 +789,9 @@ namespace GarroVex
             this.filterEditorTabControl.SuspendLayout();
             this.filtersTabPage.SuspendLayout();
             this.filtersPanel.SuspendLayout();
-            this.groupBox4.SuspendLayout();
-            this.groupBox3.SuspendLayout();
-            this.groupBox2.SuspendLayout();
+            this.filtersGroupBox.SuspendLayout();
+            this.byOwnerFiltersGroupBox.SuspendLayout();
+            this.ringSettingsGroupBox.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.ringLimitNumericUpDown)).BeginInit();
             this.draftTabPage.SuspendLayout();
             this.finalTabPage.SuspendLayout();
@@ -1241,9 +1241,9 @@ namespace GarroVex
             // filtersPanel
             // 
             this.filtersPanel.Controls.Add(this.currentInformationCheckBox);
-            this.filtersPanel.Controls.Add(this.groupBox4);
-            this.filtersPanel.Controls.Add(this.groupBox3);
-            this.filtersPanel.Controls.Add(this.groupBox2);
+            this.filtersPanel.Controls.Add(this.filtersGroupBox);
+            this.filtersPanel.Controls.Add(this.byOwnerFiltersGroupBox);
+            this.filtersPanel.Controls.Add(this.ringSettingsGroupBox);
             this.filtersPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.filtersPanel.Location = new System.Drawing.Point(0, 0);
             this.filtersPanel.Name = "filtersPanel";
@@ -1261,15 +1261,15 @@ namespace GarroVex
             this.currentInformationCheckBox.Text = "Show Current Information Only";
             this.currentInformationCheckBox.CheckedChanged += new System.EventHandler(this.currentInformationCheckBox_CheckedChanged);
             // 
-            // groupBox4
+            // filtersGroupBox
             // 
-            this.groupBox4.Controls.Add(this.filterListBox);
-            this.groupBox4.Location = new System.Drawing.Point(8, 32);
-            this.groupBox4.Name = "groupBox4";
-            this.groupBox4.Size = new System.Drawing.Size(232, 88);
-            this.groupBox4.TabIndex = 4;
-            this.groupBox4.TabStop = false;
-            this.groupBox4.Text = "Filters";
+            this.filtersGroupBox.Controls.Add(this.filterListBox);
+            this.filtersGroupBox.Location = new System.Drawing.Point(8, 32);
+            this.filtersGroupBox.Name = "filtersGroupBox";
+            this.filtersGroupBox.Size = new System.Drawing.Size(232, 88);
+            this.filtersGroupBox.TabIndex = 4;
+            this.filtersGroupBox.TabStop = false;
+            this.filtersGroupBox.Text = "Filters";
             // 
             // filterListBox
             // 
@@ -1281,16 +1281,16 @@ namespace GarroVex
             this.filterListBox.TabIndex = 2;
             this.filterListBox.SelectedIndexChanged += new System.EventHandler(this.filterListBox_SelectedIndexChanged);
             // 
-            // groupBox3
+            // byOwnerFiltersGroupBox
             // 
-            this.groupBox3.Controls.Add(this.ownerListBox);
-            this.groupBox3.Controls.Add(this.byOwnerFiltersListBox);
-            this.groupBox3.Location = new System.Drawing.Point(8, 120);
-            this.groupBox3.Name = "groupBox3";
-            this.groupBox3.Size = new System.Drawing.Size(232, 96);
-            this.groupBox3.TabIndex = 3;
-            this.groupBox3.TabStop = false;
-            this.groupBox3.Text = "By Owner Filters";
+            this.byOwnerFiltersGroupBox.Controls.Add(this.ownerListBox);
+            this.byOwnerFiltersGroupBox.Controls.Add(this.byOwnerFiltersListBox);
+            this.byOwnerFiltersGroupBox.Location = new System.Drawing.Point(8, 120);
+            this.byOwnerFiltersGroupBox.Name = "byOwnerFiltersGroupBox";
+            this.byOwnerFiltersGroupBox.Size = new System.Drawing.Size(232, 96);
+            this.byOwnerFiltersGroupBox.TabIndex = 3;
+            this.byOwnerFiltersGroupBox.TabStop = false;
+            this.byOwnerFiltersGroupBox.Text = "By Owner Filters";
             // 
             // ownerListBox
             // 
@@ -1312,19 +1312,19 @@ namespace GarroVex
             this.byOwnerFiltersListBox.TabIndex = 0;
             this.byOwnerFiltersListBox.SelectedIndexChanged += new System.EventHandler(this.filterListBox_SelectedIndexChanged);
             // 
-            // groupBox2
+            // ringSettingsGroupBox
             // 
-            this.groupBox2.Controls.Add(this.ringZeroComboBox);
-            this.groupBox2.Controls.Add(this.greaterThanRingRadioButton);
-            this.groupBox2.Controls.Add(this.lessThanRingRadioButton);
-            this.groupBox2.Controls.Add(this.noRingFilterRadioButton);
-            this.groupBox2.Controls.Add(this.ringLimitNumericUpDown);
-            this.groupBox2.Location = new System.Drawing.Point(8, 216);
-            this.groupBox2.Name = "groupBox2";
-            this.groupBox2.Size = new System.Drawing.Size(232, 68);
-            this.groupBox2.TabIndex = 1;
-            this.groupBox2.TabStop = false;
-            this.groupBox2.Text = "Ring Settings";
+            this.ringSettingsGroupBox.Controls.Add(this.ringZeroComboBox);
+            this.ringSettingsGroupBox.Controls.Add(this.greaterThanRingRadioButton);
+            this.ringSettingsGroupBox.Controls.Add(this.lessThanRingRadioButton);
+            this.ringSettingsGroupBox.Controls.Add(this.noRingFilterRadioButton);
+            this.ringSettingsGroupBox.Controls.Add(this.ringLimitNumericUpDown);
+            this.ringSettingsGroupBox.Location = new System.Drawing.Point(8, 216);
+            this.ringSettingsGroupBox.Name = "ringSettingsGroupBox";
+            this.ringSettingsGroupBox.Size = new System.Drawing.Size(232, 68);
+            this.ringSettingsGroupBox.TabIndex = 1;
+            this.ringSettingsGroupBox.TabStop = false;
+            this.ringSettingsGroupBox.Text = "Ring Settings";
             // 
             // ringZeroComboBox
             // 
@@ -2158,9 +2158,9 @@ namespace GarroVex
             this.filterEditorTabControl.ResumeLayout(false);
             this.filtersTabPage.ResumeLayout(false);
             this.filtersPanel.ResumeLayout(false);
-            this.groupBox4.ResumeLayout(false);
-            this.groupBox3.ResumeLayout(false);
-            this.groupBox2.ResumeLayout(false);
+            this.filtersGroupBox.ResumeLayout(false);
+            this.byOwnerFiltersGroupBox.ResumeLayout(false);
+            this.ringSettingsGroupBox.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.ringLimitNumericUpDown)).EndInit();
             this.draftTabPage.ResumeLayout(false);
             this.finalTabPage.ResumeLayout(false);
