@@ -517,7 +517,7 @@ namespace GarroVex
         public PlayerInfoPanel PlayerPanel;
         private MenuItem menuItem11;
         private MenuItem submitOrdersMenuItem;
-        private Splitter splitter1;
+        private Splitter draftSplitter;
         private ListView errorListView;
         private bool _Loaded = false;
         private MenuItem starConRulesMenuItem;
@@ -676,7 +676,7 @@ namespace GarroVex
             this.ringLimitNumericUpDown = new System.Windows.Forms.NumericUpDown();
             this.draftTabPage = new System.Windows.Forms.TabPage();
             this.errorListView = new System.Windows.Forms.ListView();
-            this.splitter1 = new System.Windows.Forms.Splitter();
+            this.draftSplitter = new System.Windows.Forms.Splitter();
             this.draftRichTextBox = new System.Windows.Forms.RichTextBox();
             this.editorContextMenu = new System.Windows.Forms.ContextMenu();
             this.cutMenuItem = new System.Windows.Forms.MenuItem();
@@ -1379,7 +1379,7 @@ namespace GarroVex
             // draftTabPage
             // 
             this.draftTabPage.Controls.Add(this.errorListView);
-            this.draftTabPage.Controls.Add(this.splitter1);
+            this.draftTabPage.Controls.Add(this.draftSplitter);
             this.draftTabPage.Controls.Add(this.draftRichTextBox);
             this.draftTabPage.ImageIndex = 34;
             this.draftTabPage.Location = new System.Drawing.Point(4, 23);
@@ -1397,15 +1397,15 @@ namespace GarroVex
             this.errorListView.TabIndex = 2;
             this.errorListView.View = System.Windows.Forms.View.List;
             // 
-            // splitter1
+            // draftSplitter
             // 
-            this.splitter1.Cursor = System.Windows.Forms.Cursors.HSplit;
-            this.splitter1.Dock = System.Windows.Forms.DockStyle.Top;
-            this.splitter1.Location = new System.Drawing.Point(0, 200);
-            this.splitter1.Name = "splitter1";
-            this.splitter1.Size = new System.Drawing.Size(416, 3);
-            this.splitter1.TabIndex = 1;
-            this.splitter1.TabStop = false;
+            this.draftSplitter.Cursor = System.Windows.Forms.Cursors.HSplit;
+            this.draftSplitter.Dock = System.Windows.Forms.DockStyle.Top;
+            this.draftSplitter.Location = new System.Drawing.Point(0, 200);
+            this.draftSplitter.Name = "draftSplitter";
+            this.draftSplitter.Size = new System.Drawing.Size(416, 3);
+            this.draftSplitter.TabIndex = 1;
+            this.draftSplitter.TabStop = false;
             // 
             // draftRichTextBox
             // 
