@@ -51,10 +51,10 @@ namespace GarroVex
 		private System.Windows.Forms.GroupBox byOwnerFiltersGroupBox;
 		private System.Windows.Forms.GroupBox filtersGroupBox;
 		private System.Windows.Forms.StatusBar statusBar;
-		private System.Windows.Forms.MainMenu mainMenu1;
-		private System.Windows.Forms.MenuItem menuItem1;
-		private System.Windows.Forms.MenuItem menuItem5;
-		private System.Windows.Forms.MenuItem menuItem6;
+		private System.Windows.Forms.MainMenu mainMenu;
+		private System.Windows.Forms.MenuItem fileMenuItem;
+		private System.Windows.Forms.MenuItem actionsMenuItem;
+		private System.Windows.Forms.MenuItem helpMenuItem;
 		private System.Windows.Forms.MenuItem menuItem8;
 		private System.Windows.Forms.MenuItem menuItem13;
 		private System.Windows.Forms.MenuItem menuItem23;
@@ -718,8 +718,8 @@ namespace GarroVex
             this.statusBar = new System.Windows.Forms.StatusBar();
             this.infoAreaPanel = new System.Windows.Forms.StatusBarPanel();
             this.zoomPanel = new System.Windows.Forms.StatusBarPanel();
-            this.mainMenu1 = new System.Windows.Forms.MainMenu();
-            this.menuItem1 = new System.Windows.Forms.MenuItem();
+            this.mainMenu = new System.Windows.Forms.MainMenu();
+            this.fileMenuItem = new System.Windows.Forms.MenuItem();
             this.openGameMenuItem = new System.Windows.Forms.MenuItem();
             this.preferencesMenuItem = new System.Windows.Forms.MenuItem();
             this.setupWizardMenuItem = new System.Windows.Forms.MenuItem();
@@ -762,9 +762,9 @@ namespace GarroVex
             this.showCometsMenuItem = new System.Windows.Forms.MenuItem();
             this.resizeMooseWithWindowMenuItem = new System.Windows.Forms.MenuItem();
             this.showStarfieldMenuItem = new System.Windows.Forms.MenuItem();
-            this.menuItem5 = new System.Windows.Forms.MenuItem();
+            this.actionsMenuItem = new System.Windows.Forms.MenuItem();
             this.generateOrderTemplateMenuItem = new System.Windows.Forms.MenuItem();
-            this.menuItem6 = new System.Windows.Forms.MenuItem();
+            this.helpMenuItem = new System.Windows.Forms.MenuItem();
             this.aboutMenuItem = new System.Windows.Forms.MenuItem();
             this.toolTip = new System.Windows.Forms.ToolTip(this.components);
             this.scrollTimer = new System.Windows.Forms.Timer(this.components);
@@ -1751,19 +1751,19 @@ namespace GarroVex
             this.zoomPanel.AutoSize = System.Windows.Forms.StatusBarPanelAutoSize.Contents;
             this.zoomPanel.Width = 10;
             // 
-            // mainMenu1
+            // mainMenu
             // 
-            this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.menuItem1,
+            this.mainMenu.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.fileMenuItem,
             this.editMenuItem,
             this.viewsMenuItem,
-            this.menuItem5,
-            this.menuItem6});
+            this.actionsMenuItem,
+            this.helpMenuItem});
             // 
-            // menuItem1
+            // fileMenuItem
             // 
-            this.menuItem1.Index = 0;
-            this.menuItem1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.fileMenuItem.Index = 0;
+            this.fileMenuItem.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
             this.openGameMenuItem,
             this.preferencesMenuItem,
             this.setupWizardMenuItem,
@@ -1781,7 +1781,7 @@ namespace GarroVex
             this.submitOrdersMenuItem,
             this.menuItem23,
             this.exitMenuItem});
-            this.menuItem1.Text = "&File";
+            this.fileMenuItem.Text = "&File";
             // 
             // openGameMenuItem
             // 
@@ -2059,12 +2059,12 @@ namespace GarroVex
             this.showStarfieldMenuItem.Text = "Show Starfield";
             this.showStarfieldMenuItem.Click += new System.EventHandler(this.showStarfieldMenuItem_Click);
             // 
-            // menuItem5
+            // actionsMenuItem
             // 
-            this.menuItem5.Index = 3;
-            this.menuItem5.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.actionsMenuItem.Index = 3;
+            this.actionsMenuItem.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
             this.generateOrderTemplateMenuItem});
-            this.menuItem5.Text = "&Actions";
+            this.actionsMenuItem.Text = "&Actions";
             // 
             // generateOrderTemplateMenuItem
             // 
@@ -2072,13 +2072,13 @@ namespace GarroVex
             this.generateOrderTemplateMenuItem.Text = "Generate Order Template";
             this.generateOrderTemplateMenuItem.Click += new System.EventHandler(this.generateOrderTemplateMenuItem_Click);
             // 
-            // menuItem6
+            // helpMenuItem
             // 
-            this.menuItem6.Index = 4;
-            this.menuItem6.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.helpMenuItem.Index = 4;
+            this.helpMenuItem.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
             this.starConRulesMenuItem,
             this.aboutMenuItem});
-            this.menuItem6.Text = "&Help";
+            this.helpMenuItem.Text = "&Help";
             // 
             // aboutMenuItem
             // 
@@ -2139,7 +2139,7 @@ namespace GarroVex
             this.Controls.Add(this.statusBar);
             this.Controls.Add(this.mainToolBar);
             this.Controls.Add(this.mainPanel);
-            this.Menu = this.mainMenu1;
+            this.Menu = this.mainMenu;
             this.Name = "GarroVex";
             this.Text = "GarroVex";
             this.Closing += new System.ComponentModel.CancelEventHandler(this.GarroVex_Closing);
