@@ -28,7 +28,7 @@ namespace GarroVex
 		private System.Windows.Forms.Panel mapPanel;
 		private System.Windows.Forms.Panel filterEditorPanel;
 		private System.Windows.Forms.Panel mainPanel;
-		private System.Windows.Forms.ImageList imageList1;
+		private System.Windows.Forms.ImageList iconImageList;
 		private System.Windows.Forms.TabControl listTabControl;
 		private System.Windows.Forms.TabPage worldListPage;
 		public System.Windows.Forms.TabPage fleetListPage;
@@ -635,7 +635,7 @@ namespace GarroVex
             this.checkOrdersToolBarButton = new System.Windows.Forms.ToolBarButton();
             this.toolBarButton24 = new System.Windows.Forms.ToolBarButton();
             this.helpToolBarButton = new System.Windows.Forms.ToolBarButton();
-            this.imageList1 = new System.Windows.Forms.ImageList(this.components);
+            this.iconImageList = new System.Windows.Forms.ImageList(this.components);
             this.listsPanel = new System.Windows.Forms.Panel();
             this.listTabControl = new System.Windows.Forms.TabControl();
             this.worldListPage = new System.Windows.Forms.TabPage();
@@ -830,7 +830,7 @@ namespace GarroVex
             this.toolBarButton24,
             this.helpToolBarButton});
             this.mainToolBar.DropDownArrows = true;
-            this.mainToolBar.ImageList = this.imageList1;
+            this.mainToolBar.ImageList = this.iconImageList;
             this.mainToolBar.Location = new System.Drawing.Point(0, 0);
             this.mainToolBar.Name = "mainToolBar";
             this.mainToolBar.ShowToolTips = true;
@@ -954,11 +954,11 @@ namespace GarroVex
             this.helpToolBarButton.ImageIndex = 20;
             this.helpToolBarButton.ToolTipText = "Show help";
             // 
-            // imageList1
+            // iconImageList
             // 
-            this.imageList1.ImageSize = new System.Drawing.Size(16, 16);
-            this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
-            this.imageList1.TransparentColor = System.Drawing.Color.Lime;
+            this.iconImageList.ImageSize = new System.Drawing.Size(16, 16);
+            this.iconImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+            this.iconImageList.TransparentColor = System.Drawing.Color.Lime;
             // 
             // listsPanel
             // 
@@ -1165,7 +1165,7 @@ namespace GarroVex
                         | System.Windows.Forms.AnchorStyles.Left) 
                         | System.Windows.Forms.AnchorStyles.Right);
             this.playersTreeView.HideSelection = false;
-            this.playersTreeView.ImageList = this.imageList1;
+            this.playersTreeView.ImageList = this.iconImageList;
             this.playersTreeView.ItemHeight = 20;
             this.playersTreeView.Location = new System.Drawing.Point(0, 24);
             this.playersTreeView.Name = "playersTreeView";
@@ -1220,7 +1220,7 @@ namespace GarroVex
             this.filterEditorTabControl.Controls.Add(this.draftTabPage);
             this.filterEditorTabControl.Controls.Add(this.finalTabPage);
             this.filterEditorTabControl.Controls.Add(this.previousTabPage);
-            this.filterEditorTabControl.ImageList = this.imageList1;
+            this.filterEditorTabControl.ImageList = this.iconImageList;
             this.filterEditorTabControl.Location = new System.Drawing.Point(0, 0);
             this.filterEditorTabControl.Name = "filterEditorTabControl";
             this.filterEditorTabControl.SelectedIndex = 0;
@@ -1577,7 +1577,7 @@ namespace GarroVex
             this.showOwnersToolBarButton});
             this.mapToolBar.Dock = System.Windows.Forms.DockStyle.None;
             this.mapToolBar.DropDownArrows = true;
-            this.mapToolBar.ImageList = this.imageList1;
+            this.mapToolBar.ImageList = this.iconImageList;
             this.mapToolBar.Location = new System.Drawing.Point(104, 0);
             this.mapToolBar.Name = "mapToolBar";
             this.mapToolBar.ShowToolTips = true;
