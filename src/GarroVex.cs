@@ -3195,7 +3195,7 @@ namespace GarroVex
             this.MapView.zoom(0.75);
         }
 
-        private void menuItem26_Click(object sender, System.EventArgs e)
+        private void zoom125_Click(object sender, System.EventArgs e)
         {
             this.MapView.zoom(1.25);
         }
