@@ -27,8 +27,8 @@ namespace GarroVex
 		private System.Windows.Forms.Panel listsPanel;
 		private System.Windows.Forms.Panel mapPanel;
 		private System.Windows.Forms.Panel filterEditorPanel;
-		private System.Windows.Forms.Panel panel4;
-		private System.Windows.Forms.ImageList imageList1;
+		private System.Windows.Forms.Panel mainPanel;
+		private System.Windows.Forms.ImageList iconImageList;
 		private System.Windows.Forms.TabControl listTabControl;
 		private System.Windows.Forms.TabPage worldListPage;
 		public System.Windows.Forms.TabPage fleetListPage;
@@ -47,14 +47,14 @@ namespace GarroVex
 		private System.Windows.Forms.RichTextBox draftRichTextBox;
 		private System.Windows.Forms.RichTextBox finalRichTextBox;
         private System.Windows.Forms.RichTextBox previousRichTextBox;
-		private System.Windows.Forms.GroupBox groupBox2;
-		private System.Windows.Forms.GroupBox groupBox3;
-		private System.Windows.Forms.GroupBox groupBox4;
+		private System.Windows.Forms.GroupBox ringSettingsGroupBox;
+		private System.Windows.Forms.GroupBox byOwnerFiltersGroupBox;
+		private System.Windows.Forms.GroupBox filtersGroupBox;
 		private System.Windows.Forms.StatusBar statusBar;
-		private System.Windows.Forms.MainMenu mainMenu1;
-		private System.Windows.Forms.MenuItem menuItem1;
-		private System.Windows.Forms.MenuItem menuItem5;
-		private System.Windows.Forms.MenuItem menuItem6;
+		private System.Windows.Forms.MainMenu mainMenu;
+		private System.Windows.Forms.MenuItem fileMenuItem;
+		private System.Windows.Forms.MenuItem actionsMenuItem;
+		private System.Windows.Forms.MenuItem helpMenuItem;
 		private System.Windows.Forms.MenuItem menuItem8;
 		private System.Windows.Forms.MenuItem menuItem13;
 		private System.Windows.Forms.MenuItem menuItem23;
@@ -81,10 +81,10 @@ namespace GarroVex
 		// Global value so other objects can access it.
 		public static GarroVex Form = null;
 		internal System.Windows.Forms.ComboBox worldListSortComboBox;
-		private System.Windows.Forms.Panel panel5;
-        private System.Windows.Forms.Panel panel6;
-        private System.Windows.Forms.Panel panel7;
-        private System.Windows.Forms.Panel panel8;
+		private System.Windows.Forms.Panel worldSortPanel;
+        private System.Windows.Forms.Panel fleetSortPanel;
+        private System.Windows.Forms.Panel artifactSortPanel;
+        private System.Windows.Forms.Panel playerSortPanel;
 		private System.Windows.Forms.ComboBox fleetListSortComboBox;
         private System.Windows.Forms.ComboBox playerListSortComboBox;
         private System.Windows.Forms.ComboBox artifactListSortComboBox;
@@ -460,7 +460,7 @@ namespace GarroVex
         private MenuItem showStarfieldMenuItem;
         public FontDialog fontDialog;
         private ToolBar mapToolBar;
-        private Panel panel9;
+        private Panel mapHostPanel;
         private ToolBarButton openMapToolBarButton;
         private ToolBarButton mapFontToolBarButton;
         private ToolBarButton canvasSizeToolBarButton;
@@ -517,7 +517,7 @@ namespace GarroVex
         public PlayerInfoPanel PlayerPanel;
         private MenuItem menuItem11;
         private MenuItem submitOrdersMenuItem;
-        private Splitter splitter1;
+        private Splitter draftSplitter;
         private ListView errorListView;
         private bool _Loaded = false;
         private MenuItem starConRulesMenuItem;
@@ -575,7 +575,7 @@ namespace GarroVex
             this.mapDrawingPanel.Name = "mapDrawingPanel";
             this.mapDrawingPanel.TabIndex = 2;
             this.mapDrawingPanel.ContextMenu = this.mapContextMenu;   
-            this.panel9.Controls.AddRange(new System.Windows.Forms.Control[] {this.mapDrawingPanel});
+            this.mapHostPanel.Controls.AddRange(new System.Windows.Forms.Control[] {this.mapDrawingPanel});
             this.MapView = this.mapDrawingPanel;
             
             // The editor is built after the map view. updateControls reads the editor's state, so
@@ -635,27 +635,27 @@ namespace GarroVex
             this.checkOrdersToolBarButton = new System.Windows.Forms.ToolBarButton();
             this.toolBarButton24 = new System.Windows.Forms.ToolBarButton();
             this.helpToolBarButton = new System.Windows.Forms.ToolBarButton();
-            this.imageList1 = new System.Windows.Forms.ImageList(this.components);
+            this.iconImageList = new System.Windows.Forms.ImageList(this.components);
             this.listsPanel = new System.Windows.Forms.Panel();
             this.listTabControl = new System.Windows.Forms.TabControl();
             this.worldListPage = new System.Windows.Forms.TabPage();
             this.worldTreeView = new global::GarroVex.MyTreeView();
-            this.panel5 = new System.Windows.Forms.Panel();
+            this.worldSortPanel = new System.Windows.Forms.Panel();
             this.worldSortDirectionButton = new global::GarroVex.TwoStateButton();
             this.worldListSortComboBox = new System.Windows.Forms.ComboBox();
             this.artListPage = new System.Windows.Forms.TabPage();
             this.artTreeView = new global::GarroVex.MyTreeView();
-            this.panel7 = new System.Windows.Forms.Panel();
+            this.artifactSortPanel = new System.Windows.Forms.Panel();
             this.artifactSortDirectionButton = new global::GarroVex.TwoStateButton();
             this.artifactListSortComboBox = new System.Windows.Forms.ComboBox();
             this.fleetListPage = new System.Windows.Forms.TabPage();
             this.fleetTreeView = new global::GarroVex.MyTreeView();
-            this.panel6 = new System.Windows.Forms.Panel();
+            this.fleetSortPanel = new System.Windows.Forms.Panel();
             this.fleetSortDirectionButton = new global::GarroVex.TwoStateButton();
             this.fleetListSortComboBox = new System.Windows.Forms.ComboBox();
             this.playerListPage = new System.Windows.Forms.TabPage();
             this.playersTreeView = new global::GarroVex.MyTreeView();
-            this.panel8 = new System.Windows.Forms.Panel();
+            this.playerSortPanel = new System.Windows.Forms.Panel();
             this.playerSortDirectionButton = new global::GarroVex.TwoStateButton();
             this.playerListSortComboBox = new System.Windows.Forms.ComboBox();
             this.filterEditorPanel = new System.Windows.Forms.Panel();
@@ -663,12 +663,12 @@ namespace GarroVex
             this.filtersTabPage = new System.Windows.Forms.TabPage();
             this.filtersPanel = new System.Windows.Forms.Panel();
             this.currentInformationCheckBox = new System.Windows.Forms.CheckBox();
-            this.groupBox4 = new System.Windows.Forms.GroupBox();
+            this.filtersGroupBox = new System.Windows.Forms.GroupBox();
             this.filterListBox = new System.Windows.Forms.ListBox();
-            this.groupBox3 = new System.Windows.Forms.GroupBox();
+            this.byOwnerFiltersGroupBox = new System.Windows.Forms.GroupBox();
             this.ownerListBox = new System.Windows.Forms.ListBox();
             this.byOwnerFiltersListBox = new System.Windows.Forms.ListBox();
-            this.groupBox2 = new System.Windows.Forms.GroupBox();
+            this.ringSettingsGroupBox = new System.Windows.Forms.GroupBox();
             this.ringZeroComboBox = new System.Windows.Forms.ComboBox();
             this.greaterThanRingRadioButton = new System.Windows.Forms.RadioButton();
             this.lessThanRingRadioButton = new System.Windows.Forms.RadioButton();
@@ -676,7 +676,7 @@ namespace GarroVex
             this.ringLimitNumericUpDown = new System.Windows.Forms.NumericUpDown();
             this.draftTabPage = new System.Windows.Forms.TabPage();
             this.errorListView = new System.Windows.Forms.ListView();
-            this.splitter1 = new System.Windows.Forms.Splitter();
+            this.draftSplitter = new System.Windows.Forms.Splitter();
             this.draftRichTextBox = new System.Windows.Forms.RichTextBox();
             this.editorContextMenu = new System.Windows.Forms.ContextMenu();
             this.cutMenuItem = new System.Windows.Forms.MenuItem();
@@ -712,14 +712,14 @@ namespace GarroVex
             this.canvasSizeToolBarButton = new System.Windows.Forms.ToolBarButton();
             this.colorByTeamToolBarButton = new System.Windows.Forms.ToolBarButton();
             this.showOwnersToolBarButton = new System.Windows.Forms.ToolBarButton();
-            this.panel9 = new System.Windows.Forms.Panel();
+            this.mapHostPanel = new System.Windows.Forms.Panel();
             this.mapContextMenu = new System.Windows.Forms.ContextMenu();
-            this.panel4 = new System.Windows.Forms.Panel();
+            this.mainPanel = new System.Windows.Forms.Panel();
             this.statusBar = new System.Windows.Forms.StatusBar();
             this.infoAreaPanel = new System.Windows.Forms.StatusBarPanel();
             this.zoomPanel = new System.Windows.Forms.StatusBarPanel();
-            this.mainMenu1 = new System.Windows.Forms.MainMenu();
-            this.menuItem1 = new System.Windows.Forms.MenuItem();
+            this.mainMenu = new System.Windows.Forms.MainMenu();
+            this.fileMenuItem = new System.Windows.Forms.MenuItem();
             this.openGameMenuItem = new System.Windows.Forms.MenuItem();
             this.preferencesMenuItem = new System.Windows.Forms.MenuItem();
             this.setupWizardMenuItem = new System.Windows.Forms.MenuItem();
@@ -762,9 +762,9 @@ namespace GarroVex
             this.showCometsMenuItem = new System.Windows.Forms.MenuItem();
             this.resizeMooseWithWindowMenuItem = new System.Windows.Forms.MenuItem();
             this.showStarfieldMenuItem = new System.Windows.Forms.MenuItem();
-            this.menuItem5 = new System.Windows.Forms.MenuItem();
+            this.actionsMenuItem = new System.Windows.Forms.MenuItem();
             this.generateOrderTemplateMenuItem = new System.Windows.Forms.MenuItem();
-            this.menuItem6 = new System.Windows.Forms.MenuItem();
+            this.helpMenuItem = new System.Windows.Forms.MenuItem();
             this.aboutMenuItem = new System.Windows.Forms.MenuItem();
             this.toolTip = new System.Windows.Forms.ToolTip(this.components);
             this.scrollTimer = new System.Windows.Forms.Timer(this.components);
@@ -778,27 +778,27 @@ namespace GarroVex
             this.listsPanel.SuspendLayout();
             this.listTabControl.SuspendLayout();
             this.worldListPage.SuspendLayout();
-            this.panel5.SuspendLayout();
+            this.worldSortPanel.SuspendLayout();
             this.artListPage.SuspendLayout();
-            this.panel7.SuspendLayout();
+            this.artifactSortPanel.SuspendLayout();
             this.fleetListPage.SuspendLayout();
-            this.panel6.SuspendLayout();
+            this.fleetSortPanel.SuspendLayout();
             this.playerListPage.SuspendLayout();
-            this.panel8.SuspendLayout();
+            this.playerSortPanel.SuspendLayout();
             this.filterEditorPanel.SuspendLayout();
             this.filterEditorTabControl.SuspendLayout();
             this.filtersTabPage.SuspendLayout();
             this.filtersPanel.SuspendLayout();
-            this.groupBox4.SuspendLayout();
-            this.groupBox3.SuspendLayout();
-            this.groupBox2.SuspendLayout();
+            this.filtersGroupBox.SuspendLayout();
+            this.byOwnerFiltersGroupBox.SuspendLayout();
+            this.ringSettingsGroupBox.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.ringLimitNumericUpDown)).BeginInit();
             this.draftTabPage.SuspendLayout();
             this.finalTabPage.SuspendLayout();
             this.previousTabPage.SuspendLayout();
             this.mapPanel.SuspendLayout();
             this.mapToolBarPanel.SuspendLayout();
-            this.panel4.SuspendLayout();
+            this.mainPanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.infoAreaPanel)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.zoomPanel)).BeginInit();
             this.SuspendLayout();
@@ -830,7 +830,7 @@ namespace GarroVex
             this.toolBarButton24,
             this.helpToolBarButton});
             this.mainToolBar.DropDownArrows = true;
-            this.mainToolBar.ImageList = this.imageList1;
+            this.mainToolBar.ImageList = this.iconImageList;
             this.mainToolBar.Location = new System.Drawing.Point(0, 0);
             this.mainToolBar.Name = "mainToolBar";
             this.mainToolBar.ShowToolTips = true;
@@ -954,11 +954,11 @@ namespace GarroVex
             this.helpToolBarButton.ImageIndex = 20;
             this.helpToolBarButton.ToolTipText = "Show help";
             // 
-            // imageList1
+            // iconImageList
             // 
-            this.imageList1.ImageSize = new System.Drawing.Size(16, 16);
-            this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
-            this.imageList1.TransparentColor = System.Drawing.Color.Lime;
+            this.iconImageList.ImageSize = new System.Drawing.Size(16, 16);
+            this.iconImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+            this.iconImageList.TransparentColor = System.Drawing.Color.Lime;
             // 
             // listsPanel
             // 
@@ -991,7 +991,7 @@ namespace GarroVex
             // worldListPage
             // 
             this.worldListPage.Controls.Add(this.worldTreeView);
-            this.worldListPage.Controls.Add(this.panel5);
+            this.worldListPage.Controls.Add(this.worldSortPanel);
             this.worldListPage.Location = new System.Drawing.Point(4, 22);
             this.worldListPage.Name = "worldListPage";
             this.worldListPage.Size = new System.Drawing.Size(384, 178);
@@ -1013,15 +1013,15 @@ namespace GarroVex
             this.worldTreeView.TabIndex = 2;
             this.worldTreeView.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeView_AfterSelect);
             // 
-            // panel5
+            // worldSortPanel
             // 
-            this.panel5.Controls.Add(this.worldSortDirectionButton);
-            this.panel5.Controls.Add(this.worldListSortComboBox);
-            this.panel5.Dock = System.Windows.Forms.DockStyle.Top;
-            this.panel5.Location = new System.Drawing.Point(0, 0);
-            this.panel5.Name = "panel5";
-            this.panel5.Size = new System.Drawing.Size(384, 24);
-            this.panel5.TabIndex = 1;
+            this.worldSortPanel.Controls.Add(this.worldSortDirectionButton);
+            this.worldSortPanel.Controls.Add(this.worldListSortComboBox);
+            this.worldSortPanel.Dock = System.Windows.Forms.DockStyle.Top;
+            this.worldSortPanel.Location = new System.Drawing.Point(0, 0);
+            this.worldSortPanel.Name = "worldSortPanel";
+            this.worldSortPanel.Size = new System.Drawing.Size(384, 24);
+            this.worldSortPanel.TabIndex = 1;
             // 
             // worldSortDirectionButton
             // 
@@ -1046,7 +1046,7 @@ namespace GarroVex
             // artListPage
             // 
             this.artListPage.Controls.Add(this.artTreeView);
-            this.artListPage.Controls.Add(this.panel7);
+            this.artListPage.Controls.Add(this.artifactSortPanel);
             this.artListPage.Location = new System.Drawing.Point(4, 22);
             this.artListPage.Name = "artListPage";
             this.artListPage.Size = new System.Drawing.Size(384, 178);
@@ -1068,15 +1068,15 @@ namespace GarroVex
             this.artTreeView.TabIndex = 9;
             this.artTreeView.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeView_AfterSelect);
             // 
-            // panel7
+            // artifactSortPanel
             // 
-            this.panel7.Controls.Add(this.artifactSortDirectionButton);
-            this.panel7.Controls.Add(this.artifactListSortComboBox);
-            this.panel7.Dock = System.Windows.Forms.DockStyle.Top;
-            this.panel7.Location = new System.Drawing.Point(0, 0);
-            this.panel7.Name = "panel7";
-            this.panel7.Size = new System.Drawing.Size(384, 24);
-            this.panel7.TabIndex = 2;
+            this.artifactSortPanel.Controls.Add(this.artifactSortDirectionButton);
+            this.artifactSortPanel.Controls.Add(this.artifactListSortComboBox);
+            this.artifactSortPanel.Dock = System.Windows.Forms.DockStyle.Top;
+            this.artifactSortPanel.Location = new System.Drawing.Point(0, 0);
+            this.artifactSortPanel.Name = "artifactSortPanel";
+            this.artifactSortPanel.Size = new System.Drawing.Size(384, 24);
+            this.artifactSortPanel.TabIndex = 2;
             // 
             // artifactSortDirectionButton
             // 
@@ -1099,7 +1099,7 @@ namespace GarroVex
             // fleetListPage
             // 
             this.fleetListPage.Controls.Add(this.fleetTreeView);
-            this.fleetListPage.Controls.Add(this.panel6);
+            this.fleetListPage.Controls.Add(this.fleetSortPanel);
             this.fleetListPage.Location = new System.Drawing.Point(4, 22);
             this.fleetListPage.Name = "fleetListPage";
             this.fleetListPage.Size = new System.Drawing.Size(384, 178);
@@ -1121,15 +1121,15 @@ namespace GarroVex
             this.fleetTreeView.TabIndex = 8;
             this.fleetTreeView.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeView_AfterSelect);
             // 
-            // panel6
+            // fleetSortPanel
             // 
-            this.panel6.Controls.Add(this.fleetSortDirectionButton);
-            this.panel6.Controls.Add(this.fleetListSortComboBox);
-            this.panel6.Dock = System.Windows.Forms.DockStyle.Top;
-            this.panel6.Location = new System.Drawing.Point(0, 0);
-            this.panel6.Name = "panel6";
-            this.panel6.Size = new System.Drawing.Size(384, 24);
-            this.panel6.TabIndex = 7;
+            this.fleetSortPanel.Controls.Add(this.fleetSortDirectionButton);
+            this.fleetSortPanel.Controls.Add(this.fleetListSortComboBox);
+            this.fleetSortPanel.Dock = System.Windows.Forms.DockStyle.Top;
+            this.fleetSortPanel.Location = new System.Drawing.Point(0, 0);
+            this.fleetSortPanel.Name = "fleetSortPanel";
+            this.fleetSortPanel.Size = new System.Drawing.Size(384, 24);
+            this.fleetSortPanel.TabIndex = 7;
             // 
             // fleetSortDirectionButton
             // 
@@ -1152,7 +1152,7 @@ namespace GarroVex
             // playerListPage
             // 
             this.playerListPage.Controls.Add(this.playersTreeView);
-            this.playerListPage.Controls.Add(this.panel8);
+            this.playerListPage.Controls.Add(this.playerSortPanel);
             this.playerListPage.Location = new System.Drawing.Point(4, 22);
             this.playerListPage.Name = "playerListPage";
             this.playerListPage.Size = new System.Drawing.Size(384, 178);
@@ -1165,7 +1165,7 @@ namespace GarroVex
                         | System.Windows.Forms.AnchorStyles.Left) 
                         | System.Windows.Forms.AnchorStyles.Right);
             this.playersTreeView.HideSelection = false;
-            this.playersTreeView.ImageList = this.imageList1;
+            this.playersTreeView.ImageList = this.iconImageList;
             this.playersTreeView.ItemHeight = 20;
             this.playersTreeView.Location = new System.Drawing.Point(0, 24);
             this.playersTreeView.Name = "playersTreeView";
@@ -1173,15 +1173,15 @@ namespace GarroVex
             this.playersTreeView.TabIndex = 9;
             this.playersTreeView.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeView_AfterSelect);
             // 
-            // panel8
+            // playerSortPanel
             // 
-            this.panel8.Controls.Add(this.playerSortDirectionButton);
-            this.panel8.Controls.Add(this.playerListSortComboBox);
-            this.panel8.Dock = System.Windows.Forms.DockStyle.Top;
-            this.panel8.Location = new System.Drawing.Point(0, 0);
-            this.panel8.Name = "panel8";
-            this.panel8.Size = new System.Drawing.Size(384, 24);
-            this.panel8.TabIndex = 2;
+            this.playerSortPanel.Controls.Add(this.playerSortDirectionButton);
+            this.playerSortPanel.Controls.Add(this.playerListSortComboBox);
+            this.playerSortPanel.Dock = System.Windows.Forms.DockStyle.Top;
+            this.playerSortPanel.Location = new System.Drawing.Point(0, 0);
+            this.playerSortPanel.Name = "playerSortPanel";
+            this.playerSortPanel.Size = new System.Drawing.Size(384, 24);
+            this.playerSortPanel.TabIndex = 2;
             // 
             // playerSortDirectionButton
             // 
@@ -1220,7 +1220,7 @@ namespace GarroVex
             this.filterEditorTabControl.Controls.Add(this.draftTabPage);
             this.filterEditorTabControl.Controls.Add(this.finalTabPage);
             this.filterEditorTabControl.Controls.Add(this.previousTabPage);
-            this.filterEditorTabControl.ImageList = this.imageList1;
+            this.filterEditorTabControl.ImageList = this.iconImageList;
             this.filterEditorTabControl.Location = new System.Drawing.Point(0, 0);
             this.filterEditorTabControl.Name = "filterEditorTabControl";
             this.filterEditorTabControl.SelectedIndex = 0;
@@ -1241,9 +1241,9 @@ namespace GarroVex
             // filtersPanel
             // 
             this.filtersPanel.Controls.Add(this.currentInformationCheckBox);
-            this.filtersPanel.Controls.Add(this.groupBox4);
-            this.filtersPanel.Controls.Add(this.groupBox3);
-            this.filtersPanel.Controls.Add(this.groupBox2);
+            this.filtersPanel.Controls.Add(this.filtersGroupBox);
+            this.filtersPanel.Controls.Add(this.byOwnerFiltersGroupBox);
+            this.filtersPanel.Controls.Add(this.ringSettingsGroupBox);
             this.filtersPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.filtersPanel.Location = new System.Drawing.Point(0, 0);
             this.filtersPanel.Name = "filtersPanel";
@@ -1261,15 +1261,15 @@ namespace GarroVex
             this.currentInformationCheckBox.Text = "Show Current Information Only";
             this.currentInformationCheckBox.CheckedChanged += new System.EventHandler(this.currentInformationCheckBox_CheckedChanged);
             // 
-            // groupBox4
+            // filtersGroupBox
             // 
-            this.groupBox4.Controls.Add(this.filterListBox);
-            this.groupBox4.Location = new System.Drawing.Point(8, 32);
-            this.groupBox4.Name = "groupBox4";
-            this.groupBox4.Size = new System.Drawing.Size(232, 88);
-            this.groupBox4.TabIndex = 4;
-            this.groupBox4.TabStop = false;
-            this.groupBox4.Text = "Filters";
+            this.filtersGroupBox.Controls.Add(this.filterListBox);
+            this.filtersGroupBox.Location = new System.Drawing.Point(8, 32);
+            this.filtersGroupBox.Name = "filtersGroupBox";
+            this.filtersGroupBox.Size = new System.Drawing.Size(232, 88);
+            this.filtersGroupBox.TabIndex = 4;
+            this.filtersGroupBox.TabStop = false;
+            this.filtersGroupBox.Text = "Filters";
             // 
             // filterListBox
             // 
@@ -1281,16 +1281,16 @@ namespace GarroVex
             this.filterListBox.TabIndex = 2;
             this.filterListBox.SelectedIndexChanged += new System.EventHandler(this.filterListBox_SelectedIndexChanged);
             // 
-            // groupBox3
+            // byOwnerFiltersGroupBox
             // 
-            this.groupBox3.Controls.Add(this.ownerListBox);
-            this.groupBox3.Controls.Add(this.byOwnerFiltersListBox);
-            this.groupBox3.Location = new System.Drawing.Point(8, 120);
-            this.groupBox3.Name = "groupBox3";
-            this.groupBox3.Size = new System.Drawing.Size(232, 96);
-            this.groupBox3.TabIndex = 3;
-            this.groupBox3.TabStop = false;
-            this.groupBox3.Text = "By Owner Filters";
+            this.byOwnerFiltersGroupBox.Controls.Add(this.ownerListBox);
+            this.byOwnerFiltersGroupBox.Controls.Add(this.byOwnerFiltersListBox);
+            this.byOwnerFiltersGroupBox.Location = new System.Drawing.Point(8, 120);
+            this.byOwnerFiltersGroupBox.Name = "byOwnerFiltersGroupBox";
+            this.byOwnerFiltersGroupBox.Size = new System.Drawing.Size(232, 96);
+            this.byOwnerFiltersGroupBox.TabIndex = 3;
+            this.byOwnerFiltersGroupBox.TabStop = false;
+            this.byOwnerFiltersGroupBox.Text = "By Owner Filters";
             // 
             // ownerListBox
             // 
@@ -1312,19 +1312,19 @@ namespace GarroVex
             this.byOwnerFiltersListBox.TabIndex = 0;
             this.byOwnerFiltersListBox.SelectedIndexChanged += new System.EventHandler(this.filterListBox_SelectedIndexChanged);
             // 
-            // groupBox2
+            // ringSettingsGroupBox
             // 
-            this.groupBox2.Controls.Add(this.ringZeroComboBox);
-            this.groupBox2.Controls.Add(this.greaterThanRingRadioButton);
-            this.groupBox2.Controls.Add(this.lessThanRingRadioButton);
-            this.groupBox2.Controls.Add(this.noRingFilterRadioButton);
-            this.groupBox2.Controls.Add(this.ringLimitNumericUpDown);
-            this.groupBox2.Location = new System.Drawing.Point(8, 216);
-            this.groupBox2.Name = "groupBox2";
-            this.groupBox2.Size = new System.Drawing.Size(232, 68);
-            this.groupBox2.TabIndex = 1;
-            this.groupBox2.TabStop = false;
-            this.groupBox2.Text = "Ring Settings";
+            this.ringSettingsGroupBox.Controls.Add(this.ringZeroComboBox);
+            this.ringSettingsGroupBox.Controls.Add(this.greaterThanRingRadioButton);
+            this.ringSettingsGroupBox.Controls.Add(this.lessThanRingRadioButton);
+            this.ringSettingsGroupBox.Controls.Add(this.noRingFilterRadioButton);
+            this.ringSettingsGroupBox.Controls.Add(this.ringLimitNumericUpDown);
+            this.ringSettingsGroupBox.Location = new System.Drawing.Point(8, 216);
+            this.ringSettingsGroupBox.Name = "ringSettingsGroupBox";
+            this.ringSettingsGroupBox.Size = new System.Drawing.Size(232, 68);
+            this.ringSettingsGroupBox.TabIndex = 1;
+            this.ringSettingsGroupBox.TabStop = false;
+            this.ringSettingsGroupBox.Text = "Ring Settings";
             // 
             // ringZeroComboBox
             // 
@@ -1379,7 +1379,7 @@ namespace GarroVex
             // draftTabPage
             // 
             this.draftTabPage.Controls.Add(this.errorListView);
-            this.draftTabPage.Controls.Add(this.splitter1);
+            this.draftTabPage.Controls.Add(this.draftSplitter);
             this.draftTabPage.Controls.Add(this.draftRichTextBox);
             this.draftTabPage.ImageIndex = 34;
             this.draftTabPage.Location = new System.Drawing.Point(4, 23);
@@ -1397,15 +1397,15 @@ namespace GarroVex
             this.errorListView.TabIndex = 2;
             this.errorListView.View = System.Windows.Forms.View.List;
             // 
-            // splitter1
+            // draftSplitter
             // 
-            this.splitter1.Cursor = System.Windows.Forms.Cursors.HSplit;
-            this.splitter1.Dock = System.Windows.Forms.DockStyle.Top;
-            this.splitter1.Location = new System.Drawing.Point(0, 200);
-            this.splitter1.Name = "splitter1";
-            this.splitter1.Size = new System.Drawing.Size(416, 3);
-            this.splitter1.TabIndex = 1;
-            this.splitter1.TabStop = false;
+            this.draftSplitter.Cursor = System.Windows.Forms.Cursors.HSplit;
+            this.draftSplitter.Dock = System.Windows.Forms.DockStyle.Top;
+            this.draftSplitter.Location = new System.Drawing.Point(0, 200);
+            this.draftSplitter.Name = "draftSplitter";
+            this.draftSplitter.Size = new System.Drawing.Size(416, 3);
+            this.draftSplitter.TabIndex = 1;
+            this.draftSplitter.TabStop = false;
             // 
             // draftRichTextBox
             // 
@@ -1528,7 +1528,7 @@ namespace GarroVex
             this.mapPanel.AutoScroll = true;
             this.mapPanel.BackColor = System.Drawing.SystemColors.Control;
             this.mapPanel.Controls.Add(this.mapToolBarPanel);
-            this.mapPanel.Controls.Add(this.panel9);
+            this.mapPanel.Controls.Add(this.mapHostPanel);
             this.mapPanel.Location = new System.Drawing.Point(400, 0);
             this.mapPanel.Name = "mapPanel";
             this.mapPanel.Size = new System.Drawing.Size(392, 550);
@@ -1577,7 +1577,7 @@ namespace GarroVex
             this.showOwnersToolBarButton});
             this.mapToolBar.Dock = System.Windows.Forms.DockStyle.None;
             this.mapToolBar.DropDownArrows = true;
-            this.mapToolBar.ImageList = this.imageList1;
+            this.mapToolBar.ImageList = this.iconImageList;
             this.mapToolBar.Location = new System.Drawing.Point(104, 0);
             this.mapToolBar.Name = "mapToolBar";
             this.mapToolBar.ShowToolTips = true;
@@ -1700,32 +1700,32 @@ namespace GarroVex
             this.showOwnersToolBarButton.Style = System.Windows.Forms.ToolBarButtonStyle.ToggleButton;
             this.showOwnersToolBarButton.ToolTipText = "Show owners";
             // 
-            // panel9
+            // mapHostPanel
             // 
-            this.panel9.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.mapHostPanel.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left) 
                         | System.Windows.Forms.AnchorStyles.Right)));
-            this.panel9.BackColor = System.Drawing.Color.Black;
-            this.panel9.Location = new System.Drawing.Point(0, 24);
-            this.panel9.Name = "panel9";
-            this.panel9.Size = new System.Drawing.Size(392, 525);
-            this.panel9.TabIndex = 1;
+            this.mapHostPanel.BackColor = System.Drawing.Color.Black;
+            this.mapHostPanel.Location = new System.Drawing.Point(0, 24);
+            this.mapHostPanel.Name = "mapHostPanel";
+            this.mapHostPanel.Size = new System.Drawing.Size(392, 525);
+            this.mapHostPanel.TabIndex = 1;
             // 
             // mapContextMenu
             // 
             this.mapContextMenu.Popup += new System.EventHandler(this.mapContextMenu_Popup);
             // 
-            // panel4
+            // mainPanel
             // 
-            this.panel4.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            this.mainPanel.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.panel4.Controls.Add(this.mapPanel);
-            this.panel4.Controls.Add(this.listsPanel);
-            this.panel4.Location = new System.Drawing.Point(0, 32);
-            this.panel4.Name = "panel4";
-            this.panel4.Size = new System.Drawing.Size(792, 550);
-            this.panel4.TabIndex = 7;
+            this.mainPanel.Controls.Add(this.mapPanel);
+            this.mainPanel.Controls.Add(this.listsPanel);
+            this.mainPanel.Location = new System.Drawing.Point(0, 32);
+            this.mainPanel.Name = "mainPanel";
+            this.mainPanel.Size = new System.Drawing.Size(792, 550);
+            this.mainPanel.TabIndex = 7;
             // 
             // statusBar
             // 
@@ -1751,19 +1751,19 @@ namespace GarroVex
             this.zoomPanel.AutoSize = System.Windows.Forms.StatusBarPanelAutoSize.Contents;
             this.zoomPanel.Width = 10;
             // 
-            // mainMenu1
+            // mainMenu
             // 
-            this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.menuItem1,
+            this.mainMenu.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.fileMenuItem,
             this.editMenuItem,
             this.viewsMenuItem,
-            this.menuItem5,
-            this.menuItem6});
+            this.actionsMenuItem,
+            this.helpMenuItem});
             // 
-            // menuItem1
+            // fileMenuItem
             // 
-            this.menuItem1.Index = 0;
-            this.menuItem1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.fileMenuItem.Index = 0;
+            this.fileMenuItem.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
             this.openGameMenuItem,
             this.preferencesMenuItem,
             this.setupWizardMenuItem,
@@ -1781,7 +1781,7 @@ namespace GarroVex
             this.submitOrdersMenuItem,
             this.menuItem23,
             this.exitMenuItem});
-            this.menuItem1.Text = "&File";
+            this.fileMenuItem.Text = "&File";
             // 
             // openGameMenuItem
             // 
@@ -2059,12 +2059,12 @@ namespace GarroVex
             this.showStarfieldMenuItem.Text = "Show Starfield";
             this.showStarfieldMenuItem.Click += new System.EventHandler(this.showStarfieldMenuItem_Click);
             // 
-            // menuItem5
+            // actionsMenuItem
             // 
-            this.menuItem5.Index = 3;
-            this.menuItem5.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.actionsMenuItem.Index = 3;
+            this.actionsMenuItem.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
             this.generateOrderTemplateMenuItem});
-            this.menuItem5.Text = "&Actions";
+            this.actionsMenuItem.Text = "&Actions";
             // 
             // generateOrderTemplateMenuItem
             // 
@@ -2072,13 +2072,13 @@ namespace GarroVex
             this.generateOrderTemplateMenuItem.Text = "Generate Order Template";
             this.generateOrderTemplateMenuItem.Click += new System.EventHandler(this.generateOrderTemplateMenuItem_Click);
             // 
-            // menuItem6
+            // helpMenuItem
             // 
-            this.menuItem6.Index = 4;
-            this.menuItem6.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.helpMenuItem.Index = 4;
+            this.helpMenuItem.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
             this.starConRulesMenuItem,
             this.aboutMenuItem});
-            this.menuItem6.Text = "&Help";
+            this.helpMenuItem.Text = "&Help";
             // 
             // aboutMenuItem
             // 
@@ -2138,8 +2138,8 @@ namespace GarroVex
             this.ClientSize = new System.Drawing.Size(792, 603);
             this.Controls.Add(this.statusBar);
             this.Controls.Add(this.mainToolBar);
-            this.Controls.Add(this.panel4);
-            this.Menu = this.mainMenu1;
+            this.Controls.Add(this.mainPanel);
+            this.Menu = this.mainMenu;
             this.Name = "GarroVex";
             this.Text = "GarroVex";
             this.Closing += new System.ComponentModel.CancelEventHandler(this.GarroVex_Closing);
@@ -2147,27 +2147,27 @@ namespace GarroVex
             this.listsPanel.ResumeLayout(false);
             this.listTabControl.ResumeLayout(false);
             this.worldListPage.ResumeLayout(false);
-            this.panel5.ResumeLayout(false);
+            this.worldSortPanel.ResumeLayout(false);
             this.artListPage.ResumeLayout(false);
-            this.panel7.ResumeLayout(false);
+            this.artifactSortPanel.ResumeLayout(false);
             this.fleetListPage.ResumeLayout(false);
-            this.panel6.ResumeLayout(false);
+            this.fleetSortPanel.ResumeLayout(false);
             this.playerListPage.ResumeLayout(false);
-            this.panel8.ResumeLayout(false);
+            this.playerSortPanel.ResumeLayout(false);
             this.filterEditorPanel.ResumeLayout(false);
             this.filterEditorTabControl.ResumeLayout(false);
             this.filtersTabPage.ResumeLayout(false);
             this.filtersPanel.ResumeLayout(false);
-            this.groupBox4.ResumeLayout(false);
-            this.groupBox3.ResumeLayout(false);
-            this.groupBox2.ResumeLayout(false);
+            this.filtersGroupBox.ResumeLayout(false);
+            this.byOwnerFiltersGroupBox.ResumeLayout(false);
+            this.ringSettingsGroupBox.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.ringLimitNumericUpDown)).EndInit();
             this.draftTabPage.ResumeLayout(false);
             this.finalTabPage.ResumeLayout(false);
             this.previousTabPage.ResumeLayout(false);
             this.mapPanel.ResumeLayout(false);
             this.mapToolBarPanel.ResumeLayout(false);
-            this.panel4.ResumeLayout(false);
+            this.mainPanel.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.infoAreaPanel)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.zoomPanel)).EndInit();
             this.ResumeLayout(false);
@@ -3195,7 +3195,7 @@ namespace GarroVex
             this.MapView.zoom(0.75);
         }
 
-        private void menuItem26_Click(object sender, System.EventArgs e)
+        private void zoom125_Click(object sender, System.EventArgs e)
         {
             this.MapView.zoom(1.25);
         }
