@@ -3190,7 +3190,7 @@ namespace GarroVex
             this.MapView.zoom(1.5);
         }
 
-        private void menuItem25_Click(object sender, System.EventArgs e)
+        private void zoom75_Click(object sender, System.EventArgs e)
         {
             this.MapView.zoom(0.75);
         }
