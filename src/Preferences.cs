@@ -13,17 +13,17 @@ namespace GarroVex
 	/// </summary>
 	public class Preferences : System.Windows.Forms.Form
 	{
-		private System.Windows.Forms.Panel panel1;
-		private System.Windows.Forms.Panel panel2;
+		private System.Windows.Forms.Panel buttonPanel;
+		private System.Windows.Forms.Panel categoryPanel;
 		private System.Windows.Forms.Label categoryLabel;
 		private System.Windows.Forms.TreeView categoryTreeView;
-		private System.Windows.Forms.Panel panel3;
-		private System.Windows.Forms.Panel panel4;
-		private System.Windows.Forms.Panel panel5;
-		private System.Windows.Forms.Panel panel6;
+		private System.Windows.Forms.Panel topMarginPanel;
+		private System.Windows.Forms.Panel leftMarginPanel;
+		private System.Windows.Forms.Panel rightMarginPanel;
+		private System.Windows.Forms.Panel titlePanel;
 		private System.Windows.Forms.Panel appearancePanel;
 		private System.Windows.Forms.Panel pagesPanel;
-		private System.Windows.Forms.GroupBox groupBox1;
+		private System.Windows.Forms.GroupBox globalSettingsGroupBox;
 		private System.Windows.Forms.CheckBox showSplashScreenCheckBox;
 		private System.Windows.Forms.Panel analysisWindowPanel;
 		private System.Windows.Forms.Label analysisWindow;
@@ -69,27 +69,27 @@ namespace GarroVex
 		private System.Windows.Forms.Button setupWizardButton;
 		private PageNode _contextNode;
 		private System.Windows.Forms.CheckBox generateOrderTemplateCheckBox;
-		private System.Windows.Forms.GroupBox groupBox2;
+		private System.Windows.Forms.GroupBox orderSortGroupBox;
 		private System.Windows.Forms.RadioButton executionOrderRadioButton;
 		private System.Windows.Forms.RadioButton worldOrderRadioButton;
-		private System.Windows.Forms.GroupBox groupBox3;
+		private System.Windows.Forms.GroupBox generationOptionsGroupBox;
 		private System.Windows.Forms.CheckBox annotateOrdersCheckBox;
 		private System.Windows.Forms.CheckBox showAllFleetsCheckBox;
 		private System.Windows.Forms.CheckBox IncludeFullWorldInfoCheckBox;
 		private System.Windows.Forms.TabPage editorTabPage;
-		private System.Windows.Forms.GroupBox groupBox4;
+		private System.Windows.Forms.GroupBox gameOrderOptionsGroupBox;
 		private System.Windows.Forms.CheckBox includeArtOrdersCheckBox;
 		private System.Windows.Forms.CheckBox includePlunderOrdersCheckbox;
-		private System.Windows.Forms.GroupBox groupBox5;
+		private System.Windows.Forms.GroupBox displayGroupBox;
 		private System.Windows.Forms.RadioButton classicRadioButton;
 		private System.Windows.Forms.RadioButton verboseRadioButton;
 		private System.Windows.Forms.Label userIdLabel;
 		public System.Windows.Forms.TextBox userIdTextBox;
 		private System.Windows.Forms.Label unloadThresholdLabel;
 		private System.Windows.Forms.NumericUpDown generateUnloadThreshold;
-		private System.Windows.Forms.GroupBox groupBox6;
-		private System.Windows.Forms.GroupBox groupBox7;
-		private System.Windows.Forms.GroupBox groupBox9;
+		private System.Windows.Forms.GroupBox scopeGroupBox;
+		private System.Windows.Forms.GroupBox perimeterCriteriaGroupBox;
+		private System.Windows.Forms.GroupBox offenseCriteriaGroupBox;
 		private System.Windows.Forms.CheckBox ofShowCurrentInformationCheckBox;
 		private System.Windows.Forms.CheckBox ofShowEnemyFleetsAtNeutralWorldsCheckBox;
 		private System.Windows.Forms.CheckBox ofShowInvasionFleetsCheckBox;
@@ -280,19 +280,19 @@ namespace GarroVex
 		private void InitializeComponent()
 		{
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(Preferences));
-			this.panel1 = new System.Windows.Forms.Panel();
+			this.buttonPanel = new System.Windows.Forms.Panel();
 			this.applyButton = new System.Windows.Forms.Button();
 			this.cancelButton = new System.Windows.Forms.Button();
 			this.okayButton = new System.Windows.Forms.Button();
-			this.panel2 = new System.Windows.Forms.Panel();
+			this.categoryPanel = new System.Windows.Forms.Panel();
 			this.categoryTreeView = new System.Windows.Forms.TreeView();
 			this.preferencesContextMenu = new System.Windows.Forms.ContextMenu();
 			this.deleteMenuItem = new System.Windows.Forms.MenuItem();
 			this.categoryLabel = new System.Windows.Forms.Label();
-			this.panel3 = new System.Windows.Forms.Panel();
-			this.panel4 = new System.Windows.Forms.Panel();
-			this.panel5 = new System.Windows.Forms.Panel();
-			this.panel6 = new System.Windows.Forms.Panel();
+			this.topMarginPanel = new System.Windows.Forms.Panel();
+			this.leftMarginPanel = new System.Windows.Forms.Panel();
+			this.rightMarginPanel = new System.Windows.Forms.Panel();
+			this.titlePanel = new System.Windows.Forms.Panel();
 			this.longTitle = new System.Windows.Forms.Label();
 			this.shortTitle = new System.Windows.Forms.Label();
 			this.pagesPanel = new System.Windows.Forms.Panel();
@@ -306,7 +306,7 @@ namespace GarroVex
 			this.gamePathTextBox = new System.Windows.Forms.TextBox();
 			this.gamePathLabel = new System.Windows.Forms.Label();
 			this.editorTabPage = new System.Windows.Forms.TabPage();
-			this.groupBox4 = new System.Windows.Forms.GroupBox();
+			this.gameOrderOptionsGroupBox = new System.Windows.Forms.GroupBox();
 			this.generateUnloadThreshold = new System.Windows.Forms.NumericUpDown();
 			this.unloadThresholdLabel = new System.Windows.Forms.Label();
 			this.includePlunderOrdersCheckbox = new System.Windows.Forms.CheckBox();
@@ -315,34 +315,34 @@ namespace GarroVex
 			this.teamNameList = new ControlledManagedList();
 			this.teamMembersList = new ManagedList();
 			this.perimeterFilterTabPage = new System.Windows.Forms.TabPage();
-			this.groupBox9 = new System.Windows.Forms.GroupBox();
+			this.offenseCriteriaGroupBox = new System.Windows.Forms.GroupBox();
 			this.ofShowCurrentInformationCheckBox = new System.Windows.Forms.CheckBox();
 			this.ofShowEnemyFleetsAtNeutralWorldsCheckBox = new System.Windows.Forms.CheckBox();
 			this.ofShowInvasionFleetsCheckBox = new System.Windows.Forms.CheckBox();
 			this.ofShowCapturedFleetsCheckBox = new System.Windows.Forms.CheckBox();
 			this.ofShowCapturedWorldsCheckBox = new System.Windows.Forms.CheckBox();
-			this.groupBox7 = new System.Windows.Forms.GroupBox();
+			this.perimeterCriteriaGroupBox = new System.Windows.Forms.GroupBox();
 			this.pfShowCurrentInformationCheckBox = new System.Windows.Forms.CheckBox();
 			this.pfShowEnemyFleetsAtNeutralWorldsCheckBox = new System.Windows.Forms.CheckBox();
 			this.pfShowInvadingFleetsCheckBox = new System.Windows.Forms.CheckBox();
 			this.pfShowCapturedFleetsCheckBox = new System.Windows.Forms.CheckBox();
 			this.pfShowCapturedWorldsCheckBox = new System.Windows.Forms.CheckBox();
 			this.pfShowAmbushesCheckBox = new System.Windows.Forms.CheckBox();
-			this.groupBox6 = new System.Windows.Forms.GroupBox();
+			this.scopeGroupBox = new System.Windows.Forms.GroupBox();
 			this.byAlliesRadioButton = new System.Windows.Forms.RadioButton();
 			this.byTeamRadioButton = new System.Windows.Forms.RadioButton();
 			this.editorPanel = new System.Windows.Forms.Panel();
-			this.groupBox3 = new System.Windows.Forms.GroupBox();
+			this.generationOptionsGroupBox = new System.Windows.Forms.GroupBox();
 			this.IncludeFullWorldInfoCheckBox = new System.Windows.Forms.CheckBox();
 			this.showAllFleetsCheckBox = new System.Windows.Forms.CheckBox();
 			this.annotateOrdersCheckBox = new System.Windows.Forms.CheckBox();
-			this.groupBox2 = new System.Windows.Forms.GroupBox();
+			this.orderSortGroupBox = new System.Windows.Forms.GroupBox();
 			this.worldOrderRadioButton = new System.Windows.Forms.RadioButton();
 			this.executionOrderRadioButton = new System.Windows.Forms.RadioButton();
 			this.generateOrderTemplateCheckBox = new System.Windows.Forms.CheckBox();
 			this.appearancePanel = new System.Windows.Forms.Panel();
-			this.groupBox1 = new System.Windows.Forms.GroupBox();
-			this.groupBox5 = new System.Windows.Forms.GroupBox();
+			this.globalSettingsGroupBox = new System.Windows.Forms.GroupBox();
+			this.displayGroupBox = new System.Windows.Forms.GroupBox();
 			this.verboseRadioButton = new System.Windows.Forms.RadioButton();
 			this.classicRadioButton = new System.Windows.Forms.RadioButton();
 			this.showSplashScreenCheckBox = new System.Windows.Forms.CheckBox();
@@ -366,43 +366,43 @@ namespace GarroVex
 			this.perimeterFilterPanel = new System.Windows.Forms.Panel();
 			this.mapPanel = new System.Windows.Forms.Panel();
 			this.teamsPanel = new System.Windows.Forms.Panel();
-			this.panel1.SuspendLayout();
-			this.panel2.SuspendLayout();
-			this.panel6.SuspendLayout();
+			this.buttonPanel.SuspendLayout();
+			this.categoryPanel.SuspendLayout();
+			this.titlePanel.SuspendLayout();
 			this.pagesPanel.SuspendLayout();
 			this.gamePanel.SuspendLayout();
 			this.gameTabControl.SuspendLayout();
 			this.gameTabPage.SuspendLayout();
 			this.editorTabPage.SuspendLayout();
-			this.groupBox4.SuspendLayout();
+			this.gameOrderOptionsGroupBox.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.generateUnloadThreshold)).BeginInit();
 			this.teamsTabPage.SuspendLayout();
 			this.perimeterFilterTabPage.SuspendLayout();
-			this.groupBox9.SuspendLayout();
-			this.groupBox7.SuspendLayout();
-			this.groupBox6.SuspendLayout();
+			this.offenseCriteriaGroupBox.SuspendLayout();
+			this.perimeterCriteriaGroupBox.SuspendLayout();
+			this.scopeGroupBox.SuspendLayout();
 			this.editorPanel.SuspendLayout();
-			this.groupBox3.SuspendLayout();
-			this.groupBox2.SuspendLayout();
+			this.generationOptionsGroupBox.SuspendLayout();
+			this.orderSortGroupBox.SuspendLayout();
 			this.appearancePanel.SuspendLayout();
-			this.groupBox1.SuspendLayout();
-			this.groupBox5.SuspendLayout();
+			this.globalSettingsGroupBox.SuspendLayout();
+			this.displayGroupBox.SuspendLayout();
 			this.analysisWindowPanel.SuspendLayout();
 			this.accountPanel.SuspendLayout();
 			this.accountInformationPanel.SuspendLayout();
 			this.SuspendLayout();
 			// 
-			// panel1
+			// buttonPanel
 			// 
-			this.panel1.Controls.Add(this.applyButton);
-			this.panel1.Controls.Add(this.cancelButton);
-			this.panel1.Controls.Add(this.okayButton);
-			this.panel1.Dock = System.Windows.Forms.DockStyle.Bottom;
-			this.panel1.Location = new System.Drawing.Point(0, 383);
-			this.panel1.Name = "panel1";
-			this.panel1.Size = new System.Drawing.Size(624, 40);
-			this.panel1.TabIndex = 0;
-			this.panel1.Paint += new System.Windows.Forms.PaintEventHandler(this.panel1_Paint);
+			this.buttonPanel.Controls.Add(this.applyButton);
+			this.buttonPanel.Controls.Add(this.cancelButton);
+			this.buttonPanel.Controls.Add(this.okayButton);
+			this.buttonPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.buttonPanel.Location = new System.Drawing.Point(0, 383);
+			this.buttonPanel.Name = "buttonPanel";
+			this.buttonPanel.Size = new System.Drawing.Size(624, 40);
+			this.buttonPanel.TabIndex = 0;
+			this.buttonPanel.Paint += new System.Windows.Forms.PaintEventHandler(this.buttonPanel_Paint);
 			// 
 			// applyButton
 			// 
@@ -429,16 +429,16 @@ namespace GarroVex
 			this.okayButton.Text = "OK";
 			this.okayButton.Click += new System.EventHandler(this.okayButton_Click);
 			// 
-			// panel2
+			// categoryPanel
 			// 
-			this.panel2.Controls.Add(this.categoryTreeView);
-			this.panel2.Controls.Add(this.categoryLabel);
-			this.panel2.Dock = System.Windows.Forms.DockStyle.Left;
-			this.panel2.Location = new System.Drawing.Point(0, 0);
-			this.panel2.Name = "panel2";
-			this.panel2.Size = new System.Drawing.Size(152, 383);
-			this.panel2.TabIndex = 1;
-			this.panel2.Paint += new System.Windows.Forms.PaintEventHandler(this.panel2_Paint);
+			this.categoryPanel.Controls.Add(this.categoryTreeView);
+			this.categoryPanel.Controls.Add(this.categoryLabel);
+			this.categoryPanel.Dock = System.Windows.Forms.DockStyle.Left;
+			this.categoryPanel.Location = new System.Drawing.Point(0, 0);
+			this.categoryPanel.Name = "categoryPanel";
+			this.categoryPanel.Size = new System.Drawing.Size(152, 383);
+			this.categoryPanel.TabIndex = 1;
+			this.categoryPanel.Paint += new System.Windows.Forms.PaintEventHandler(this.categoryPanel_Paint);
 			// 
 			// categoryTreeView
 			// 
@@ -477,44 +477,44 @@ namespace GarroVex
 			this.categoryLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			this.categoryLabel.Click += new System.EventHandler(this.categoryLabel_Click);
 			// 
-			// panel3
+			// topMarginPanel
 			// 
-			this.panel3.Dock = System.Windows.Forms.DockStyle.Top;
-			this.panel3.Location = new System.Drawing.Point(152, 0);
-			this.panel3.Name = "panel3";
-			this.panel3.Size = new System.Drawing.Size(472, 24);
-			this.panel3.TabIndex = 2;
-			this.panel3.Paint += new System.Windows.Forms.PaintEventHandler(this.panel3_Paint);
+			this.topMarginPanel.Dock = System.Windows.Forms.DockStyle.Top;
+			this.topMarginPanel.Location = new System.Drawing.Point(152, 0);
+			this.topMarginPanel.Name = "topMarginPanel";
+			this.topMarginPanel.Size = new System.Drawing.Size(472, 24);
+			this.topMarginPanel.TabIndex = 2;
+			this.topMarginPanel.Paint += new System.Windows.Forms.PaintEventHandler(this.topMarginPanel_Paint);
 			// 
-			// panel4
+			// leftMarginPanel
 			// 
-			this.panel4.Dock = System.Windows.Forms.DockStyle.Left;
-			this.panel4.Location = new System.Drawing.Point(152, 24);
-			this.panel4.Name = "panel4";
-			this.panel4.Size = new System.Drawing.Size(16, 359);
-			this.panel4.TabIndex = 3;
-			this.panel4.Paint += new System.Windows.Forms.PaintEventHandler(this.panel4_Paint);
+			this.leftMarginPanel.Dock = System.Windows.Forms.DockStyle.Left;
+			this.leftMarginPanel.Location = new System.Drawing.Point(152, 24);
+			this.leftMarginPanel.Name = "leftMarginPanel";
+			this.leftMarginPanel.Size = new System.Drawing.Size(16, 359);
+			this.leftMarginPanel.TabIndex = 3;
+			this.leftMarginPanel.Paint += new System.Windows.Forms.PaintEventHandler(this.leftMarginPanel_Paint);
 			// 
-			// panel5
+			// rightMarginPanel
 			// 
-			this.panel5.Dock = System.Windows.Forms.DockStyle.Right;
-			this.panel5.Location = new System.Drawing.Point(608, 24);
-			this.panel5.Name = "panel5";
-			this.panel5.Size = new System.Drawing.Size(16, 359);
-			this.panel5.TabIndex = 4;
-			this.panel5.Paint += new System.Windows.Forms.PaintEventHandler(this.panel5_Paint);
+			this.rightMarginPanel.Dock = System.Windows.Forms.DockStyle.Right;
+			this.rightMarginPanel.Location = new System.Drawing.Point(608, 24);
+			this.rightMarginPanel.Name = "rightMarginPanel";
+			this.rightMarginPanel.Size = new System.Drawing.Size(16, 359);
+			this.rightMarginPanel.TabIndex = 4;
+			this.rightMarginPanel.Paint += new System.Windows.Forms.PaintEventHandler(this.rightMarginPanel_Paint);
 			// 
-			// panel6
+			// titlePanel
 			// 
-			this.panel6.BackColor = System.Drawing.SystemColors.ControlDark;
-			this.panel6.Controls.Add(this.longTitle);
-			this.panel6.Controls.Add(this.shortTitle);
-			this.panel6.Dock = System.Windows.Forms.DockStyle.Top;
-			this.panel6.Location = new System.Drawing.Point(168, 24);
-			this.panel6.Name = "panel6";
-			this.panel6.Size = new System.Drawing.Size(440, 32);
-			this.panel6.TabIndex = 5;
-			this.panel6.Paint += new System.Windows.Forms.PaintEventHandler(this.panel6_Paint);
+			this.titlePanel.BackColor = System.Drawing.SystemColors.ControlDark;
+			this.titlePanel.Controls.Add(this.longTitle);
+			this.titlePanel.Controls.Add(this.shortTitle);
+			this.titlePanel.Dock = System.Windows.Forms.DockStyle.Top;
+			this.titlePanel.Location = new System.Drawing.Point(168, 24);
+			this.titlePanel.Name = "titlePanel";
+			this.titlePanel.Size = new System.Drawing.Size(440, 32);
+			this.titlePanel.TabIndex = 5;
+			this.titlePanel.Paint += new System.Windows.Forms.PaintEventHandler(this.titlePanel_Paint);
 			// 
 			// longTitle
 			// 
@@ -654,7 +654,7 @@ namespace GarroVex
 			// 
 			// editorTabPage
 			// 
-			this.editorTabPage.Controls.Add(this.groupBox4);
+			this.editorTabPage.Controls.Add(this.gameOrderOptionsGroupBox);
 			this.editorTabPage.Location = new System.Drawing.Point(4, 4);
 			this.editorTabPage.Name = "editorTabPage";
 			this.editorTabPage.Size = new System.Drawing.Size(432, 301);
@@ -662,19 +662,19 @@ namespace GarroVex
 			this.editorTabPage.Text = "Editor";
 			this.editorTabPage.Click += new System.EventHandler(this.editorTabPage_Click);
 			// 
-			// groupBox4
+			// gameOrderOptionsGroupBox
 			// 
-			this.groupBox4.Controls.Add(this.generateUnloadThreshold);
-			this.groupBox4.Controls.Add(this.unloadThresholdLabel);
-			this.groupBox4.Controls.Add(this.includePlunderOrdersCheckbox);
-			this.groupBox4.Controls.Add(this.includeArtOrdersCheckBox);
-			this.groupBox4.Location = new System.Drawing.Point(8, 8);
-			this.groupBox4.Name = "groupBox4";
-			this.groupBox4.Size = new System.Drawing.Size(416, 104);
-			this.groupBox4.TabIndex = 0;
-			this.groupBox4.TabStop = false;
-			this.groupBox4.Text = "Game specific order generation options";
-			this.groupBox4.Enter += new System.EventHandler(this.groupBox4_Enter);
+			this.gameOrderOptionsGroupBox.Controls.Add(this.generateUnloadThreshold);
+			this.gameOrderOptionsGroupBox.Controls.Add(this.unloadThresholdLabel);
+			this.gameOrderOptionsGroupBox.Controls.Add(this.includePlunderOrdersCheckbox);
+			this.gameOrderOptionsGroupBox.Controls.Add(this.includeArtOrdersCheckBox);
+			this.gameOrderOptionsGroupBox.Location = new System.Drawing.Point(8, 8);
+			this.gameOrderOptionsGroupBox.Name = "gameOrderOptionsGroupBox";
+			this.gameOrderOptionsGroupBox.Size = new System.Drawing.Size(416, 104);
+			this.gameOrderOptionsGroupBox.TabIndex = 0;
+			this.gameOrderOptionsGroupBox.TabStop = false;
+			this.gameOrderOptionsGroupBox.Text = "Game specific order generation options";
+			this.gameOrderOptionsGroupBox.Enter += new System.EventHandler(this.gameOrderOptionsGroupBox_Enter);
 			// 
 			// generateUnloadThreshold
 			// 
@@ -751,9 +751,9 @@ namespace GarroVex
 			// 
 			// perimeterFilterTabPage
 			// 
-			this.perimeterFilterTabPage.Controls.Add(this.groupBox9);
-			this.perimeterFilterTabPage.Controls.Add(this.groupBox7);
-			this.perimeterFilterTabPage.Controls.Add(this.groupBox6);
+			this.perimeterFilterTabPage.Controls.Add(this.offenseCriteriaGroupBox);
+			this.perimeterFilterTabPage.Controls.Add(this.perimeterCriteriaGroupBox);
+			this.perimeterFilterTabPage.Controls.Add(this.scopeGroupBox);
 			this.perimeterFilterTabPage.Location = new System.Drawing.Point(4, 4);
 			this.perimeterFilterTabPage.Name = "perimeterFilterTabPage";
 			this.perimeterFilterTabPage.Size = new System.Drawing.Size(432, 301);
@@ -761,19 +761,19 @@ namespace GarroVex
 			this.perimeterFilterTabPage.Text = "Perimeter/Offense Filter";
 			this.perimeterFilterTabPage.Click += new System.EventHandler(this.perimeterFilterTabPage_Click);
 			// 
-			// groupBox9
+			// offenseCriteriaGroupBox
 			// 
-			this.groupBox9.Controls.Add(this.ofShowCurrentInformationCheckBox);
-			this.groupBox9.Controls.Add(this.ofShowEnemyFleetsAtNeutralWorldsCheckBox);
-			this.groupBox9.Controls.Add(this.ofShowInvasionFleetsCheckBox);
-			this.groupBox9.Controls.Add(this.ofShowCapturedFleetsCheckBox);
-			this.groupBox9.Controls.Add(this.ofShowCapturedWorldsCheckBox);
-			this.groupBox9.Location = new System.Drawing.Point(224, 64);
-			this.groupBox9.Name = "groupBox9";
-			this.groupBox9.Size = new System.Drawing.Size(200, 224);
-			this.groupBox9.TabIndex = 5;
-			this.groupBox9.TabStop = false;
-			this.groupBox9.Text = "Offense Filter Criteria - Show:";
+			this.offenseCriteriaGroupBox.Controls.Add(this.ofShowCurrentInformationCheckBox);
+			this.offenseCriteriaGroupBox.Controls.Add(this.ofShowEnemyFleetsAtNeutralWorldsCheckBox);
+			this.offenseCriteriaGroupBox.Controls.Add(this.ofShowInvasionFleetsCheckBox);
+			this.offenseCriteriaGroupBox.Controls.Add(this.ofShowCapturedFleetsCheckBox);
+			this.offenseCriteriaGroupBox.Controls.Add(this.ofShowCapturedWorldsCheckBox);
+			this.offenseCriteriaGroupBox.Location = new System.Drawing.Point(224, 64);
+			this.offenseCriteriaGroupBox.Name = "offenseCriteriaGroupBox";
+			this.offenseCriteriaGroupBox.Size = new System.Drawing.Size(200, 224);
+			this.offenseCriteriaGroupBox.TabIndex = 5;
+			this.offenseCriteriaGroupBox.TabStop = false;
+			this.offenseCriteriaGroupBox.Text = "Offense Filter Criteria - Show:";
 			// 
 			// ofShowCurrentInformationCheckBox
 			// 
@@ -820,21 +820,21 @@ namespace GarroVex
 			this.ofShowCapturedWorldsCheckBox.Text = "Captured &worlds";
 			this.ofShowCapturedWorldsCheckBox.CheckedChanged += new System.EventHandler(this.ofShowCapturedWorldsCheckBox_CheckedChanged);
 			// 
-			// groupBox7
+			// perimeterCriteriaGroupBox
 			// 
-			this.groupBox7.Controls.Add(this.pfShowCurrentInformationCheckBox);
-			this.groupBox7.Controls.Add(this.pfShowEnemyFleetsAtNeutralWorldsCheckBox);
-			this.groupBox7.Controls.Add(this.pfShowInvadingFleetsCheckBox);
-			this.groupBox7.Controls.Add(this.pfShowCapturedFleetsCheckBox);
-			this.groupBox7.Controls.Add(this.pfShowCapturedWorldsCheckBox);
-			this.groupBox7.Controls.Add(this.pfShowAmbushesCheckBox);
-			this.groupBox7.Location = new System.Drawing.Point(8, 64);
-			this.groupBox7.Name = "groupBox7";
-			this.groupBox7.Size = new System.Drawing.Size(200, 224);
-			this.groupBox7.TabIndex = 1;
-			this.groupBox7.TabStop = false;
-			this.groupBox7.Text = "Perimeter Filter Criteria - Show:";
-			this.groupBox7.Enter += new System.EventHandler(this.groupBox7_Enter);
+			this.perimeterCriteriaGroupBox.Controls.Add(this.pfShowCurrentInformationCheckBox);
+			this.perimeterCriteriaGroupBox.Controls.Add(this.pfShowEnemyFleetsAtNeutralWorldsCheckBox);
+			this.perimeterCriteriaGroupBox.Controls.Add(this.pfShowInvadingFleetsCheckBox);
+			this.perimeterCriteriaGroupBox.Controls.Add(this.pfShowCapturedFleetsCheckBox);
+			this.perimeterCriteriaGroupBox.Controls.Add(this.pfShowCapturedWorldsCheckBox);
+			this.perimeterCriteriaGroupBox.Controls.Add(this.pfShowAmbushesCheckBox);
+			this.perimeterCriteriaGroupBox.Location = new System.Drawing.Point(8, 64);
+			this.perimeterCriteriaGroupBox.Name = "perimeterCriteriaGroupBox";
+			this.perimeterCriteriaGroupBox.Size = new System.Drawing.Size(200, 224);
+			this.perimeterCriteriaGroupBox.TabIndex = 1;
+			this.perimeterCriteriaGroupBox.TabStop = false;
+			this.perimeterCriteriaGroupBox.Text = "Perimeter Filter Criteria - Show:";
+			this.perimeterCriteriaGroupBox.Enter += new System.EventHandler(this.perimeterCriteriaGroupBox_Enter);
 			// 
 			// pfShowCurrentInformationCheckBox
 			// 
@@ -889,17 +889,17 @@ namespace GarroVex
 			this.pfShowAmbushesCheckBox.Text = "&Ambushes";
 			this.pfShowAmbushesCheckBox.CheckedChanged += new System.EventHandler(this.pfShowAmbushesCheckBox_CheckedChanged);
 			// 
-			// groupBox6
+			// scopeGroupBox
 			// 
-			this.groupBox6.Controls.Add(this.byAlliesRadioButton);
-			this.groupBox6.Controls.Add(this.byTeamRadioButton);
-			this.groupBox6.Location = new System.Drawing.Point(8, 8);
-			this.groupBox6.Name = "groupBox6";
-			this.groupBox6.Size = new System.Drawing.Size(416, 48);
-			this.groupBox6.TabIndex = 0;
-			this.groupBox6.TabStop = false;
-			this.groupBox6.Text = "Scope";
-			this.groupBox6.Enter += new System.EventHandler(this.groupBox6_Enter);
+			this.scopeGroupBox.Controls.Add(this.byAlliesRadioButton);
+			this.scopeGroupBox.Controls.Add(this.byTeamRadioButton);
+			this.scopeGroupBox.Location = new System.Drawing.Point(8, 8);
+			this.scopeGroupBox.Name = "scopeGroupBox";
+			this.scopeGroupBox.Size = new System.Drawing.Size(416, 48);
+			this.scopeGroupBox.TabIndex = 0;
+			this.scopeGroupBox.TabStop = false;
+			this.scopeGroupBox.Text = "Scope";
+			this.scopeGroupBox.Enter += new System.EventHandler(this.scopeGroupBox_Enter);
 			// 
 			// byAlliesRadioButton
 			// 
@@ -921,8 +921,8 @@ namespace GarroVex
 			// 
 			// editorPanel
 			// 
-			this.editorPanel.Controls.Add(this.groupBox3);
-			this.editorPanel.Controls.Add(this.groupBox2);
+			this.editorPanel.Controls.Add(this.generationOptionsGroupBox);
+			this.editorPanel.Controls.Add(this.orderSortGroupBox);
 			this.editorPanel.Controls.Add(this.generateOrderTemplateCheckBox);
 			this.editorPanel.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.editorPanel.Location = new System.Drawing.Point(0, 0);
@@ -931,18 +931,18 @@ namespace GarroVex
 			this.editorPanel.TabIndex = 7;
 			this.editorPanel.Paint += new System.Windows.Forms.PaintEventHandler(this.editorPanel_Paint);
 			// 
-			// groupBox3
+			// generationOptionsGroupBox
 			// 
-			this.groupBox3.Controls.Add(this.IncludeFullWorldInfoCheckBox);
-			this.groupBox3.Controls.Add(this.showAllFleetsCheckBox);
-			this.groupBox3.Controls.Add(this.annotateOrdersCheckBox);
-			this.groupBox3.Location = new System.Drawing.Point(8, 112);
-			this.groupBox3.Name = "groupBox3";
-			this.groupBox3.Size = new System.Drawing.Size(416, 104);
-			this.groupBox3.TabIndex = 2;
-			this.groupBox3.TabStop = false;
-			this.groupBox3.Text = "Generation options";
-			this.groupBox3.Enter += new System.EventHandler(this.groupBox3_Enter);
+			this.generationOptionsGroupBox.Controls.Add(this.IncludeFullWorldInfoCheckBox);
+			this.generationOptionsGroupBox.Controls.Add(this.showAllFleetsCheckBox);
+			this.generationOptionsGroupBox.Controls.Add(this.annotateOrdersCheckBox);
+			this.generationOptionsGroupBox.Location = new System.Drawing.Point(8, 112);
+			this.generationOptionsGroupBox.Name = "generationOptionsGroupBox";
+			this.generationOptionsGroupBox.Size = new System.Drawing.Size(416, 104);
+			this.generationOptionsGroupBox.TabIndex = 2;
+			this.generationOptionsGroupBox.TabStop = false;
+			this.generationOptionsGroupBox.Text = "Generation options";
+			this.generationOptionsGroupBox.Enter += new System.EventHandler(this.generationOptionsGroupBox_Enter);
 			// 
 			// IncludeFullWorldInfoCheckBox
 			// 
@@ -971,17 +971,17 @@ namespace GarroVex
 			this.annotateOrdersCheckBox.Text = "Annotate orders with comment descriptions";
 			this.annotateOrdersCheckBox.CheckedChanged += new System.EventHandler(this.annotateOrdersCheckBox_CheckedChanged);
 			// 
-			// groupBox2
+			// orderSortGroupBox
 			// 
-			this.groupBox2.Controls.Add(this.worldOrderRadioButton);
-			this.groupBox2.Controls.Add(this.executionOrderRadioButton);
-			this.groupBox2.Location = new System.Drawing.Point(8, 48);
-			this.groupBox2.Name = "groupBox2";
-			this.groupBox2.Size = new System.Drawing.Size(416, 48);
-			this.groupBox2.TabIndex = 1;
-			this.groupBox2.TabStop = false;
-			this.groupBox2.Text = "Sort generated orders by...";
-			this.groupBox2.Enter += new System.EventHandler(this.groupBox2_Enter);
+			this.orderSortGroupBox.Controls.Add(this.worldOrderRadioButton);
+			this.orderSortGroupBox.Controls.Add(this.executionOrderRadioButton);
+			this.orderSortGroupBox.Location = new System.Drawing.Point(8, 48);
+			this.orderSortGroupBox.Name = "orderSortGroupBox";
+			this.orderSortGroupBox.Size = new System.Drawing.Size(416, 48);
+			this.orderSortGroupBox.TabIndex = 1;
+			this.orderSortGroupBox.TabStop = false;
+			this.orderSortGroupBox.Text = "Sort generated orders by...";
+			this.orderSortGroupBox.Enter += new System.EventHandler(this.orderSortGroupBox_Enter);
 			// 
 			// worldOrderRadioButton
 			// 
@@ -1010,7 +1010,7 @@ namespace GarroVex
 			// 
 			// appearancePanel
 			// 
-			this.appearancePanel.Controls.Add(this.groupBox1);
+			this.appearancePanel.Controls.Add(this.globalSettingsGroupBox);
 			this.appearancePanel.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.appearancePanel.Location = new System.Drawing.Point(0, 0);
 			this.appearancePanel.Name = "appearancePanel";
@@ -1018,30 +1018,30 @@ namespace GarroVex
 			this.appearancePanel.TabIndex = 0;
 			this.appearancePanel.Paint += new System.Windows.Forms.PaintEventHandler(this.appearancePanel_Paint);
 			// 
-			// groupBox1
+			// globalSettingsGroupBox
 			// 
-			this.groupBox1.Controls.Add(this.groupBox5);
-			this.groupBox1.Controls.Add(this.showSplashScreenCheckBox);
-			this.groupBox1.Dock = System.Windows.Forms.DockStyle.Top;
-			this.groupBox1.Location = new System.Drawing.Point(0, 0);
-			this.groupBox1.Name = "groupBox1";
-			this.groupBox1.Size = new System.Drawing.Size(440, 208);
-			this.groupBox1.TabIndex = 0;
-			this.groupBox1.TabStop = false;
-			this.groupBox1.Text = "Global Settings";
-			this.groupBox1.Enter += new System.EventHandler(this.groupBox1_Enter);
+			this.globalSettingsGroupBox.Controls.Add(this.displayGroupBox);
+			this.globalSettingsGroupBox.Controls.Add(this.showSplashScreenCheckBox);
+			this.globalSettingsGroupBox.Dock = System.Windows.Forms.DockStyle.Top;
+			this.globalSettingsGroupBox.Location = new System.Drawing.Point(0, 0);
+			this.globalSettingsGroupBox.Name = "globalSettingsGroupBox";
+			this.globalSettingsGroupBox.Size = new System.Drawing.Size(440, 208);
+			this.globalSettingsGroupBox.TabIndex = 0;
+			this.globalSettingsGroupBox.TabStop = false;
+			this.globalSettingsGroupBox.Text = "Global Settings";
+			this.globalSettingsGroupBox.Enter += new System.EventHandler(this.globalSettingsGroupBox_Enter);
 			// 
-			// groupBox5
+			// displayGroupBox
 			// 
-			this.groupBox5.Controls.Add(this.verboseRadioButton);
-			this.groupBox5.Controls.Add(this.classicRadioButton);
-			this.groupBox5.Location = new System.Drawing.Point(8, 56);
-			this.groupBox5.Name = "groupBox5";
-			this.groupBox5.Size = new System.Drawing.Size(200, 72);
-			this.groupBox5.TabIndex = 1;
-			this.groupBox5.TabStop = false;
-			this.groupBox5.Text = "Display";
-			this.groupBox5.Enter += new System.EventHandler(this.groupBox5_Enter);
+			this.displayGroupBox.Controls.Add(this.verboseRadioButton);
+			this.displayGroupBox.Controls.Add(this.classicRadioButton);
+			this.displayGroupBox.Location = new System.Drawing.Point(8, 56);
+			this.displayGroupBox.Name = "displayGroupBox";
+			this.displayGroupBox.Size = new System.Drawing.Size(200, 72);
+			this.displayGroupBox.TabIndex = 1;
+			this.displayGroupBox.TabStop = false;
+			this.displayGroupBox.Text = "Display";
+			this.displayGroupBox.Enter += new System.EventHandler(this.displayGroupBox_Enter);
 			// 
 			// verboseRadioButton
 			// 
@@ -1259,38 +1259,38 @@ namespace GarroVex
 			this.CancelButton = this.cancelButton;
 			this.ClientSize = new System.Drawing.Size(624, 423);
 			this.Controls.Add(this.pagesPanel);
-			this.Controls.Add(this.panel6);
-			this.Controls.Add(this.panel5);
-			this.Controls.Add(this.panel4);
-			this.Controls.Add(this.panel3);
-			this.Controls.Add(this.panel2);
-			this.Controls.Add(this.panel1);
+			this.Controls.Add(this.titlePanel);
+			this.Controls.Add(this.rightMarginPanel);
+			this.Controls.Add(this.leftMarginPanel);
+			this.Controls.Add(this.topMarginPanel);
+			this.Controls.Add(this.categoryPanel);
+			this.Controls.Add(this.buttonPanel);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.Name = "Preferences";
 			this.Text = "Settings";
-			this.panel1.ResumeLayout(false);
-			this.panel2.ResumeLayout(false);
-			this.panel6.ResumeLayout(false);
+			this.buttonPanel.ResumeLayout(false);
+			this.categoryPanel.ResumeLayout(false);
+			this.titlePanel.ResumeLayout(false);
 			this.pagesPanel.ResumeLayout(false);
 			this.gamePanel.ResumeLayout(false);
 			this.gameTabControl.ResumeLayout(false);
 			this.gameTabPage.ResumeLayout(false);
 			this.editorTabPage.ResumeLayout(false);
-			this.groupBox4.ResumeLayout(false);
+			this.gameOrderOptionsGroupBox.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.generateUnloadThreshold)).EndInit();
 			this.teamsTabPage.ResumeLayout(false);
 			this.perimeterFilterTabPage.ResumeLayout(false);
-			this.groupBox9.ResumeLayout(false);
-			this.groupBox7.ResumeLayout(false);
-			this.groupBox6.ResumeLayout(false);
+			this.offenseCriteriaGroupBox.ResumeLayout(false);
+			this.perimeterCriteriaGroupBox.ResumeLayout(false);
+			this.scopeGroupBox.ResumeLayout(false);
 			this.editorPanel.ResumeLayout(false);
-			this.groupBox3.ResumeLayout(false);
-			this.groupBox2.ResumeLayout(false);
+			this.generationOptionsGroupBox.ResumeLayout(false);
+			this.orderSortGroupBox.ResumeLayout(false);
 			this.appearancePanel.ResumeLayout(false);
-			this.groupBox1.ResumeLayout(false);
-			this.groupBox5.ResumeLayout(false);
+			this.globalSettingsGroupBox.ResumeLayout(false);
+			this.displayGroupBox.ResumeLayout(false);
 			this.analysisWindowPanel.ResumeLayout(false);
 			this.accountPanel.ResumeLayout(false);
 			this.accountInformationPanel.ResumeLayout(false);
@@ -1832,7 +1832,7 @@ namespace GarroVex
 		
 		}
 
-		private void groupBox4_Enter(object sender, System.EventArgs e)
+		private void gameOrderOptionsGroupBox_Enter(object sender, System.EventArgs e)
 		{
 		
 		}
@@ -1902,22 +1902,22 @@ namespace GarroVex
 		
 		}
 
-		private void panel6_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+		private void titlePanel_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
 		
 		}
 
-		private void panel5_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+		private void rightMarginPanel_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
 		
 		}
 
-		private void panel4_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+		private void leftMarginPanel_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
 		
 		}
 
-		private void panel3_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+		private void topMarginPanel_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
 		
 		}
@@ -1942,7 +1942,7 @@ namespace GarroVex
 		
 		}
 
-		private void groupBox7_Enter(object sender, System.EventArgs e)
+		private void perimeterCriteriaGroupBox_Enter(object sender, System.EventArgs e)
 		{
 		
 		}
@@ -1977,7 +1977,7 @@ namespace GarroVex
 			_preferencesModel.CurrentGame.PFShowAmbushes = pfShowAmbushesCheckBox.Checked;
 		}
 
-		private void groupBox6_Enter(object sender, System.EventArgs e)
+		private void scopeGroupBox_Enter(object sender, System.EventArgs e)
 		{
 		
 		}
@@ -1997,7 +1997,7 @@ namespace GarroVex
 			_preferencesModel.CurrentGame.ByAllies = !_preferencesModel.CurrentGame.ByTeam;
 		}
 
-		private void panel2_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+		private void categoryPanel_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
 		
 		}
@@ -2007,7 +2007,7 @@ namespace GarroVex
 		
 		}
 
-		private void panel1_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+		private void buttonPanel_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
 		
 		}
@@ -2027,12 +2027,12 @@ namespace GarroVex
 		
 		}
 
-		private void groupBox3_Enter(object sender, System.EventArgs e)
+		private void generationOptionsGroupBox_Enter(object sender, System.EventArgs e)
 		{
 		
 		}
 
-		private void groupBox2_Enter(object sender, System.EventArgs e)
+		private void orderSortGroupBox_Enter(object sender, System.EventArgs e)
 		{
 		
 		}
@@ -2042,12 +2042,12 @@ namespace GarroVex
 		
 		}
 
-		private void groupBox1_Enter(object sender, System.EventArgs e)
+		private void globalSettingsGroupBox_Enter(object sender, System.EventArgs e)
 		{
 		
 		}
 
-		private void groupBox5_Enter(object sender, System.EventArgs e)
+		private void displayGroupBox_Enter(object sender, System.EventArgs e)
 		{
 		
 		}
