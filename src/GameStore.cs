@@ -183,7 +183,7 @@ namespace GarroVex
 				Match playerMatches;
 				// The first name in PlayerNames becomes PrimaryPlayer. SortedList.Add throws on a
 				// repeated name, and the outer catch then ends processing.
-				for (playerMatches = _swap.BlankDelimtedWordRegex.Match(Profile.Current.PlayerNames); playerMatches.Success; playerMatches = playerMatches.NextMatch())
+				for (playerMatches = _swap.BlankDelimitedWordRegex.Match(Profile.Current.PlayerNames); playerMatches.Success; playerMatches = playerMatches.NextMatch())
 				{
 					if (PrimaryPlayer == null)
 					{
@@ -197,7 +197,7 @@ namespace GarroVex
 				string playerList = Profile.Current.PlayerList;
 				ArrayList playerListAL = new ArrayList();
 
-				for (playerMatches = _swap.BlankDelimtedWordRegex.Match(playerList); playerMatches.Success; playerMatches = playerMatches.NextMatch())
+				for (playerMatches = _swap.BlankDelimitedWordRegex.Match(playerList); playerMatches.Success; playerMatches = playerMatches.NextMatch())
 				{
 					playerListAL.Add(playerMatches.Groups[1].Value);
 					Players.findOrCreate(playerMatches.Groups[1].Value);
@@ -209,7 +209,7 @@ namespace GarroVex
 				Match teamPlayersMatch;
 				// Each team gets its own PlayerList, filled while its players are created or
 				// found. A repeated team name throws at TeamList.Add.
-				for (teamMatches = _swap.BlankDelimtedWordRegex.Match(teams); teamMatches.Success; teamMatches = teamMatches.NextMatch())
+				for (teamMatches = _swap.BlankDelimitedWordRegex.Match(teams); teamMatches.Success; teamMatches = teamMatches.NextMatch())
 				{
 					PlayerList team = new PlayerList();
 					string teamName = teamMatches.Groups[1].Value;
@@ -217,7 +217,7 @@ namespace GarroVex
 					// Get the players names for this team
 					string teamPlayers = Profile.Current.TeamPlayers(teamName);
 					teamPlayers = teamPlayers.Trim();
-					for (teamPlayersMatch = _swap.BlankDelimtedWordRegex.Match(teamPlayers); teamPlayersMatch.Success; teamPlayersMatch = teamPlayersMatch.NextMatch())
+					for (teamPlayersMatch = _swap.BlankDelimitedWordRegex.Match(teamPlayers); teamPlayersMatch.Success; teamPlayersMatch = teamPlayersMatch.NextMatch())
 					{
 						Players.findOrCreate(teamPlayersMatch.Groups[1].Value, team, teamName);
 					}
@@ -618,7 +618,7 @@ namespace GarroVex
 					}
 					
 					Match playerNameMatches;
-					playerNameMatches = _swap.BlankDelimtedWordRegex.Match(item);
+					playerNameMatches = _swap.BlankDelimitedWordRegex.Match(item);
 					while (playerNameMatches.Success) 
 					{
 						string playerName = playerNameMatches.Groups[1].Value;
@@ -655,7 +655,7 @@ namespace GarroVex
 						}
 						
 						Match numberMatches;
-						numberMatches = _swap.BlankDelimtedWordRegex.Match(item);
+						numberMatches = _swap.BlankDelimitedWordRegex.Match(item);
 						while (numberMatches.Success) 
 						{
 							// Each score word must parse as Int32. Otherwise the exception reaches

@@ -62,7 +62,7 @@ namespace GarroVex
 		private System.ComponentModel.IContainer components;
 
         public GameStore GameStore;
-        public Regex BlankDelimtedWordRegex;
+        public Regex BlankDelimitedWordRegex;
         public Regex QuoteStyle;
         public Regex PlayerInfo;
         public Regex WorldParser;
@@ -582,7 +582,7 @@ namespace GarroVex
             // it must not run before this point.
             this._editor = new Editor(this.draftRichTextBox, this.finalRichTextBox, this.previousRichTextBox, this.errorListView);
             this._intellisense = new IntellisenseForm(this.draftRichTextBox, this._editor);
-			this.BlankDelimtedWordRegex = new Regex(@"\s*(?<1>\S+)\s*", RegexOptions.Compiled);
+			this.BlankDelimitedWordRegex = new Regex(@"\s*(?<1>\S+)\s*", RegexOptions.Compiled);
 			this.setTitle();
             _Loaded = true;
         }

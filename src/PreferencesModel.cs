@@ -239,7 +239,7 @@ namespace GarroVex
     {
       Accounts.Clear();
       int lastAccount = Profile.Current.LastUserid;
-      MatchCollection accountList = GarroVex.Form.BlankDelimtedWordRegex.Matches(Profile.Current.UseridList);
+      MatchCollection accountList = GarroVex.Form.BlankDelimitedWordRegex.Matches(Profile.Current.UseridList);
       for(int ct=0; ct<accountList.Count; ct++)
       {
         Account account = new Account(this, accountList[ct].Value);
@@ -295,7 +295,7 @@ namespace GarroVex
       private void loadGameList()
       {
         Games.Clear();
-        MatchCollection gameList = GarroVex.Form.BlankDelimtedWordRegex.Matches(_model.ModelProfile.GameNames);
+        MatchCollection gameList = GarroVex.Form.BlankDelimitedWordRegex.Matches(_model.ModelProfile.GameNames);
         int lastGame = _model.ModelProfile.LastGame;
         for(int ct=0; ct<gameList.Count; ct++)
         {
@@ -349,7 +349,7 @@ namespace GarroVex
         string teamText = (string) teamKey.GetValue("Data", "");
         teamKey.Close();
         TeamMembers.Clear();
-        for(Match match=GarroVex.Form.BlankDelimtedWordRegex.Match(teamText); match.Success; match=match.NextMatch())
+        for(Match match=GarroVex.Form.BlankDelimitedWordRegex.Match(teamText); match.Success; match=match.NextMatch())
         {
           // A repeated name in the stored text makes Add throw.
           TeamMembers.Add(match.Groups[1].Value, match.Groups[1].Value);
@@ -438,7 +438,7 @@ namespace GarroVex
         UnloadOrderThreshold = _model.ModelProfile.UnloadOrderThreshold;
         string playerText = _model.ModelProfile.PlayerList;
         this.PlayerList.Clear();
-        for(Match match=GarroVex.Form.BlankDelimtedWordRegex.Match(playerText); match.Success; match=match.NextMatch())
+        for(Match match=GarroVex.Form.BlankDelimitedWordRegex.Match(playerText); match.Success; match=match.NextMatch())
         {
           this.PlayerList.Add(match.Groups[1].Value, match.Groups[1].Value);
         }
@@ -451,7 +451,7 @@ namespace GarroVex
         {
           string teamList = (string) _model.ModelProfile.GameRegistryKey.CreateSubKey("TEAMLIST").GetValue("Data", "");
           TeamList.Clear();
-          for(Match match=GarroVex.Form.BlankDelimtedWordRegex.Match(teamList); match.Success; match=match.NextMatch())
+          for(Match match=GarroVex.Form.BlankDelimitedWordRegex.Match(teamList); match.Success; match=match.NextMatch())
           {
             // Each Team reads its members while GameRegistryKey still points at this game.
             TeamList.Add(match.Groups[1].Value, new Team(_model, this, match.Groups[1].Value));

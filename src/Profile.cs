@@ -408,7 +408,7 @@ namespace GarroVex
 			{ 
 				SortedList slist = new SortedList();
 			
-				MatchCollection matches = GarroVex.Form.BlankDelimtedWordRegex.Matches(GameNames);
+				MatchCollection matches = GarroVex.Form.BlankDelimitedWordRegex.Matches(GameNames);
 				for(int i=0; i<matches.Count; i++)
 				{		
 					// SortedList.Add throws ArgumentException when a word appears twice in the
@@ -497,7 +497,7 @@ namespace GarroVex
 			{ 
 				SortedList slist = new SortedList();
 			
-				MatchCollection matches = GarroVex.Form.BlankDelimtedWordRegex.Matches(UseridList);
+				MatchCollection matches = GarroVex.Form.BlankDelimitedWordRegex.Matches(UseridList);
 				for(int i=0; i<matches.Count; i++)
 				{		
 					slist.Add(matches[i].Value.Trim(),matches[i].Value.Trim());
@@ -626,7 +626,7 @@ namespace GarroVex
 				// Unlike the sorted lists above, this keeps duplicates and the stored order.
 				ArrayList alist = new ArrayList();
 
-				MatchCollection matches = GarroVex.Form.BlankDelimtedWordRegex.Matches(PlayerNames);
+				MatchCollection matches = GarroVex.Form.BlankDelimitedWordRegex.Matches(PlayerNames);
 				for(int i=0; i<matches.Count; i++)
 				{		
 					alist.Add(matches[i].Value.Trim());

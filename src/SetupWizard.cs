@@ -791,7 +791,7 @@ namespace GarroVex
 		{
 			_profile.AccountRegistryKey = Profile.Current.RootRegistryKey.CreateSubKey(summaryAccountNumberComboBox.Text);
 			string gameNames = _profile.GameNames;
-			for (Match m = GarroVex.Form.BlankDelimtedWordRegex.Match(gameNames); m.Success; m = m.NextMatch())
+			for (Match m = GarroVex.Form.BlankDelimitedWordRegex.Match(gameNames); m.Success; m = m.NextMatch())
 			{
 				// Stored names are compared against the trimmed, upper-cased input, which matches
 				// how doneButton_Click stores them.
